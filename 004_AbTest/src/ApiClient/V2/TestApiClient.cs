@@ -1,0 +1,28 @@
+using System.Threading;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Modules.General.Data.LocalData;
+using Modules.General.Data.RemoteData;
+using UnityEngine;
+
+namespace AbTest.ApiClient.V2
+{
+    public sealed class TestApiClient : ApiClient
+    {
+        private readonly string assetPath;
+        
+        private protected override async Task<(int httpResponseCode, AbTestManifest newJson, string eTag)> 
+            DownloadManifestAsync(string eTag, CancellationToken cancellationToken)
+        {
+            // Reads the bundled manifest synchronously; the await only fits the async signature.
+            await Task.CompletedTask;
+            
+            var abTestManifest = AbTestManifest.CreateManifestFromResources();
+            
+            // A fixed 200 and null ETag make every call behave like a fresh download with no
+            // version.
+            return (200, abTestManifest, null);
+        }
+    }
+}

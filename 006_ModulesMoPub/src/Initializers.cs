@@ -1,0 +1,155 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Modules.General.Abstraction;
+using Modules.General.Tools;
+
+namespace Modules.MoPub
+{
+    public class MoPubAdMobInitializer : MoPubMediatorInitializer
+    {
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+        }
+    }
+
+    public class MoPubApplovinInitializer : MoPubMediatorInitializer
+    {
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+        }
+    }
+
+    public class MoPubChartboostInitializer : MoPubMediatorInitializer
+    {
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+            // Select is lazy, so these projections are never enumerated and format no strings.
+            var dictionary = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"'{value.Key}','{value.Value}'"));
+            // The same pairs written JSON-style, e.g. key appId and value 42 give "appId":"42".
+            var dictionary_2 = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+        }
+    }
+
+    public class MoPubFacebookInitializer : MoPubMediatorInitializer
+    {
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+            // Value is turned into text by interpolation, so a null value gives an empty string
+            // between the quotes and an array gives its type name.
+            var dictionary = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+            var dictionary_2 = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+        }
+    }
+
+    
+    public class MoPubFyberInitializer : MoPubMediatorInitializer
+    {
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+        }
+    }
+    
+    public class MoPubMediatorInitializer : IMoPubMediatorInitializer
+    {
+        /// <summary>
+        /// Maps each adapter type to a fresh initializer, and every call returns a new instance.
+        /// </summary>
+        public static IMoPubMediatorInitializer ForAdapter(MoPubAdapterType adapterType)
+        {
+            switch (adapterType)
+            {
+                case MoPubAdapterType.AdColony: return new MoPubAdColonyInitializer();
+                case MoPubAdapterType.Admob: return new MoPubAdMobInitializer();
+                case MoPubAdapterType.Applovin: return new MoPubApplovinInitializer();
+                case MoPubAdapterType.Chartboost: return new MoPubChartboostInitializer();
+                case MoPubAdapterType.Facebook: return new MoPubFacebookInitializer();
+                case MoPubAdapterType.Fyber: return new MoPubFyberInitializer();
+                case MoPubAdapterType.Tencent: return new MoPubTencentInitializer();
+                case MoPubAdapterType.IronSource: return new MoPubIronSourceInitializer();
+                case MoPubAdapterType.Mintegral: return new MoPubMintegralInitializer();
+                case MoPubAdapterType.Pangle: return new MoPubPangleInitializer();
+                case MoPubAdapterType.UnityAds: return new MoPubUnityAdsInitializer();
+                case MoPubAdapterType.Vungle: return new MoPubVungleInitializer();
+                // Any enum value without a case, including one added later, throws here rather
+                // than falling back to the base initializer.
+                default: throw new ArgumentOutOfRangeException($"Mediator name is not known : {adapterType}");
+            }
+        }
+
+        /// <summary>
+        /// The base does nothing, so an override that stays empty leaves its network without setup
+        /// work and never invokes either callback.
+        /// </summary>
+        public virtual void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+        }
+    }
+    
+    public class MoPubTencentInitializer : MoPubMediatorInitializer
+    {
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+        }
+    }
+    
+    public class MoPubIronSourceInitializer : MoPubMediatorInitializer
+    {
+        private const string AppKey = "applicationKey";
+
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+        }
+    }
+    
+    public class MoPubMintegralInitializer : MoPubMediatorInitializer
+    {
+        private const string AppId = "appId";
+        private const string AppKey = "appKey";
+        
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+            // Both keys must be present or indexing throws KeyNotFoundException before the second
+            // read.
+            var appId = adapterInfoDictionary[AppId];
+            var appKey = adapterInfoDictionary[AppKey];
+        }
+    }
+    
+    public class MoPubPangleInitializer : MoPubMediatorInitializer
+    {
+        /// <summary>
+        /// Pangle reads "app_id" with an underscore, unlike the "appId" key the other initializers
+        /// read.
+        /// </summary>
+        private const string AppId = "app_id";
+        
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+            var appId = adapterInfoDictionary[AppId];
+        }
+    }
+    
+    public class MoPubUnityAdsInitializer : MoPubMediatorInitializer
+    {
+        private const string GameId = "gameId";
+
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+            // Throws KeyNotFoundException when "gameId" is absent from the adapter dictionary.
+            var gameId = adapterInfoDictionary[GameId];
+        }
+    }
+    
+    public class MoPubVungleInitializer : MoPubMediatorInitializer
+    {
+        public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
+        {
+            // Lazy projection like the Chartboost and Facebook ones, with no effect unless
+            // enumerated.
+            var dictionary = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+            var dictionary_2 = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+        }
+    }
+}

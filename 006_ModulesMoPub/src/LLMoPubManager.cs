@@ -1,0 +1,337 @@
+using System;
+using AOT;
+using Modules.General.Abstraction;
+using UnityEngine;
+
+namespace Modules.MoPub
+{
+    public sealed class LLMoPubManager
+    {
+        public static event Action OnUserConsentWindowShowed;
+        
+        /// <summary>
+        /// Arguments: whether consent is confirmed (Accepted or NotRequired), the native result
+        /// type, and the error text from the SDK.
+        /// </summary>
+        public static event Action<bool, AdActionResultType, string> OnUserConsentStatusChange;
+        
+        /// <summary>
+        /// Arguments: ad module, the module's enum name as text, ad identifier, and revenue amount.
+        /// </summary>
+        public static event Action<AdModule, string, string, float> OnImpressionDataReceive;
+        
+        public static event Action<AdModule, string> OnAdRequested;
+        
+        public static event Action<AdModule, int, AdActionResultType, string, string> OnAdRespond;
+        
+        public static event Action<AdModule, AdActionResultType, int, string, string> OnMoPubAdShow;
+        
+        public static event Action<AdModule, AdActionResultType, string, string> OnMoPubAdHide;
+        
+        public static event Action<AdModule, string> OnMoPubAdClick;
+        
+        public static event Action<AdModule, int, string> OnMoPubAdExpire;
+
+        private const string RevenueJsonParameterName = "//publisher_revenue";
+
+        private const string METHOD_INIT = "LLMoPubManagerInit";
+        
+        private const string METHOD_SET_USER_CONSENT = "LLMoPubSetUserConsent";
+
+        private const string METHOD_SET_CORE_CALLBACKS = "LLMoPubSetCoreCallbacks";
+
+        private const string METHOD_SET_AD_CALLBACKS = "LLMoPubSetAdCallbacks";
+        
+        private const string METHOD_IS_VIDEO_AVAILABLE = "LLMoPubManagerIsVideoAvailable";
+
+        private const string METHOD_IS_INTERSTITIAL_AVAILABLE = "LLMoPubManagerIsInterstitialAvailable";
+        
+        private const string METHOD_SHOW_VIDEO = "LLMoPubManagerShowVideo";
+
+        private const string METHOD_SHOW_INTERSTITIAL = "LLMoPubManagerShowInterstitial";
+
+        private const string METHOD_IS_BANNER_AVAILABLE = "LLMoPubBannerAvailable";
+        
+        private const string METHOD_SHOW_BANNER = "LLMoPubShowBanner";
+        
+        private const string METHOD_HIDE_BANNER = "LLMoPubHideBanner";
+
+        private const string METHOD_GET_VERSION = "LLMoPubManagerVersion";
+
+        private static event Action OnAllAdaptersInitialized;
+
+        private static bool isConsentSpecified = false;
+        
+        /// <summary>
+        /// Milliseconds by default. The MoPubInitializationDelay setter keeps this value above
+        /// zero.
+        /// </summary>
+        private static int moPubInitializationDelay = 2000;
+
+        public static bool IsVideoAvailable
+        {
+            get
+            {
+                var isAvailable = false;
+
+                return isAvailable;
+            }
+        }
+
+        public static bool IsInterstitialAvailable
+        {
+            get
+            {
+                var isAvailable = false;
+
+                return isAvailable;
+            }
+        }
+
+        public static bool IsBannerAvailable
+        {
+            get
+            {
+                var isAvailable = false;
+
+                return isAvailable;
+            }
+        }
+
+        public static string SDKVersion
+        {
+            get
+            {
+                var version = "";
+
+                return version;
+            }
+        }
+
+        public static MoPubConsentStatus CurrentConsentStatus { get; private set; }
+        
+        public static int MoPubInitializationDelay
+        {
+            get
+            {
+                var delay = 0;
+
+                return delay;
+            } 
+            set
+            {
+                // A zero or negative delay is replaced by 2000, so the stored delay is always
+                // positive. For example, setting -5 or 0 stores 2000, and setting 500 stores 500.
+                moPubInitializationDelay = value > 0 ? value : 2000;
+            }
+        }
+
+        public static void SetUserConsent(bool isConsentAvailable)
+        {
+            // Records that the user has answered, whatever the answer. The bool itself is not
+            // stored here.
+            isConsentSpecified = true;
+        }
+
+        /// <summary>
+        /// Uses only the moPubSettings part of the A/B test data. It goes through the same path as
+        /// Initialize(MoPubSettings).
+        /// </summary>
+        public static void InitializeWithABTestData(MoPubAbTestKeysData moPubAbTestKeysData)
+        {
+            Initialize(moPubAbTestKeysData.moPubSettings);
+        }
+        
+        public static void Initialize(MoPubSettings moPubSettings)
+        {
+            Initialize();
+        }
+
+        public static void Initialize()
+        {
+        }
+
+        public static void ShowVideo()
+        {
+        }
+
+        public static void ShowInterstitial()
+        {
+        }
+
+        public static void ShowBanner()
+        {
+        }
+        
+        public static void HideBanner()
+        {
+        }
+
+        /// <summary>
+        /// The native SDK calls the private static handlers below through function pointers. Under
+        /// IL2CPP each one needs MonoPInvokeCallback with a delegate type whose signature matches
+        /// it exactly. Changing parameters on one side without the other breaks the native call.
+        /// </summary>
+        [MonoPInvokeCallback(typeof(Action))]
+        private static void ConsentWindowShowed()
+        {
+            // The event is optional; with no subscribers the null-conditional call does nothing.
+            LLException.Treat(() => OnUserConsentWindowShowed?.Invoke());
+        }
+        
+        [MonoPInvokeCallback(typeof(Action<int, int, string>))]
+        private static void ConsentStatusChanged(int consentStatus, int responseType, string errorDescription)
+        {
+            LLException.Treat(() =>
+            {
+                // Casting an int to an enum does no range check. An unknown native value passes
+                // through as an undefined MoPubConsentStatus and simply fails the confirmed test.
+                var moPubConsentStatus = (MoPubConsentStatus) consentStatus;
+                var actionResultType = (AdActionResultType) responseType;
+
+                // Only Accepted and NotRequired count as confirmed consent. Any other status still
+                // raises OnUserConsentStatusChange, with isConfirmed false, but leaves
+                // CurrentConsentStatus at its previous value.
+                var isConfirmed = moPubConsentStatus is MoPubConsentStatus.Accepted or MoPubConsentStatus.NotRequired;
+                
+                if (isConfirmed)
+                {
+                    // CurrentConsentStatus changes only here, so it only ever holds a confirmed
+                    // status or its default.
+                    CurrentConsentStatus = moPubConsentStatus;
+                }
+                
+                OnUserConsentStatusChange?.Invoke(isConfirmed, actionResultType, errorDescription);
+            });
+        }
+
+        [MonoPInvokeCallback(typeof(Action<int, string, string>))]
+        private static void ImpressionDataReceive(int adType, string impressionJsonData, string adIdentifier)
+        {
+            LLException.Treat(() =>
+            {
+                // Unknown adType values become undefined AdModule members. For those, ToString()
+                // gives the number as text instead of a name.
+                var adModule = (AdModule) adType;
+                
+                var adModuleName = adModule.ToString();
+                
+                var impressionAmount = -1f;
+
+                OnImpressionDataReceive?.Invoke(adModule, adModuleName, adIdentifier, impressionAmount);
+
+            });
+        }
+
+        [MonoPInvokeCallback(typeof(Action<int, string>))]
+        private static void AdRequested(int adType, string adIdentifier)
+        {
+            LLException.Treat(() =>
+            {
+                var adModule = (AdModule) adType;
+                
+                OnAdRequested?.Invoke(adModule, adIdentifier);
+            });
+        }
+
+        /// <summary>
+        /// adDelay comes before adResponseType here, unlike AdShow. Keep the native registration in
+        /// step with this order.
+        /// </summary>
+        [MonoPInvokeCallback(typeof(Action<int, int, int, string, string>))]
+        private static void AdRespond(int adType, int adDelay, int adResponseType, string errorDescription, string adIdentifier)
+        {
+            LLException.Treat(() =>
+            {
+                var adModule = (AdModule) adType;
+                var actionResultType = (AdActionResultType) adResponseType;
+
+                OnAdRespond?.Invoke(adModule, adDelay, actionResultType, errorDescription, adIdentifier);
+            });
+        }
+
+        /// <summary>
+        /// The parameter order here (type, result, delay) differs from AdRespond (type, delay,
+        /// result). The native side must pass arguments in this order, or delay and result type get
+        /// swapped without any error.
+        /// </summary>
+        [MonoPInvokeCallback(typeof(Action<int, int, int, string, string>))]
+        private static void AdShow(int adType, int adResponseType, int adDelay, string errorDescription, string adIdentifier)
+        {
+            LLException.Treat(() =>
+            {
+                var adModule = (AdModule) adType;
+                var actionResultType = (AdActionResultType) adResponseType;
+                
+                OnMoPubAdShow?.Invoke(adModule, actionResultType, adDelay, errorDescription, adIdentifier);
+            });
+        }
+
+        [MonoPInvokeCallback(typeof(Action<int, int, string, string>))]
+        private static void AdHide(int adType, int adResponseType, string errorDescription, string adIdentifier)
+        {
+            LLException.Treat(() =>
+            {
+                var adModule = (AdModule) adType;
+                var actionResultType = (AdActionResultType) adResponseType;
+                
+                OnMoPubAdHide?.Invoke(adModule, actionResultType, errorDescription, adIdentifier);
+            });
+        }
+
+        [MonoPInvokeCallback(typeof(Action<int, string>))]
+        private static void AdClick(int adType, string adIdentifier)
+        {
+            LLException.Treat(() =>
+            {
+                var adModule = (AdModule) adType;
+                
+                OnMoPubAdClick?.Invoke(adModule, adIdentifier);
+            });
+        }
+
+        [MonoPInvokeCallback(typeof(Action<int, int, string>))]
+        private static void AdExpire(int adType, int delay, string adIdentifier)
+        {
+            LLException.Treat(() =>
+            {
+                var adModule = (AdModule) adType;
+                
+                OnMoPubAdExpire?.Invoke(adModule, delay, adIdentifier);
+            });
+        }
+
+        /// <summary>
+        /// Success and failure of an adapter both go to CheckAdaptersToInitializeLeft. An adapter
+        /// that fails to initialize therefore counts as handled, just like one that succeeds.
+        /// </summary>
+        [MonoPInvokeCallback(typeof(Action<int>))]
+        private static void MoPubMediatorCompleteCallback(int adapterType)
+        {
+            LLException.Treat(() =>
+            {
+                var moPubAdapterType = (MoPubAdapterType) adapterType;
+                
+                CheckAdaptersToInitializeLeft(moPubAdapterType);
+            });
+        }
+
+        /// <summary>
+        /// Handled the same way as completion, so a failing adapter does not hold back the rest.
+        /// </summary>
+        [MonoPInvokeCallback(typeof(Action<int>))]
+        private static void MoPubMediatorErrorCallback(int adapterType)
+        {
+            LLException.Treat(() =>
+            {
+                var moPubAdapterType = (MoPubAdapterType) adapterType;
+                
+                CheckAdaptersToInitializeLeft(moPubAdapterType);
+            });
+        }
+
+        private static void CheckAdaptersToInitializeLeft(MoPubAdapterType moPubAdapterType)
+        {
+        }
+    }
+}

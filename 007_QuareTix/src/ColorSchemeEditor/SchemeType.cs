@@ -1,0 +1,20 @@
+namespace ColorSchemeEditor
+{
+    /// <summary>
+    /// None is the zero value, so a field of this type that was never assigned reads as None.
+    /// </summary>
+    public enum SchemeType
+    {
+        None,
+
+        Material,
+
+        UiImage,
+
+        LineRenderer,
+
+        TextMesh,
+
+        TextMeshPro
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace DevMenu {
+    /// <summary>
+    /// Asset listing the saved camera presets, exposed through a static Instance.
+    /// </summary>
+    public class StaticCameraPresetsStorage : ScriptableObject {
+        [SerializeField]
+        private List<CameraPreset> cameraPresets;
+
+        public List<CameraPreset> CameraPresets
+        {
+            get { return default; }
+        }
+
+        /// <summary>
+        /// Holds the loaded asset so Instance does not have to look it up on every access.
+        /// </summary>
+        private static StaticCameraPresetsStorage cachedInstance = null;
+
+        public static StaticCameraPresetsStorage Instance {
+            get { return default; }
+        }
+    }
+}

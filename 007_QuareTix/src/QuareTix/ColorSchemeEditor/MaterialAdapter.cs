@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace QuareTix.ColorSchemeEditor
+{
+    /// <summary>
+    /// Holds a material together with a list of shader parameter names.
+    /// </summary>
+    [System.Serializable]
+    public class MaterialAdapter
+    {
+        public Material material;
+        
+        public List<string> shaderParams;
+    }
+}

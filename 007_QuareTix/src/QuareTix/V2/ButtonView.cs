@@ -1,0 +1,89 @@
+using Modules.General.Abstraction;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace QuareTix.V2
+{
+    public class ButtonView : WidgetView
+    {
+        [SerializeField] public Text buttonText;
+        [SerializeField] public Button button;
+
+        public override void Init(WidgetModel model)
+        {
+            base.Init(model);
+
+            if (!(model is ButtonModel buttonModel))
+            {
+                UALogService.Instance.LogWarning(this, nameof(buttonModel), this);
+                return;
+            }
+
+            buttonText.text = buttonModel.Text;
+
+            // When confirmation is needed, the click opens a Cancel/OK modal and onClick runs only
+            // on OK.
+            if (buttonModel.ConfirmationCondition)
+            {
+                Button.ButtonClickedEvent delegat = new Button.ButtonClickedEvent();
+                delegat.AddListener(() =>
+                {
+                    UACommonModalManager.ShowCenterModal(buttonModel.Label,
+                        "Are you sure? This action might be unreversable, so be extremely careful.",
+                        "Cancel", () => {}, "OK", () => buttonModel.onClick());
+                });
+
+                button.onClick = delegat;
+            }
+            else
+            {
+                // A fresh event replaces any listeners left from an earlier Init.
+                button.onClick = new Button.ButtonClickedEvent();
+                button.onClick.AddListener(() =>
+                {
+                    if (buttonModel.ClickMode == ClickMode.Invoke)
+                        buttonModel.onClick();
+                    else
+                        UpdateManager.CallModel += (entry =>
+                        {
+                            if (buttonModel.ClickMode == ClickMode.InvokeRepeating) buttonModel.onClick();
+                        });
+                });
+            }
+
+            // Repeat buttons switch to InvokeRepeating on press and back to Repeat on release,
+            // select or deselect; any other mode is forced to Invoke on press. This needs an
+            // EventTrigger on the same object.
+            if (buttonModel.ClickMode != ClickMode.Repeat)
+            {
+                EventTrigger.Entry entry = new EventTrigger.Entry();
+                entry.eventID = EventTriggerType.PointerDown;
+                entry.callback.AddListener((a) => buttonModel.ClickMode = ClickMode.Invoke);
+                transform.GetComponent<EventTrigger>().triggers.Add(entry);
+            }
+            else
+            {
+                EventTrigger.Entry entry = new EventTrigger.Entry();
+                entry.eventID = EventTriggerType.PointerDown;
+                entry.callback.AddListener((a) => buttonModel.ClickMode = ClickMode.InvokeRepeating);
+                transform.GetComponent<EventTrigger>().triggers.Add(entry);
+
+                entry = new EventTrigger.Entry();
+                entry.eventID = EventTriggerType.PointerUp;
+                entry.callback.AddListener((a) => buttonModel.ClickMode = ClickMode.Repeat);
+                transform.GetComponent<EventTrigger>().triggers.Add(entry);
+
+                entry = new EventTrigger.Entry();
+                entry.eventID = EventTriggerType.Select;
+                entry.callback.AddListener((a) => buttonModel.ClickMode = ClickMode.Repeat);
+                transform.GetComponent<EventTrigger>().triggers.Add(entry);
+
+                entry = new EventTrigger.Entry();
+                entry.eventID = EventTriggerType.Deselect;
+                entry.callback.AddListener((a) => buttonModel.ClickMode = ClickMode.Repeat);
+                transform.GetComponent<EventTrigger>().triggers.Add(entry);
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+namespace QuareTix.V2
+{
+    using UnityEngine;
+    using UnityEngine.UI;
+
+    public class DropdownView : WidgetView
+    {
+        [SerializeField]
+        public Dropdown dropdown;
+
+        public override void Init(WidgetModel model)
+        {
+            var dropdownModel = (DropdownModel)model;
+
+            this.dropdown.onValueChanged.AddListener((index) =>
+                dropdownModel.OnValueChanged(index));
+
+            this.SetOptions(dropdownModel.Options);
+        }
+
+        /// <summary>
+        /// Replaces all options but keeps the current value index, so callers set the value
+        /// afterwards.
+        /// </summary>
+        public void SetOptions(string[] options)
+        {
+            this.dropdown.ClearOptions();
+
+            var optionsData = new Dropdown.OptionData[options.Length];
+            for (int i = 0; i < options.Length; i++) optionsData[i] = new Dropdown.OptionData(options[i]);
+            this.dropdown.options.AddRange(optionsData);
+
+            this.dropdown.RefreshShownValue();
+        }
+    }
+}

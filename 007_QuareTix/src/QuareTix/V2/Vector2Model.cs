@@ -1,0 +1,20 @@
+using Newtonsoft.Json;
+using UnityEngine;
+
+namespace QuareTix.V2
+{
+    public class Vector2Model : WidgetModel
+    {
+        [JsonIgnore] public System.Action<Vector2> onChange;
+
+        private string label;
+        private Vector2 value;
+
+        public string Label { get => null; set { } }
+        public Vector2 Value { get => default; set { } }
+        /// <summary>
+        /// DefaultValue has no JsonIgnore, so it is written to the JSON along with Value.
+        /// </summary>
+        public Vector2 DefaultValue { get; set; }
+    }
+}

@@ -1,0 +1,98 @@
+using Il2CppDummyDll;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace QuareTix.V2
+{
+    /// <summary>
+    /// View for a two-number field that can be typed into or changed by dragging.
+    /// </summary>
+    public class Vector2View : WidgetView
+    {
+        [SerializeField] public float dragMultiplier;
+        [SerializeField] public float dragStep;
+
+        [SerializeField] public InputField xInputField;
+        [SerializeField] public InputField yInputField;
+
+        private Vector2Model widget;
+
+
+        private float currentDragX;
+        private float currentDragY;
+
+        public override void Init(WidgetModel model)
+        {
+            if (model is Vector2Model vector2Model)
+            {
+                widget = vector2Model;
+                // The fields start from the model's preferred initial value, which may differ from
+                // the current Value.
+                SetFieldsValues(model.GetPreferredInitialValue());
+
+                // Both fields are parsed together when either one finishes editing.
+                xInputField.onEndEdit.AddListener(val => OnFieldsValuesChanged());
+                yInputField.onEndEdit.AddListener(val => OnFieldsValuesChanged());
+            }
+            else
+            {
+                Debug.LogError(
+                    $"[Debug]: Vector2View expected {typeof(Vector2Model)} model but given {model.GetType()}");
+            }
+        }
+
+        public void SetFieldsValues(Vector2 vector2)
+        {
+            xInputField.text = vector2.x.ToString();
+            yInputField.text = vector2.y.ToString();
+        }
+
+        /// <summary>
+        /// If either field does not parse, both fields are reset to the model value, so one bad
+        /// entry throws away the other edit too.
+        /// </summary>
+        private void OnFieldsValuesChanged()
+        {
+            if (float.TryParse(xInputField.text, out var xVal) && float.TryParse(yInputField.text, out var yVal))
+            {
+                widget.SetValue(new Vector2(xVal, yVal));
+            }
+            else
+            {
+                SetFieldsValues(widget.Value);
+            }
+        }
+
+        /// <summary>
+        /// Only the text changes here and the model keeps its current value.
+        /// </summary>
+        public void DropToDefault()
+        {
+            SetFieldsValues(widget.initialValue);
+        }
+
+        /// <summary>
+        /// The change is the difference between this event's pointer delta and the previous one,
+        /// scaled by dragStep and dragMultiplier. For example, with step 0.1, multiplier 2 and
+        /// deltas 3 then 5, x grows by 0.6 and then by 0.4.
+        /// </summary>
+        public void OnXDrag(BaseEventData eventData)
+        {
+            var currentVector = widget.Value;
+            currentVector.x += dragStep *
+                               (((PointerEventData) eventData).delta.x - currentDragX) * dragMultiplier;
+            widget.SetValue(currentVector);
+            currentDragX = ((PointerEventData) eventData).delta.x;
+        }
+
+        public void OnYDrag(BaseEventData eventData)
+        {
+            var currentVector = widget.Value;
+            currentVector.y += dragStep *
+                               (((PointerEventData) eventData).delta.x - currentDragY) * dragMultiplier;
+            widget.SetValue(currentVector);
+            currentDragY = ((PointerEventData) eventData).delta.x;
+        }
+    }
+}
