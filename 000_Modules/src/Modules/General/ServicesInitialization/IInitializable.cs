@@ -1,0 +1,18 @@
+using System;
+
+namespace Modules.General.ServicesInitialization
+{
+    /// <summary>A service the host starts: PreInitialize, SetUserConsent, Initialize, then OnServiceInitialized.</summary>
+    public interface IInitializable
+    {
+        event Action<IInitializable, InitializationStatus> OnServiceInitialized;
+
+        bool IsAsyncInitializationEnabled { get; }
+
+        void PreInitialize();
+
+        void SetUserConsent(bool isConsentAvailable);
+
+        void Initialize();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Modules.General.ServicesInitialization
+{
+    public enum InitializationStatus
+    {
+        None,
+        Success,
+        Failed,
+        Timeout
+    }
+}

@@ -1,0 +1,425 @@
+// Stand-in for the Unity engine (UnityEngine.Object, GameObject, Component, Behaviour, MonoBehaviour,
+// ScriptableObject): the object tree and the lifecycle that the game's scripts rely on, nothing more.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public partial class Object
+    {
+        private string objectName = string.Empty;
+        internal bool destroyed;
+
+        public string name { get => objectName; set => objectName = value ?? string.Empty; }
+        public HideFlags hideFlags { get; set; }
+
+        public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+
+        public override string ToString() => $"{name} ({GetType().Name})";
+
+        public static implicit operator bool(Object o) => !IsNull(o);
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = IsNull(a), bNull = IsNull(b);
+            if (aNull || bNull)
+            {
+                return aNull && bNull;
+            }
+
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b) => !(a == b);
+
+        public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
+
+        public override int GetHashCode() => GetInstanceID();
+
+        private static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
+
+        public static void Destroy(Object obj, float t = 0f) => Engine.DestroyObject(obj);
+
+        public static void DestroyImmediate(Object obj) => Engine.DestroyObject(obj);
+
+        public static void DontDestroyOnLoad(Object target) { }
+
+        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null);
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent);
+
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
+            (T)Engine.Clone(original, parent);
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            T copy = (T)Engine.Clone(original, null);
+            Transform t = copy is GameObject go ? go.transform : (copy as Component)?.transform;
+            if (t != null)
+            {
+                t.position = position;
+                t.rotation = rotation;
+            }
+
+            return copy;
+        }
+
+        public static Object Instantiate(Object original) => Engine.Clone(original, null);
+
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object =>
+            FindObjectsOfType<T>(includeInactive).FirstOrDefault();
+
+        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
+
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object =>
+            FindObjectsOfType(typeof(T), includeInactive).Cast<T>().ToArray();
+
+        public static Object[] FindObjectsOfType(Type type) => FindObjectsOfType(type, false);
+
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive)
+        {
+            var found = new List<Object>();
+            foreach (GameObject go in Engine.SceneObjects())
+            {
+                if (!includeInactive && !go.activeInHierarchy)
+                {
+                    continue;
+                }
+
+                if (type.IsInstanceOfType(go))
+                {
+                    found.Add(go);
+                }
+
+                found.AddRange(go.components.Where(type.IsInstanceOfType));
+            }
+
+            foreach (ScriptableObject so in Engine.LoadedAssets.OfType<ScriptableObject>())
+            {
+                if (type.IsInstanceOfType(so))
+                {
+                    found.Add(so);
+                }
+            }
+
+            return found.ToArray();
+        }
+    }
+
+    [Flags]
+    public enum HideFlags
+    {
+        None = 0,
+        HideInHierarchy = 1,
+        HideInInspector = 2,
+        DontSaveInEditor = 4,
+        NotEditable = 8,
+        DontSaveInBuild = 16,
+        DontUnloadUnusedAsset = 32,
+        DontSave = 52,
+        HideAndDontSave = 61
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver,
+        DontRequireReceiver
+    }
+
+    public partial class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        private bool activeSelfValue = true;
+        internal bool inScene = true;
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name) : this(name, true) { }
+
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            foreach (Type type in components)
+            {
+                AddComponent(type);
+            }
+        }
+
+        internal GameObject(string name, bool inScene)
+        {
+            this.name = name;
+            this.inScene = inScene;
+            AddComponentInternal(typeof(RectTransform), false);
+            if (inScene)
+            {
+                Engine.Roots.Add(this);
+            }
+        }
+
+        public Transform transform => (Transform)components[0];
+        public GameObject gameObject => this;
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public bool activeSelf => activeSelfValue;
+        public bool activeInHierarchy => activeSelfValue && inScene && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool isStatic { get; set; }
+
+        public bool CompareTag(string value) => tag == value;
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfValue == value)
+            {
+                return;
+            }
+
+            bool wasActive = activeInHierarchy;
+            activeSelfValue = value;
+            if (!wasActive && activeInHierarchy)
+            {
+                Engine.Activate(this);
+            }
+            else if (wasActive && !activeInHierarchy)
+            {
+                Engine.Deactivate(this);
+            }
+        }
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type componentType) => AddComponentInternal(componentType, true);
+
+        internal Component AddComponentInternal(Type componentType, bool lifecycle)
+        {
+            if (typeof(Transform).IsAssignableFrom(componentType) && components.Count > 0)
+            {
+                return transform;
+            }
+
+            foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type needed in new[] { require.m_Type0, require.m_Type1 })
+                {
+                    if (needed != null && GetComponent(needed) == null)
+                    {
+                        AddComponentInternal(needed, lifecycle);
+                    }
+                }
+            }
+
+            var component = (Component)Activator.CreateInstance(componentType, true);
+            component.gameObject = this;
+            component.name = name;
+            components.Add(component);
+            if (lifecycle)
+            {
+                Engine.FillSerializedFields(component);
+                if (activeInHierarchy)
+                {
+                    Engine.Awake(component);
+                    Engine.Enable(component);
+                }
+            }
+
+            return component;
+        }
+
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+
+        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = GetComponent<T>();
+            return component != null;
+        }
+
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
+        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var result = new List<T>();
+            Engine.Walk(this, go =>
+            {
+                if (includeInactive || go.activeInHierarchy)
+                {
+                    result.AddRange(go.components.OfType<T>());
+                }
+            });
+            return result.ToArray();
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                T found = t.gameObject.GetComponent<T>();
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+
+            return default;
+        }
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            foreach (Component c in components.ToArray())
+            {
+                MethodInfo m = Engine.FindMethod(c.GetType(), methodName);
+                m?.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+            }
+        }
+
+        public static GameObject Find(string name) =>
+            Engine.SceneObjects().FirstOrDefault(go => go.activeInHierarchy && (go.name == name || Engine.PathOf(go) == name.TrimStart('/')));
+
+        public static GameObject FindWithTag(string tag) => Engine.SceneObjects().FirstOrDefault(go => go.activeInHierarchy && go.tag == tag);
+
+        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
+
+        public static GameObject[] FindGameObjectsWithTag(string tag) =>
+            Engine.SceneObjects().Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
+    }
+
+    public partial class Component : Object
+    {
+        private GameObject owner;
+
+        public GameObject gameObject { get => owner; internal set => owner = value; }
+        public Transform transform => owner?.transform;
+        public string tag { get => owner.tag; set => owner.tag = value; }
+
+        public T GetComponent<T>() => owner.GetComponent<T>();
+        public Component GetComponent(Type type) => owner.GetComponent(type);
+        public bool TryGetComponent<T>(out T component) => owner.TryGetComponent(out component);
+        public T[] GetComponents<T>() => owner.GetComponents<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
+        public bool CompareTag(string value) => owner.CompareTag(value);
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
+            owner.SendMessage(methodName, value, options);
+    }
+
+    public partial class Behaviour : Component
+    {
+        private bool enabledValue = true;
+
+        public bool enabled
+        {
+            get => enabledValue;
+            set
+            {
+                if (enabledValue == value)
+                {
+                    return;
+                }
+
+                enabledValue = value;
+                if (gameObject != null && gameObject.activeInHierarchy && Engine.IsAwake(this))
+                {
+                    if (value)
+                    {
+                        Engine.Enable(this);
+                    }
+                    else
+                    {
+                        Engine.Disable(this);
+                    }
+                }
+            }
+        }
+
+        public bool isActiveAndEnabled => enabled && gameObject != null && gameObject.activeInHierarchy;
+    }
+
+    public partial class MonoBehaviour : Behaviour
+    {
+        public bool useGUILayout { get; set; } = true;
+
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+
+        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(routine);
+
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
+
+        public void Invoke(string methodName, float time) =>
+            Engine.StartCoroutine(this, Engine.InvokeLater(this, methodName, time));
+
+        public static void print(object message) => Debug.Log(message);
+    }
+
+    public partial class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
+
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            so.name = type.Name;
+            Engine.FillSerializedFields(so);
+            Engine.Awake(so);
+            Engine.Enable(so);
+            return so;
+        }
+    }
+
+    public sealed class Coroutine
+    {
+        internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
+        internal MonoBehaviour Owner;
+        internal float WaitUntil;
+        internal bool Done;
+    }
+
+    public class YieldInstruction { }
+
+    public class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float Seconds;
+
+        public WaitForSeconds(float seconds) => Seconds = seconds;
+    }
+
+    public class WaitForSecondsRealtime : WaitForSeconds
+    {
+        public WaitForSecondsRealtime(float time) : base(time) { }
+    }
+
+    public class WaitForEndOfFrame : YieldInstruction { }
+
+    public class CustomYieldInstruction : IEnumerator
+    {
+        public virtual bool keepWaiting => false;
+        public object Current => null;
+        public bool MoveNext() => keepWaiting;
+        public virtual void Reset() { }
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        private readonly Func<bool> predicate;
+
+        public WaitUntil(Func<bool> predicate) => this.predicate = predicate;
+
+        public override bool keepWaiting => !predicate();
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        private readonly Func<bool> predicate;
+
+        public WaitWhile(Func<bool> predicate) => this.predicate = predicate;
+
+        public override bool keepWaiting => predicate();
+    }
+}
