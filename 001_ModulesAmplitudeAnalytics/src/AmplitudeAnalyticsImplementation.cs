@@ -26,10 +26,11 @@ namespace Modules.AmplitudeAnalytics
         }
 
         /// <summary>
-        /// Consent is accepted but not passed to the SDK.
+        /// Without consent the SDK opts out of tracking.
         /// </summary>
         public void SetUserConsent(bool isConsentAvailable)
         {
+            amplitude.setOptOut(!isConsentAvailable);
         }
 
         public void LogEvent(string eventName, IDictionary<string, object> parameters = null)

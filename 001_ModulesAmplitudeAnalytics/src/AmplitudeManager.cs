@@ -13,8 +13,8 @@ namespace Modules.AmplitudeAnalytics
     public static class AmplitudeManager
     {
         public static event Action OnInitialize;
-        private static readonly Dictionary<Type, IAmplitudeModule> AmplitudeModules =
-            new Dictionary<Type, IAmplitudeModule>();
+        private static readonly Dictionary<Type, IAmplitudeAnalytics> AmplitudeModules =
+            new Dictionary<Type, IAmplitudeAnalytics>();
         /// <summary>
         /// Set only when a module received the consent value.
         /// </summary>

@@ -15,15 +15,16 @@ namespace Modules.General.InitializationQueue.Sample
         string ObjectName { get; }
     }
     
-    public class ServiceC : MonoBehaviour, IServiceC
+    public class ServiceC : MonoBehaviour, IServiceC, IInitializableService
     {
         public string ObjectName
         {
-            // Always returns null, so callers must handle a null name.
-            get { return null; }
+            get { return name; }
         }
         public void InitializeService(IServiceContainer container, Action onCompleteCallback, Action<IInitializableService, InitializationStatus> onErrorCallback)
         {
+            container.Resolve<IServiceB>().Test();
+            onCompleteCallback();
         }
     }
 }

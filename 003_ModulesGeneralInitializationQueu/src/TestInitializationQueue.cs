@@ -7,6 +7,7 @@ namespace Modules.General.InitializationQueue.Sample
     {
         private void Awake()
         {
+            new InitQueue(typeof(ServiceB), typeof(ServiceC)).Run(OnInitComplete, OnInitError);
         }
 
         /// <summary>

@@ -20,11 +20,13 @@ public class ServiceB : IInitializableService, IServiceB
     [Address(RVA = "0x249ABA8", Offset = "0x249ABA8", VA = "0x249ABA8", Slot = "4")]
     public void InitializeService(IServiceContainer container, System.Action onComplete, System.Action<IInitializableService, InitializationStatus> onErrorCallback = null)
     {
+        onComplete();
     }
 
     [Token(Token = "0x6000004")]
     [Address(RVA = "0x249AC2C", Offset = "0x249AC2C", VA = "0x249AC2C", Slot = "5")]
     public void Test()
     {
+        UnityEngine.Debug.Log($"{nameof(ServiceB)}.{nameof(Test)}");
     }
 }

@@ -15,6 +15,7 @@ namespace Player
         {
             Console.OutputEncoding = Encoding.UTF8;
             Engine.Install();
+            System.Reflection.Assembly.Load("Game");
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };
             camera.AddComponent<Camera>();
             new GameObject("EventSystem").AddComponent<EventSystem>();

@@ -166,7 +166,7 @@ namespace UnityEngine
         }
 
         private static bool IsSerialized(FieldInfo f) =>
-            !f.IsInitOnly && !f.IsNotSerialized && !f.Name.Contains("k__BackingField") &&
+            !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.Name.Contains("k__BackingField") &&
             (f.IsPublic || f.IsDefined(typeof(SerializeField)) || f.IsDefined(typeof(SerializeReference))) &&
             !typeof(Delegate).IsAssignableFrom(f.FieldType);
 

@@ -134,5 +134,11 @@ namespace QuareTix.ColorSchemeEditor
             preset.SetColor(colorId, color);
             ColorSchemeManager.ColorChanged(this, colorId);
         }
+
+        public ColorScheme Clone() {
+            var clone = (ColorScheme)MemberwiseClone();
+            clone.presets = presets.Select(p => new ColorSchemePreset { displayName = p.displayName, id = p.id, colors = new Dictionary<string, Color>(p.colors) }).ToList();
+            return clone;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace QuareTix.ColorSchemeEditor;
 
@@ -9,18 +10,25 @@ public class ColorSchemeListener : MonoBehaviour
 
     private void Start()
     {
+        ColorSchemeManager.OnColorChanged += ColorSchemeManager_OnColorChanged;
+        ColorSchemeManager.OnPresetChanged += ColorSchemeManager_OnPresetChanged;
+        ApplyColorScheme();
     }
 
     private void OnDestroy()
     {
+        ColorSchemeManager.OnColorChanged -= ColorSchemeManager_OnColorChanged;
+        ColorSchemeManager.OnPresetChanged -= ColorSchemeManager_OnPresetChanged;
     }
 
     private void ColorSchemeManager_OnColorChanged(ColorScheme scheme, string targetId)
     {
+        if (scheme.id == colorSchemeId && Target.ColorIdToTargetId(targetId) == schemeTargetId) ApplyColorScheme(scheme);
     }
 
     private void ColorSchemeManager_OnPresetChanged(ColorScheme scheme)
     {
+        if (scheme == null || scheme.id == colorSchemeId) ApplyColorScheme(scheme);
     }
 
     /// <summary>
@@ -28,5 +36,16 @@ public class ColorSchemeListener : MonoBehaviour
     /// </summary>
     public void ApplyColorScheme(ColorScheme colorScheme = null)
     {
+        colorScheme ??= ColorSchemeManager.GetScheme(colorSchemeId);
+        Target target = colorScheme.GetTarget(schemeTargetId);
+        if (TryGetComponent(out Graphic graphic))
+        {
+            graphic.color = colorScheme.GetColor(target.GetColorId(0));
+            return;
+        }
+        foreach (string param in target.ShaderParams)
+        {
+            GetComponent<Renderer>().material.SetColor(param, colorScheme.GetColor(target.GetColorId(param)));
+        }
     }
 }

@@ -22,19 +22,22 @@ public class ColorSchemeManager : ScriptableObject
 
     private static ColorSchemeManager instance;
 
-    public static ColorSchemeManager Instance => null;
+    public static ColorSchemeManager Instance => instance == null ? instance = Resources.Load<ColorSchemeManager>(nameof(ColorSchemeManager)) : instance;
 
     public static ColorScheme GetScheme(string colorSchemeId)
     {
-        return null;
+        return Instance.colorSchemes.Find(s => s.id == colorSchemeId);
     }
 
     public static void PresetChanged(ColorScheme colorScheme = null)
     {
+        OnPresetChanged?.Invoke(colorScheme);
     }
 
     public static void ColorChanged(ColorScheme colorScheme, string targetId)
     {
+        ApplyColorToMaterials(colorScheme, Target.ColorIdToTargetId(targetId));
+        OnColorChanged?.Invoke(colorScheme, targetId);
     }
 
     /// <summary>
@@ -42,5 +45,12 @@ public class ColorSchemeManager : ScriptableObject
     /// </summary>
     public static void ApplyColorToMaterials(ColorScheme colorScheme, string targetId = null)
     {
+        foreach (Target target in colorScheme.targets.FindAll(t => targetId == null || t.id == targetId))
+        {
+            foreach (MaterialAdapter adapter in target.materialSet.adapters.FindAll(a => a.material != null))
+            {
+                adapter.material.SetColor(adapter.appliedParameter, colorScheme.GetColor(target.GetColorId(adapter.appliedParameter)));
+            }
+        }
     }
 }

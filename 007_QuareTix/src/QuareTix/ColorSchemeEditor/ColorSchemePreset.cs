@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -15,25 +16,29 @@ public class ColorSchemePreset : ISerializationCallbackReceiver
 {
     [JsonIgnore] public string displayName;
     public string id;
-    public Dictionary<string, Color> colors;
+    public Dictionary<string, Color> colors = new();
 
     [JsonIgnore] [SerializeField] private List<string> colorKeys;
     [JsonIgnore] [SerializeField] private List<Color> colorVals;
 
     public Color GetColor(string colorId)
     {
-        return Color.white;
+        return colors.TryGetValue(colorId, out Color color) ? color : Color.white;
     }
 
     public void SetColor(string colorId, Color color)
     {
+        colors[colorId] = color;
     }
 
     public void OnAfterDeserialize()
     {
+        colors = colorKeys.Zip(colorVals, (key, color) => (key, color)).ToDictionary(p => p.key, p => p.color);
     }
 
     public void OnBeforeSerialize()
     {
+        colorKeys = colors.Keys.ToList();
+        colorVals = colors.Values.ToList();
     }
 }

@@ -10,6 +10,8 @@ namespace QuareTix.ColorSchemeEditor
     public class MaterialAdapter
     {
         public Material material;
+
+        public string appliedParameter = "_Color";
         
         public List<string> shaderParams;
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Modules.General.Extensions;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -34,21 +35,26 @@ public class Target
     public TargetTypes type;
     public MaterialSet materialSet;
 
-    public List<string> ShaderParams => null;
+    public List<string> ShaderParams => type switch
+    {
+        TargetTypes.TrailRenderer => TrailParams,
+        TargetTypes.SpriteRenderer => SpriteParams,
+        _ => materialSet.displayParams
+    };
 
     public string GetColorId(int paramIndex)
     {
-        return null;
+        return GetColorId(ShaderParams[paramIndex]);
     }
     
     public string GetColorId(string paramName)
     {
-        return null;
+        return id + IdClue + paramName;
     }
     
     public static string ColorIdToTargetId(string colorId)
     {
-        return null;
+        return colorId.Split(IdClue)[0];
     }
 }
 
@@ -62,11 +68,13 @@ public class MaterialSet
     public List<MaterialAdapter> adapters = new() { new MaterialAdapter() };
     public List<string> displayParams = new() { "_Color" };
 
-    public List<string> DisplayNames => null;
+    public List<string> DisplayNames => displayParams.Select(p => p.TrimStart('_')).ToList();
 
-    public Material[] Materials => null;
+    public Material[] Materials => adapters.Select(a => a.material).ToArray();
 
     public void RecalculateDisplayParams(ColorScheme colorScheme, Target target)
     {
+        displayParams = adapters.Select(a => a.appliedParameter).ToList();
+        ColorSchemeManager.ApplyColorToMaterials(colorScheme, target.id);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Newtonsoft.Json;
 
 namespace QuareTix.V2;
 
@@ -10,7 +11,7 @@ public class ButtonModel : WidgetModel
     /// <summary>
     /// Fires when clicked
     /// </summary>
-    public Action onClick;
+    [JsonIgnore] public Action onClick;
 
     /// <summary>
     /// Text to display to the left of the button
@@ -31,6 +32,27 @@ public class ButtonModel : WidgetModel
     /// Settable so callers decide whether this widget's label, text and state are saved.
     /// </summary>
     public override bool ShouldBeSerialized { get; set; }
+
+    /// <summary>
+    /// When true, a click first asks for confirmation and onClick runs only on OK
+    /// </summary>
+    public bool ConfirmationCondition { get; set; }
+
+    /// <summary>
+    /// Repeat makes the button run onClick on every update tick while it is held
+    /// </summary>
+    [JsonIgnore] public ClickMode ClickMode { get; set; }
+
+    public ButtonModel()
+    {
+    }
+
+    public ButtonModel(Action onClick, string label, string text)
+    {
+        this.onClick = onClick;
+        this.label = label;
+        button = text;
+    }
 
     public string Label
     {

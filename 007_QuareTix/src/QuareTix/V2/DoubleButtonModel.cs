@@ -1,4 +1,5 @@
 using System;
+using Newtonsoft.Json;
 
 namespace QuareTix.V2
 {
@@ -7,8 +8,8 @@ namespace QuareTix.V2
     /// </summary>
     public class DoubleButtonModel : WidgetModel
     {
-        public Action onMainButtonClick;
-        public Action onSecondaryButtonClick;
+        [JsonIgnore] public Action onMainButtonClick;
+        [JsonIgnore] public Action onSecondaryButtonClick;
 
         private string mainButton;
         private string secondaryButton;
@@ -21,6 +22,8 @@ namespace QuareTix.V2
             get;
             set; 
         }
+
+        public bool IsEnabled { get; set; } = true;
 
         public string MainButton
         {

@@ -22,14 +22,14 @@ namespace QuareTix.V2
         {
             var buttonModel = (DoubleButtonModel)model;
 
-            this.buttonText.text = buttonModel.Text;
+            this.buttonText.text = buttonModel.MainButton;
             // Listeners are added without removing old ones, so calling Init more than once makes
             // each click fire several times.
-            this.button.onClick.AddListener(() => buttonModel.OnClick());
+            this.button.onClick.AddListener(() => buttonModel.onMainButtonClick?.Invoke());
             this.button.interactable = buttonModel.IsEnabled;
 
-            this.secondaryButtonText.text = buttonModel.SecondaryText;
-            this.secondaryButton.onClick.AddListener(() => buttonModel.OnSecondaryClick());
+            this.secondaryButtonText.text = buttonModel.SecondaryButton;
+            this.secondaryButton.onClick.AddListener(() => buttonModel.onSecondaryButtonClick?.Invoke());
             this.secondaryButton.interactable = buttonModel.IsEnabled;
         }
     }

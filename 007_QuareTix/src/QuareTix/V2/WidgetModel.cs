@@ -15,10 +15,26 @@ namespace QuareTix.V2
         [JsonIgnore] public virtual bool ShouldBeSerialized { get; set; }
 
         /// <summary>
+        /// The tab AddToContent puts the widget in; a negative index means the default tab.
+        /// </summary>
+        [JsonIgnore] public int TabIndex { get; set; } = -1;
+
+        public event System.Action OnRemoved;
+
+        public void Remove() => OnRemoved?.Invoke();
+
+        /// <summary>
         /// Hook for subclasses to run after their values have been filled in.
         /// </summary>
         internal virtual void OnDataPopulated()
         {
+            onWidgetValueChanged?.Invoke();
         }
+    }
+
+    public static class WidgetModelExtensions
+    {
+        public static T AddToContent<T>(this T model, DevContent content) where T : WidgetModel =>
+            content.AddWidget(model, model.TabIndex);
     }
 }

@@ -11,7 +11,23 @@ namespace QuareTix.V2
     {
         [SerializeField] public Text label;
 
-        public abstract void Init(WidgetModel model);
+        public RectTransform RectTransform => (RectTransform)transform;
+
+        /// <summary>
+        /// Builds the view from the prefab registered for the model's type.
+        /// </summary>
+        public static WidgetView Generic<T>(T model) where T : WidgetModel
+        {
+            var view = Instantiate(WidgetsConfigStorage.Instance.GetPrefab(model.GetType()));
+            view.Init(model);
+            model.widgetInstance = view;
+            return view;
+        }
+
+        public virtual void Init(WidgetModel model)
+        {
+            model.widgetInstance = this;
+        }
 
         public virtual void SetOutline(Color color, Vector2 distance)
         {

@@ -1,0 +1,13 @@
+using Modules.General.ServicesInitialization;
+
+namespace Modules.General.Abstraction
+{
+    public interface IAnalyticsService : IInitializable, IEventLogger
+    {
+        bool IsAsyncWorkAvailable { get; }
+
+        void SetUserProperty(string propertyName, string propertyValue);
+
+        void SetDeviceId(string userId);
+    }
+}

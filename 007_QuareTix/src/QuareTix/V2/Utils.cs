@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace QuareTix.V2
+{
+    public static class Utils
+    {
+        public static bool isEditor => Application.isEditor;
+    }
+}
