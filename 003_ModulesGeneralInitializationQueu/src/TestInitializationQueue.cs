@@ -3,6 +3,8 @@ using UnityEngine;
 
 namespace Modules.General.InitializationQueue.Sample
 {
+    using Debug = UnityEngine.Debug;
+
     public class TestInitializationQueue : MonoBehaviour
     {
         private void Awake()

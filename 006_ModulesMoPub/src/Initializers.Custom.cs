@@ -15,6 +15,7 @@ namespace Modules.MoPub
         public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
             var appId = adapterInfoDictionary[AppId];
+            InitializeNetwork(MoPubAdapterType.AdColony, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
 }

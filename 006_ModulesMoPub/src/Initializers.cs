@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Modules.General.Abstraction;
 using Modules.General.Tools;
+using AdMediation;
 
 namespace Modules.MoPub
 {
@@ -11,6 +12,7 @@ namespace Modules.MoPub
     {
         public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
+            InitializeNetwork(MoPubAdapterType.Admob, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
 
@@ -18,6 +20,7 @@ namespace Modules.MoPub
     {
         public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
+            InitializeNetwork(MoPubAdapterType.Applovin, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
 
@@ -29,6 +32,7 @@ namespace Modules.MoPub
             var dictionary = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"'{value.Key}','{value.Value}'"));
             // The same pairs written JSON-style, e.g. key appId and value 42 give "appId":"42".
             var dictionary_2 = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+            InitializeNetwork(MoPubAdapterType.Chartboost, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
 
@@ -40,6 +44,7 @@ namespace Modules.MoPub
             // between the quotes and an array gives its type name.
             var dictionary = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
             var dictionary_2 = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+            InitializeNetwork(MoPubAdapterType.Facebook, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
 
@@ -48,6 +53,7 @@ namespace Modules.MoPub
     {
         public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
+            InitializeNetwork(MoPubAdapterType.Fyber, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
     
@@ -79,11 +85,20 @@ namespace Modules.MoPub
         }
 
         /// <summary>
-        /// The base does nothing, so an override that stays empty leaves its network without setup
-        /// work and never invokes either callback.
+        /// The base does nothing; each override starts its own network through InitializeNetwork.
         /// </summary>
         public virtual void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
+        }
+
+        /// <summary>
+        /// Starts the network with the adapter's keys; its answer reaches completeCallback or
+        /// errorCallback with the adapter type.
+        /// </summary>
+        protected static void InitializeNetwork(MoPubAdapterType adapterType, Dictionary<string, object> adapterInfoDictionary, Action<int> completeCallback, Action<int> errorCallback)
+        {
+            AdMediationPlugin.InitializeNetwork(adapterType.ToString(), adapterInfoDictionary,
+                () => completeCallback?.Invoke((int) adapterType), () => errorCallback?.Invoke((int) adapterType));
         }
     }
     
@@ -91,6 +106,7 @@ namespace Modules.MoPub
     {
         public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
+            InitializeNetwork(MoPubAdapterType.Tencent, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
     
@@ -100,6 +116,7 @@ namespace Modules.MoPub
 
         public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
+            InitializeNetwork(MoPubAdapterType.IronSource, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
     
@@ -114,20 +131,18 @@ namespace Modules.MoPub
             // read.
             var appId = adapterInfoDictionary[AppId];
             var appKey = adapterInfoDictionary[AppKey];
+            InitializeNetwork(MoPubAdapterType.Mintegral, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
     
     public class MoPubPangleInitializer : MoPubMediatorInitializer
     {
-        /// <summary>
-        /// Pangle reads "app_id" with an underscore, unlike the "appId" key the other initializers
-        /// read.
-        /// </summary>
-        private const string AppId = "app_id";
+        private const string AppId = "appId";
         
         public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
             var appId = adapterInfoDictionary[AppId];
+            InitializeNetwork(MoPubAdapterType.Pangle, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
     
@@ -139,6 +154,7 @@ namespace Modules.MoPub
         {
             // Throws KeyNotFoundException when "gameId" is absent from the adapter dictionary.
             var gameId = adapterInfoDictionary[GameId];
+            InitializeNetwork(MoPubAdapterType.UnityAds, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
     
@@ -150,6 +166,7 @@ namespace Modules.MoPub
             // enumerated.
             var dictionary = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
             var dictionary_2 = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+            InitializeNetwork(MoPubAdapterType.Vungle, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
 }

@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading.Tasks;
+using AdMediation;
 using AOT;
 using Modules.General.Abstraction;
+using Modules.General.Tools;
 using UnityEngine;
 
 namespace Modules.MoPub
@@ -68,11 +74,20 @@ namespace Modules.MoPub
         /// </summary>
         private static int moPubInitializationDelay = 2000;
 
+        private static MoPubSettings settings;
+
+        private static readonly HashSet<MoPubAdapterType> adaptersToInitialize = new HashSet<MoPubAdapterType>();
+
+        static LLMoPubManager()
+        {
+            OnAllAdaptersInitialized += StartSdkAfterDelay;
+        }
+
         public static bool IsVideoAvailable
         {
             get
             {
-                var isAvailable = false;
+                var isAvailable = AdMediationPlugin.Call<bool>(METHOD_IS_VIDEO_AVAILABLE);
 
                 return isAvailable;
             }
@@ -82,7 +97,7 @@ namespace Modules.MoPub
         {
             get
             {
-                var isAvailable = false;
+                var isAvailable = AdMediationPlugin.Call<bool>(METHOD_IS_INTERSTITIAL_AVAILABLE);
 
                 return isAvailable;
             }
@@ -92,7 +107,7 @@ namespace Modules.MoPub
         {
             get
             {
-                var isAvailable = false;
+                var isAvailable = AdMediationPlugin.Call<bool>(METHOD_IS_BANNER_AVAILABLE);
 
                 return isAvailable;
             }
@@ -102,7 +117,7 @@ namespace Modules.MoPub
         {
             get
             {
-                var version = "";
+                var version = AdMediationPlugin.Call<string>(METHOD_GET_VERSION);
 
                 return version;
             }
@@ -114,7 +129,7 @@ namespace Modules.MoPub
         {
             get
             {
-                var delay = 0;
+                var delay = moPubInitializationDelay;
 
                 return delay;
             } 
@@ -131,6 +146,8 @@ namespace Modules.MoPub
             // Records that the user has answered, whatever the answer. The bool itself is not
             // stored here.
             isConsentSpecified = true;
+
+            AdMediationPlugin.Call(METHOD_SET_USER_CONSENT, isConsentAvailable);
         }
 
         /// <summary>
@@ -144,27 +161,75 @@ namespace Modules.MoPub
         
         public static void Initialize(MoPubSettings moPubSettings)
         {
+            settings = moPubSettings;
             Initialize();
         }
 
+        /// <summary>
+        /// Registers the callbacks and starts each adapter's network; the SDK starts once every
+        /// adapter has reported.
+        /// </summary>
         public static void Initialize()
         {
+            AdMediationPlugin.Call(METHOD_SET_CORE_CALLBACKS, new Action(ConsentWindowShowed), new Action<int, int, string>(ConsentStatusChanged));
+            AdMediationPlugin.Call(METHOD_SET_AD_CALLBACKS,
+                new Action<int, string>(AdRequested),
+                new Action<int, int, int, string, string>(AdRespond),
+                new Action<int, int, int, string, string>(AdShow),
+                new Action<int, int, string, string>(AdHide),
+                new Action<int, string>(AdClick),
+                new Action<int, int, string>(AdExpire),
+                new Action<int, string, string>(ImpressionDataReceive));
+
+            adaptersToInitialize.Clear();
+            adaptersToInitialize.UnionWith(settings.Adapters.Select(adapter => adapter.AdapterType));
+
+            foreach (var adapter in settings.Adapters)
+            {
+                MoPubMediatorInitializer.ForAdapter(adapter.AdapterType)
+                    .Initialize(adapter.AdapterDictionaryInfo, MoPubMediatorCompleteCallback, MoPubMediatorErrorCallback);
+            }
         }
 
         public static void ShowVideo()
         {
+            AdMediationPlugin.Call(METHOD_SHOW_VIDEO);
         }
 
         public static void ShowInterstitial()
         {
+            AdMediationPlugin.Call(METHOD_SHOW_INTERSTITIAL);
         }
 
         public static void ShowBanner()
         {
+            AdMediationPlugin.Call(METHOD_SHOW_BANNER);
         }
         
         public static void HideBanner()
         {
+            AdMediationPlugin.Call(METHOD_HIDE_BANNER);
+        }
+
+        /// <summary>
+        /// Waits MoPubInitializationDelay milliseconds, then starts the SDK with the modules, their
+        /// ids and the adapters' configuration classes.
+        /// </summary>
+        private static async void StartSdkAfterDelay()
+        {
+            await Task.Delay(MoPubInitializationDelay);
+
+            AdMediationPlugin.Call(METHOD_INIT,
+                settings.GetModuleIds(),
+                settings.GetModules(),
+                settings.GetAllSelectedModules(),
+                settings.GetCustomAdaptersNames(),
+                settings.Adapters.Select(adapter => adapter.GetAdapterConfigurationClassName()).ToArray(),
+                settings.IsTestModeActive,
+                settings.BannerSettings.isNeedUseSafeArea,
+                settings.BannerSettings.customBannerSize.x,
+                settings.BannerSettings.customBannerSize.y,
+                settings.IsNeedShowUserConsentDialog);
         }
 
         /// <summary>
@@ -216,7 +281,8 @@ namespace Modules.MoPub
                 
                 var adModuleName = adModule.ToString();
                 
-                var impressionAmount = -1f;
+                var revenue = JsonXPath.SelectValue(impressionJsonData, RevenueJsonParameterName);
+                var impressionAmount = revenue != null ? float.Parse(revenue, CultureInfo.InvariantCulture) : -1f;
 
                 OnImpressionDataReceive?.Invoke(adModule, adModuleName, adIdentifier, impressionAmount);
 
@@ -332,6 +398,10 @@ namespace Modules.MoPub
 
         private static void CheckAdaptersToInitializeLeft(MoPubAdapterType moPubAdapterType)
         {
+            if (adaptersToInitialize.Remove(moPubAdapterType) && adaptersToInitialize.Count == 0)
+            {
+                OnAllAdaptersInitialized?.Invoke();
+            }
         }
     }
 }

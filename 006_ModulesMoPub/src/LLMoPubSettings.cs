@@ -204,6 +204,10 @@ namespace Modules.MoPub
             public AdModule module;
 
             public string moduleId;
+
+            public AdModule Module => module;
+
+            public string AppKey => moduleId;
         }
 
         /// <summary>
@@ -269,6 +273,11 @@ namespace Modules.MoPub
                 fieldInfo => fieldInfo.GetValue(Instance) as MoPubAdapter
             );
 
+            foreach (var adapter in adapters.Values.Concat(customAdapters.Values).Where(adapter => adapter != null))
+            {
+                adapter.AbTestKeysData = moPubAbTestKeysData;
+            }
+
             #endregion
         }
 
@@ -283,13 +292,17 @@ namespace Modules.MoPub
             // key follows whatever AddRange does with duplicates.
             selectedAdapters.AddRange(selectedCustomAdapters);
 
-            // Only the values are passed on, so the order of the array follows the dictionary's
+            // Only the values are passed on, so the order of the list follows the dictionary's
             // enumeration order.
-            var adapters = selectedAdapters.Select(entry => entry.Value).ToArray();
+            var adapters = selectedAdapters.Select(entry => entry.Value).ToList();
 
             var settings = new MoPubSettings
             {
-                Adapters = adapters
+                ModuleInfos = ModuleInfos,
+                BannerSettings = BannerSettings,
+                IsTestModeActive = IsTestModeActive,
+                Adapters = adapters,
+                IsNeedShowUserConsentDialog = IsNeedShowUserConsentDialog
             };
 
             return settings;

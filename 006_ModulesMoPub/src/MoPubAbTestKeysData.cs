@@ -50,5 +50,10 @@ namespace Modules.MoPub
         public string mintegralMoPubAdapterAppKey;
 
         public string fyberMoPubAdapterAppId;
+
+        public string ColonyClassName;
+        public string GdtClassName;
+
+        public MoPubSettings moPubSettings;
     }
 }

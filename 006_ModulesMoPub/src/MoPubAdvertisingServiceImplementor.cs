@@ -16,12 +16,16 @@ namespace Modules.MoPub
         #region Events
 
         /// <summary>
-        /// No shown code raises this event, so subscribers receive no initialization status from
-        /// this class.
+        /// Raised when the SDK reports the consent status after it has started.
         /// </summary>
         public event Action<IInitializable, InitializationStatus> OnServiceInitialized;
 
         #endregion
+
+        public MoPubAdvertisingServiceImplementor(MoPubAbTestKeysData moPubAbTestKeysData = null)
+        {
+            this.moPubAbTestKeysData = moPubAbTestKeysData;
+        }
 
         #region Fields
 
@@ -51,50 +55,65 @@ namespace Modules.MoPub
 
         #region IInitializable
 
-        /// <summary>
-        /// Has no body, so any call order of PreInitialize, SetUserConsent and Initialize gives the
-        /// same result.
-        /// </summary>
         public void PreInitialize()
         {
         }
 
         public void SetUserConsent(bool isConsentAvailable)
         {
+            LLMoPubManager.SetUserConsent(isConsentAvailable);
         }
 
         public void Initialize()
         {
+            LLMoPubSettings.SetAbTestKeysData(moPubAbTestKeysData);
+            moPubSettings = LLMoPubSettings.GetMoPubSettings();
+            UpdateSupportedAdsModules();
+
+            LLMoPubManager.OnUserConsentStatusChange += LLMoPubManager_OnUserConsentStatusChange;
+            LLMoPubManager.Initialize(moPubSettings);
         }
         #endregion
 
         #region IAdvertisingService
         public void ShowVideo()
         {
+            LLMoPubManager.ShowVideo();
         }
 
         public void ShowInterstitial()
         {
+            LLMoPubManager.ShowInterstitial();
         }
 
         public void ShowBanner()
         {
+            LLMoPubManager.ShowBanner();
         }
 
         public void HideBanner()
         {
+            LLMoPubManager.HideBanner();
         }
         #endregion
 
         private void UpdateSupportedAdsModules()
         {
+            SupportedAdsModules = new List<IEventAds>
+            {
+                new MoPubBannerModuleImplementor(),
+                new MoPubInterstitialModuleImplementor(),
+                new MoPubRewardedVideoModuleImplementor()
+            };
         }
 
         /// <summary>
-        /// Handler signature for consent status changes; no shown code subscribes it.
+        /// The SDK reports the consent status once it has started, so the service counts as
+        /// initialized when the report succeeds.
         /// </summary>
         private void LLMoPubManager_OnUserConsentStatusChange(bool isConsentAvailable, AdActionResultType responseResultType, string errorDescription)
         {
+            OnServiceInitialized?.Invoke(this, responseResultType == AdActionResultType.Success ? InitializationStatus.Success : InitializationStatus.Failed);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Modules.Advertising;
 using Modules.General.Abstraction;
 using UnityEngine;
@@ -8,13 +9,25 @@ namespace Modules.MoPub
     /// Interstitial module for this network; handlers take the same event arguments as the banner
     /// module.
     /// </summary>
-    public class MoPubInterstitialModuleImplementor : InterstitialModuleImplementor
+    public class MoPubInterstitialModuleImplementor : InterstitialModuleImplementor, IEventAds
     {
+        #region Events
+
+        public event Action<AdModule, string> OnAdRequested;
+        public event Action<AdModule, int, AdActionResultType, string, string> OnAdRespond;
+        public event Action<AdModule, AdActionResultType, int, string, string> OnAdShow;
+        public event Action<AdModule, AdActionResultType, string, string> OnAdHide;
+        public event Action<AdModule, string> OnAdClick;
+        public event Action<AdModule, int, string> OnAdExpire;
+        public event Action<AdModule, string, string, float> OnImpressionDataReceive;
+
+        #endregion
+
         #region Properties
 
         /// <summary>
-        /// Only settable from this class or subclasses; nothing shown assigns it, so it stays
-        /// false.
+        /// Only settable from this class or subclasses: true once an interstitial has loaded, false
+        /// when it is shown or expires.
         /// </summary>
         public override bool IsInterstitialAvailable { get; protected set; }
 
@@ -23,51 +36,83 @@ namespace Modules.MoPub
         #region Methods
 
         /// <summary>
-        /// The placement name is accepted but unused, and the empty body never changes
-        /// IsInterstitialAvailable.
+        /// Listens to the LLMoPubManager ad events; only those of the interstitial format are handled.
+        /// </summary>
+        public MoPubInterstitialModuleImplementor()
+        {
+            LLMoPubManager.OnAdRequested += LLMoPubManager_OnAdRequested;
+            LLMoPubManager.OnAdRespond += LLMoPubManager_OnAdRespond;
+            LLMoPubManager.OnImpressionDataReceive += LLMoPubManager_OnImpressionDataReceive;
+            LLMoPubManager.OnMoPubAdShow += LLMoPubManager_OnMoPubAdShow;
+            LLMoPubManager.OnMoPubAdClick += LLMoPubManager_OnMoPubAdClick;
+            LLMoPubManager.OnMoPubAdHide += LLMoPubManager_OnMoPubAdHide;
+            LLMoPubManager.OnMoPubAdExpire += LLMoPubManager_OnMoPubAdExpire;
+        }
+
+        /// <summary>
+        /// The placement name is accepted but unused.
         /// </summary>
         public override void ShowInterstitial(string placementName)
         {
-
+            LLMoPubManager.ShowInterstitial();
         }
 
         private void LLMoPubManager_OnAdRequested(AdModule adModule, string adIdentifier)
         {
+            if (adModule != AdModule.Interstitial) return;
+
+            OnAdRequested?.Invoke(adModule, adIdentifier);
         }
 
         /// <summary>
-        /// None of the response fields, delay, result type or error text, is read here.
+        /// Of the response fields, delay, result type and error text, only the result type is read
+        /// here.
         /// </summary>
         private void LLMoPubManager_OnAdRespond(AdModule adModule, int delay, AdActionResultType responseResultType, string errorDescription, string adIdentifier)
         {
+            if (adModule != AdModule.Interstitial) return;
 
+            IsInterstitialAvailable = responseResultType == AdActionResultType.Success;
+            OnAdRespond?.Invoke(adModule, delay, responseResultType, errorDescription, adIdentifier);
         }
 
         private void LLMoPubManager_OnImpressionDataReceive(AdModule adModule, string impressionJsonData, string adIdentifier, float revenue)
         {
+            if (adModule != AdModule.Interstitial) return;
 
+            OnImpressionDataReceive?.Invoke(adModule, impressionJsonData, adIdentifier, revenue);
         }
 
         private void LLMoPubManager_OnMoPubAdShow(AdModule adModule, AdActionResultType responseResultType, int delay, string errorDescription, string adIdentifier)
         {
+            if (adModule != AdModule.Interstitial) return;
 
+            IsInterstitialAvailable = false;
+            OnAdShow?.Invoke(adModule, responseResultType, delay, errorDescription, adIdentifier);
         }
 
         private void LLMoPubManager_OnMoPubAdClick(AdModule adModule, string adIdentifier)
         {
+            if (adModule != AdModule.Interstitial) return;
 
+            OnAdClick?.Invoke(adModule, adIdentifier);
         }
         private void LLMoPubManager_OnMoPubAdHide(AdModule adModule, AdActionResultType responseResultType, string errorDescription, string adIdentifier)
         {
+            if (adModule != AdModule.Interstitial) return;
 
+            OnAdHide?.Invoke(adModule, responseResultType, errorDescription, adIdentifier);
         }
 
         /// <summary>
-        /// Expiry gives a delay and identifier; availability is left as is.
+        /// Expiry gives a delay and identifier; the interstitial is no longer available.
         /// </summary>
         private void LLMoPubManager_OnMoPubAdExpire(AdModule adModule, int delay, string adIdentifier)
         {
+            if (adModule != AdModule.Interstitial) return;
 
+            IsInterstitialAvailable = false;
+            OnAdExpire?.Invoke(adModule, delay, adIdentifier);
         }
 
         #endregion

@@ -1,3 +1,4 @@
+using System;
 using Modules.Advertising;
 using Modules.General.Abstraction;
 using UnityEngine;
@@ -7,13 +8,25 @@ namespace Modules.MoPub
     /// <summary>
     /// Rewarded-video module for this network; handlers mirror the banner and interstitial modules.
     /// </summary>
-    public class MoPubRewardedVideoModuleImplementor : RewardedVideoModuleImplementor
+    public class MoPubRewardedVideoModuleImplementor : RewardedVideoModuleImplementor, IEventAds
     {
+        #region Events
+
+        public event Action<AdModule, string> OnAdRequested;
+        public event Action<AdModule, int, AdActionResultType, string, string> OnAdRespond;
+        public event Action<AdModule, AdActionResultType, int, string, string> OnAdShow;
+        public event Action<AdModule, AdActionResultType, string, string> OnAdHide;
+        public event Action<AdModule, string> OnAdClick;
+        public event Action<AdModule, int, string> OnAdExpire;
+        public event Action<AdModule, string, string, float> OnImpressionDataReceive;
+
+        #endregion
+
         #region Properties
 
         /// <summary>
-        /// Only settable from this class or subclasses; nothing shown assigns it, so it stays
-        /// false.
+        /// Only settable from this class or subclasses: true once a video has loaded, false when it
+        /// is shown or expires.
         /// </summary>
         public override bool IsVideoAvailable { get; protected set; }
 
@@ -22,50 +35,83 @@ namespace Modules.MoPub
         #region Methods
 
         /// <summary>
-        /// The placement name is ignored and the empty body never changes IsVideoAvailable.
+        /// Listens to the LLMoPubManager ad events; only those of the rewarded video format are handled.
+        /// </summary>
+        public MoPubRewardedVideoModuleImplementor()
+        {
+            LLMoPubManager.OnAdRequested += LLMoPubManager_OnAdRequested;
+            LLMoPubManager.OnAdRespond += LLMoPubManager_OnAdRespond;
+            LLMoPubManager.OnImpressionDataReceive += LLMoPubManager_OnImpressionDataReceive;
+            LLMoPubManager.OnMoPubAdShow += LLMoPubManager_OnMoPubAdShow;
+            LLMoPubManager.OnMoPubAdClick += LLMoPubManager_OnMoPubAdClick;
+            LLMoPubManager.OnMoPubAdHide += LLMoPubManager_OnMoPubAdHide;
+            LLMoPubManager.OnMoPubAdExpire += LLMoPubManager_OnMoPubAdExpire;
+        }
+
+        /// <summary>
+        /// The placement name is ignored.
         /// </summary>
         public override void ShowVideo(string placementName)
         {
-
+            LLMoPubManager.ShowVideo();
         }
 
         private void LLMoPubManager_OnAdRequested(AdModule adModule, string adIdentifier)
         {
+            if (adModule != AdModule.RewardedVideo) return;
+
+            OnAdRequested?.Invoke(adModule, adIdentifier);
         }
 
         private void LLMoPubManager_OnAdRespond(AdModule adModule, int delay, AdActionResultType responseResultType, string errorDescription, string adIdentifier)
         {
+            if (adModule != AdModule.RewardedVideo) return;
 
+            IsVideoAvailable = responseResultType == AdActionResultType.Success;
+            OnAdRespond?.Invoke(adModule, delay, responseResultType, errorDescription, adIdentifier);
         }
 
         /// <summary>
-        /// Impression JSON and revenue are received but neither is stored.
+        /// Impression JSON and revenue are received and passed on, but neither is stored.
         /// </summary>
         private void LLMoPubManager_OnImpressionDataReceive(AdModule adModule, string impressionJsonData, string adIdentifier, float revenue)
         {
+            if (adModule != AdModule.RewardedVideo) return;
 
+            OnImpressionDataReceive?.Invoke(adModule, impressionJsonData, adIdentifier, revenue);
         }
 
         private void LLMoPubManager_OnMoPubAdShow(AdModule adModule, AdActionResultType responseResultType, int delay, string errorDescription, string adIdentifier)
         {
+            if (adModule != AdModule.RewardedVideo) return;
 
+            IsVideoAvailable = false;
+            OnAdShow?.Invoke(adModule, responseResultType, delay, errorDescription, adIdentifier);
         }
 
         private void LLMoPubManager_OnMoPubAdClick(AdModule adModule, string adIdentifier)
         {
+            if (adModule != AdModule.RewardedVideo) return;
 
+            OnAdClick?.Invoke(adModule, adIdentifier);
         }
         /// <summary>
-        /// Hide reports a result type and error text; neither is read.
+        /// Hide reports a result type and error text; both are passed on, Success meaning the video
+        /// was watched to the end.
         /// </summary>
         private void LLMoPubManager_OnMoPubAdHide(AdModule adModule, AdActionResultType responseResultType, string errorDescription, string adIdentifier)
         {
+            if (adModule != AdModule.RewardedVideo) return;
 
+            OnAdHide?.Invoke(adModule, responseResultType, errorDescription, adIdentifier);
         }
 
         private void LLMoPubManager_OnMoPubAdExpire(AdModule adModule, int delay, string adIdentifier)
         {
+            if (adModule != AdModule.RewardedVideo) return;
 
+            IsVideoAvailable = false;
+            OnAdExpire?.Invoke(adModule, delay, adIdentifier);
         }
 
         #endregion

@@ -343,6 +343,12 @@ namespace UnityEngine
         private static object BlankObject(Component owner, string fieldName, Type type)
         {
             bool isPrefab = fieldName.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase);
+            // A GameObject prefab whose components matter ships as Resources/<OwnerType>.<field>.json.
+            if (isPrefab && type == typeof(GameObject) && Resources.Load<GameObject>(owner.GetType().FullName + "." + fieldName) is GameObject wired)
+            {
+                return wired;
+            }
+
             var go = new GameObject(fieldName, !isPrefab && owner.gameObject.inScene);
             if (!isPrefab)
             {

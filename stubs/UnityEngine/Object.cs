@@ -255,6 +255,9 @@ namespace UnityEngine
             return result.ToArray();
         }
 
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) =>
+            GetComponentsInChildren<Component>(includeInactive).Where(type.IsInstanceOfType).ToArray();
+
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)

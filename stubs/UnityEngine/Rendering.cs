@@ -7,7 +7,13 @@ namespace UnityEngine
 {
     public class Material : Object
     {
-        public Color color { get; set; } = Color.white;
+        private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+
+        public void SetColor(string name, Color value) => colors[name] = value;
+
+        public Color GetColor(string name) => colors.TryGetValue(name, out Color value) ? value : Color.white;
     }
 
     [Serializable]

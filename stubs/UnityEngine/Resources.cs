@@ -49,6 +49,10 @@ namespace UnityEngine
             }
 
             asset.name = Path.GetFileName(path);
+            if (asset is Component component)
+            {
+                component.gameObject.name = asset.name;
+            }
             Cache[(path, systemTypeInstance)] = asset;
             Engine.LoadedAssets.Add(asset);
             return asset;
@@ -76,7 +80,9 @@ namespace UnityEngine
 
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
-                var so = (ScriptableObject)Activator.CreateInstance(type, true);
+                // An asset may name its own class (Unity's m_Script), a subclass of the type asked for.
+                Type script = JObject.Parse(json)["m_Script"] is JToken name ? SerializationRules.FindType((string)name) : null;
+                var so = (ScriptableObject)Activator.CreateInstance(script != null && type.IsAssignableFrom(script) ? script : type, true);
                 SerializationRules.Populate(json, so);
                 Engine.Awake(so);
                 Engine.Enable(so);
@@ -246,10 +252,20 @@ namespace UnityEngine
         /// <summary>A reference to another asset is written as its Resources name.</summary>
         private sealed class AssetReferenceConverter : JsonConverter
         {
-            public override bool CanConvert(Type objectType) => typeof(Object).IsAssignableFrom(objectType) && !typeof(ScriptableObject).IsAssignableFrom(objectType);
+            public override bool CanConvert(Type objectType) => typeof(Object).IsAssignableFrom(objectType);
 
-            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) =>
-                reader.TokenType == JsonToken.String ? Resources.Load((string)reader.Value, objectType) : null;
+            /// <summary>A ScriptableObject may also be written inline, as its fields.</summary>
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                if (reader.TokenType == JsonToken.StartObject && typeof(ScriptableObject).IsAssignableFrom(objectType))
+                {
+                    object inline = RuntimeHelpers.GetUninitializedObject(objectType);
+                    serializer.Populate(reader, inline);
+                    return inline;
+                }
+
+                return reader.TokenType == JsonToken.String ? Resources.Load((string)reader.Value, objectType) : null;
+            }
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) =>
                 writer.WriteValue(((Object)value)?.name);

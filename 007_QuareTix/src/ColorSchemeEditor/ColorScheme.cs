@@ -139,6 +139,23 @@ namespace ColorSchemeEditor
             }
         }
 
+        /// <summary>
+        /// The asset cannot hold scene objects, so a missing target is looked up by the marker
+        /// whose Id is targetId.
+        /// </summary>
+        public UnityEngine.Object Target
+        {
+            get
+            {
+                if (target == null)
+                {
+                    ColorSchemeTargetMarker marker = Array.Find(UnityEngine.Object.FindObjectsOfType<ColorSchemeTargetMarker>(), m => m.Id == targetId);
+                    target = marker != null ? marker.Target : null;
+                }
+                return target;
+            }
+        }
+
         public SchemeType SchemeType
         {
             get
@@ -153,10 +170,21 @@ namespace ColorSchemeEditor
 
         /// <summary>
         /// MaterialPropertyBlock schemes call the adapter even when target is null; other types
-        /// skip a null target. Gradients are applied only on the non-adapter path.
+        /// skip a null target. Gradients are applied only on the non-adapter path. The first Apply
+        /// to a target keeps its colors for RevertChanges.
         /// </summary>
         public void Apply(ColorSchemePreset preset)
         {
+            UnityEngine.Object target = Target;
+            if (originalPreset == null && target != null)
+            {
+                originalPreset = new ColorSchemePreset
+                {
+                    PresetAlias = "Original",
+                    Colors = ColorAccess.GetColor(target),
+                    Gradient = ColorAccess.GetGradient(target)
+                };
+            }
             if (SchemeType == SchemeType.MaterialPropertyBlock)
             {
                 if (schemeAdapter != null)
@@ -174,8 +202,8 @@ namespace ColorSchemeEditor
         }
 
         /// <summary>
-        /// Does nothing while originalPreset is null; it is not serialized, so it starts null after
-        /// every load.
+        /// Does nothing before the first Apply; originalPreset is not serialized, so it starts null
+        /// after every load.
         /// </summary>
         public void RevertChanges()
         {

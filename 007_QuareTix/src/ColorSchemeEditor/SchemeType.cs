@@ -7,13 +7,13 @@ namespace ColorSchemeEditor
     {
         None,
 
-        Material,
+        MaterialPropertyBlock,
 
         UiImage,
 
         LineRenderer,
 
-        TextMesh,
+        TextMeshClassic,
 
         TextMeshPro
     }

@@ -24,6 +24,21 @@ namespace DevMenu
         public List<Widget> Widgets { get; } = new List<Widget>();
 
         /// <summary>
+        /// Every content starts with the menu opacity and debug button rows.
+        /// </summary>
+        public BaseDevContent()
+        {
+            DevMenuSettings.OnOutlineColorChanged += DevMenuSettings_OnOutlineColorChanged;
+            DevCanvas.OnDevContentEnable += DevCanvas_OnDevContentEnable;
+            AddSlider("Opacity", 100f, 0f, 100f, ChangeMenuOpacity);
+            AddTumblerWidget("DebugButton", true, isVisible => OnChangeDebugButtonVisibility?.Invoke(isVisible));
+        }
+
+        public BaseDevContent(string[] backgrounds, int currentIndex, Color currentColor) : this()
+        {
+        }
+
+        /// <summary>
         /// Looks a widget up by its instance name and returns component T from that widget's
         /// object.
         /// </summary>
@@ -41,70 +56,105 @@ namespace DevMenu
             Widget val = array[0];
             // Unity's GetComponent yields null when the object has no T, so a name match alone
             // does not guarantee a result.
-            return val.Component.GetComponent<T>();
+            return val.InstantiatedWidget.GetComponent<T>();
         }
 
         /// <summary>
         /// Each Add method returns this so that calls can be chained.
         /// </summary>
         protected BaseDevContent AddButtonWidget(string label, string text, UnityAction onClick) =>
-            this;
+            AddWidget(new ButtonWidget { Label = label, Text = text, OnClick = onClick });
 
         protected BaseDevContent AddColorWidget(string label, Color currentColor,
-            UnityAction<Color> onChange) => this;
+            UnityAction<Color> onChange) =>
+            AddWidget(new ColorWidget { Label = label, CurrentColor = currentColor, OnChange = onChange });
 
         protected BaseDevContent AddDropdownWidget(string label, string[] options,
-            UnityAction<int> onChange, int selected = 0, string widgetName = null) => this;
+            UnityAction<int> onChange, int selected = 0, string widgetName = null) =>
+            AddWidget(new DropdownWidget(label, options, onChange, selected, widgetName));
 
         protected BaseDevContent AddRadiobuttonsWidget(string label, string[] options,
-            UnityAction<int> onChange, int selected = 0) => this;
+            UnityAction<int> onChange, int selected = 0) =>
+            AddWidget(new RadioButtonsWidget(label, options, onChange, selected));
 
         protected BaseDevContent AddColorSchemeWidget(UnityAction<Color, int> onChange = null) =>
-            this;
+            AddWidget(new ColorSchemeWidget(onChange));
 
-        protected BaseDevContent AddStaticCameraPresetsWidget() => this;
+        protected BaseDevContent AddStaticCameraPresetsWidget() => AddWidget(new StaticCameraPresetWidget());
 
         protected BaseDevContent AddInputWidget(string label, UnityAction<string> setValue)
-            => this;
+            => AddInputWidget(label, string.Empty, setValue);
 
         protected BaseDevContent AddInputWidget(string label, string defaulValue,
-            UnityAction<string> setValue) => this;
+            UnityAction<string> setValue) =>
+            AddWidget(new InputWidget { Label = label, defaultValue = defaulValue, SetValue = setValue });
 
         protected BaseDevContent AddInputIntWidget(string label, UnityAction<int> setValue)
-            => this;
+            => AddInputIntWidget(label, 0, setValue);
 
         protected BaseDevContent AddInputIntWidget(string label, int defaulValue,
-            UnityAction<int> setValue) => this;
+            UnityAction<int> setValue) => AddWidget(new InputIntWidget(label, defaulValue, setValue));
 
         protected BaseDevContent AddInputFloatWidget(string label, UnityAction<float> setValue)
-            => this;
+            => AddInputFloatWidget(label, 0f, setValue);
 
         protected BaseDevContent AddInputFloatWidget(string label, float defaulValue,
-            UnityAction<float> setValue) => this;
+            UnityAction<float> setValue) => AddWidget(new InputFloatWidget(label, defaulValue, setValue));
+
+        /// <summary>
+        /// The switch row calls all three callbacks, so the two not given are no-ops.
+        /// </summary>
+        protected BaseDevContent AddSwitchWidget(string label, string[] items, int currentIndex,
+            UnityAction<string> onValueChange) =>
+            AddSwitch(label, items, currentIndex, onValueChange, index => { }, (index, value) => { });
 
         protected BaseDevContent AddSwitchWidget(string label, string[] items, int currentIndex,
-            UnityAction<string> onValueChange) => this;
+            UnityAction<int> onIndexChange) =>
+            AddSwitch(label, items, currentIndex, value => { }, onIndexChange, (index, value) => { });
 
         protected BaseDevContent AddSwitchWidget(string label, string[] items, int currentIndex,
-            UnityAction<int> onIndexChange) => this;
-
-        protected BaseDevContent AddSwitchWidget(string label, string[] items, int currentIndex,
-            UnityAction<int, string> onChange) => this;
+            UnityAction<int, string> onChange) =>
+            AddSwitch(label, items, currentIndex, value => { }, index => { }, onChange);
 
         protected BaseDevContent AddTumblerWidget(string label, bool isOn,
-            UnityAction<bool> onChange) => this;
+            UnityAction<bool> onChange) =>
+            AddWidget(new TumblerWidget { Label = label, IsOn = isOn, OnChange = onChange });
 
-        protected BaseDevContent AddSeparator(string label) => this;
+        protected BaseDevContent AddSeparator(string label) => AddWidget(new SeparatorWidget { Label = label });
 
         protected BaseDevContent AddSlider(string label, float value, float minValue,
-            float maxValue, UnityAction<float> onChange) => this;
+            float maxValue, UnityAction<float> onChange) =>
+            AddWidget(new SliderWidget
+            {
+                Label = label, Value = value, MinValue = minValue, MaxValue = maxValue, OnChange = onChange
+            });
+
+        private BaseDevContent AddSwitch(string label, string[] items, int currentIndex,
+            UnityAction<string> onValueChange, UnityAction<int> onIndexChange,
+            UnityAction<int, string> onChange) =>
+            AddWidget(new SwitchWidget
+            {
+                Label = label, Items = items, CurrentIndex = currentIndex, OnValueChange = onValueChange,
+                OnIndexChange = onIndexChange, OnChange = onChange
+            });
+
+        private BaseDevContent AddWidget(Widget widget)
+        {
+            Widgets.Add(widget);
+            return this;
+        }
 
         protected virtual void DevMenuSettings_OnOutlineColorChanged()
         {
+            foreach (Widget widget in Widgets)
+            {
+                widget.UpdateOutlineColor();
+            }
         }
 
         protected virtual void ChangeMenuOpacity(float value)
         {
+            OnChangeMenuOpacity?.Invoke(value);
         }
 
         protected virtual void DevCanvas_OnDevContentEnable(bool isShowing)

@@ -28,14 +28,26 @@ namespace DevMenu
 
         private void Awake()
         {
+            buttonDevMenu.OnClick += ButtonDevMenu_OnClick;
+            devMenu.OnClose += DevMenu_OnClose;
+            BaseDevContent.OnChangeMenuOpacity += BaseDevContent_OnChangeMenuOpacity;
+            BaseDevContent.OnChangeDebugButtonVisibility += BaseDevContent_OnChangeDebugButtonVisibility;
+            if (FindObjectOfType<EventSystem>() == null)
+            {
+                Instantiate(eventSystemPrefab);
+            }
+            DontDestroyOnLoad(gameObject);
         }
 
         private void BaseDevContent_OnChangeMenuOpacity(float value)
         {
+            devMenu.Opacity = value;
         }
 
         private void OnDestroy()
         {
+            BaseDevContent.OnChangeMenuOpacity -= BaseDevContent_OnChangeMenuOpacity;
+            BaseDevContent.OnChangeDebugButtonVisibility -= BaseDevContent_OnChangeDebugButtonVisibility;
         }
 
         private void LateUpdate()
@@ -44,10 +56,16 @@ namespace DevMenu
 
         private void ShowDevMenuIfHidden()
         {
+            if (!devMenu.gameObject.activeSelf)
+            {
+                ChangeDevMenuVisibility(true);
+            }
         }
 
         internal void ChangeDevMenuVisibility(bool isDevMenuVisible)
         {
+            devMenu.gameObject.SetActive(isDevMenuVisible);
+            OnDevContentEnable?.Invoke(isDevMenuVisible);
         }
 
         private void ButtonDevMenu_OnClick()
@@ -64,13 +82,37 @@ namespace DevMenu
 
         private void BaseDevContent_OnChangeDebugButtonVisibility(bool isVisible)
         {
+            if (isVisible)
+            {
+                buttonDevMenu.ShowImage();
+            }
+            else
+            {
+                buttonDevMenu.HideImage();
+            }
         }
 
         public partial class ResourceAsset<T> where T : UnityEngine.Object
         {
             private readonly string path;
             private T asset;
-            public T Value { get; }
+
+            public ResourceAsset(string path)
+            {
+                this.path = path;
+            }
+
+            public T Value
+            {
+                get
+                {
+                    if (asset == null)
+                    {
+                        asset = Resources.Load<T>(path);
+                    }
+                    return asset;
+                }
+            }
         }
 
         public partial class ResourceGameObject<T> : ResourceAsset<GameObject>
@@ -79,10 +121,18 @@ namespace DevMenu
 
             private GameObject instance;
 
-            public T Instance { get; }
+            public ResourceGameObject(string path) : base(path)
+            {
+            }
+
+            public T Instance
+            {
+                get { return instance != null ? instance.GetComponent<T>() : null; }
+            }
 
             public void Instantiate()
             {
+                instance = UnityEngine.Object.Instantiate(Value);
             }
         }
     }

@@ -18,6 +18,6 @@ namespace DevMenu {
         /// </summary>
         public static event System.Action OnOutlineColorChanged;
         
-        public void UpdateOutlineColor() {}
+        public void UpdateOutlineColor() => OnOutlineColorChanged?.Invoke();
     }
 }

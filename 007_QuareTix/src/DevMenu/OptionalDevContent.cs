@@ -12,6 +12,10 @@ namespace DevMenu {
         /// </summary>
         public OptionalDevContent(string[] backgrounds, int currentIndex, Color currentColor)
             : base(backgrounds, currentIndex, currentColor) {
+            AddButtonWidget("UnlockAll", "Unlock", OnUnlockAll);
+            AddTumblerWidget("UIUX", true, OnChangeUIUX);
+            AddSwitchWidget("Background", backgrounds, currentIndex, OnChangeBackground);
+            AddColorWidget("BackgroundColor", currentColor, OnChangeBackgroundColor);
         }
 
         protected abstract void OnUnlockAll();

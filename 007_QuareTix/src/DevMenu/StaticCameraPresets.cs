@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace DevMenu {
@@ -19,8 +20,29 @@ namespace DevMenu {
         /// Name suggests the alias is made non-empty and distinct from existing preset aliases
         /// before saving.
         /// </summary>
-        private string MakeUniqueNonEmptyAlias(string alias) { return default; }
+        private string MakeUniqueNonEmptyAlias(string alias) {
+            string baseAlias = string.IsNullOrWhiteSpace(alias) ? "Preset" : alias.Trim();
+            string unique = baseAlias;
+            List<CameraPreset> presets = StaticCameraPresetsStorage.Instance.CameraPresets;
+            for (int i = 1; presets.Exists(preset => preset.alias == unique); i++) {
+                unique = baseAlias + " " + i;
+            }
+            return unique;
+        }
 
-        private void Save() {}
+        /// <summary>
+        /// The size is the orthographic size for an orthographic camera, else its field of view.
+        /// </summary>
+        private void Save() {
+            Camera camera = GetComponent<Camera>();
+            StaticCameraPresetsStorage.Instance.CameraPresets.Add(new CameraPreset {
+                position = transform.position,
+                rotation = transform.eulerAngles,
+                isOrthographic = camera.orthographic,
+                cameraSize = camera.orthographic ? camera.orthographicSize : camera.fieldOfView,
+                alias = MakeUniqueNonEmptyAlias(aliasEditor)
+            });
+            OnPresetSaved?.Invoke();
+        }
     }
 }

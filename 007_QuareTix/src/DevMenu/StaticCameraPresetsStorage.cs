@@ -11,7 +11,7 @@ namespace DevMenu {
 
         public List<CameraPreset> CameraPresets
         {
-            get { return default; }
+            get { return cameraPresets; }
         }
 
         /// <summary>
@@ -20,7 +20,12 @@ namespace DevMenu {
         private static StaticCameraPresetsStorage cachedInstance = null;
 
         public static StaticCameraPresetsStorage Instance {
-            get { return default; }
+            get {
+                if (cachedInstance == null) {
+                    cachedInstance = Resources.Load<StaticCameraPresetsStorage>(nameof(StaticCameraPresetsStorage));
+                }
+                return cachedInstance;
+            }
         }
     }
 }

@@ -15,6 +15,10 @@ namespace DevMenu {
         [SerializeField]
         private Text text;
     
-        public void Init(string label, string text, UnityAction onClick) {}
+        public void Init(string label, string text, UnityAction onClick) {
+            this.label.text = label;
+            this.text.text = text;
+            button.onClick.AddListener(onClick);
+        }
     }
 }

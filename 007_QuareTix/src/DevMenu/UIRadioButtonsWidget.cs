@@ -26,6 +26,7 @@ namespace DevMenu
 			foreach (var option in options)
 			{
 				GameObject go = Instantiate(togglePrefab, togglesGroup.transform);
+				go.name = option;
 				Text toggleLabel = go.GetComponentInChildren<Text>();
 				toggleLabel.text = option;
 				Toggle toggle = go.GetComponent<Toggle>();

@@ -39,5 +39,18 @@ namespace DevMenu
 			if (sliderValue)
 				sliderValue.text = value.ToString();
 		}
+
+		/// <summary>
+		/// Moves the slider without calling setValue.
+		/// </summary>
+		public float Value
+		{
+			set
+			{
+				slider.SetValueWithoutNotify(value);
+				if (sliderValue)
+					sliderValue.text = value.ToString();
+			}
+		}
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 namespace DevMenu
 {
-    public class Widget
+    public partial class Widget
     {
         public WidgetType Type;
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -9,10 +10,10 @@ namespace DevMenu
 	/// Plain data description of a menu row; InstantiatedWidget holds the scene object built for
 	/// it.
 	/// </summary>
-	public class Widget
+	public partial class Widget
 	{
 		public string Label;
-		public string InstanceName { get; }
+		public string InstanceName { get; set; }
 		private GameObject instantiatedWidget;
 		public GameObject InstantiatedWidget
 		{
@@ -20,15 +21,29 @@ namespace DevMenu
 			get => instantiatedWidget;
 		}
 
+		/// <summary>
+		/// A widget without a row yet has no outlines to colour.
+		/// </summary>
 		public void UpdateOutlineColor()
 		{
-
+			if (instantiatedWidget == null)
+				return;
+			foreach (Outline outline in instantiatedWidget.GetComponentsInChildren<Outline>(true))
+			{
+				outline.effectColor = DevMenuSettings.Instance.outlineColor;
+				outline.effectDistance = DevMenuSettings.Instance.outlineDistance;
+			}
 		}
 	}
 
 	public class ColorSchemeWidget : Widget
 	{
 		public UnityAction<Color, int> OnChange { get; }
+
+		public ColorSchemeWidget(UnityAction<Color, int> onChange)
+		{
+			OnChange = onChange;
+		}
 	}
 
 	public class DropdownWidget : Widget
@@ -36,6 +51,15 @@ namespace DevMenu
 		public int SelectedIndex { get; private set; }
 		public string[] Options { get; private set; }
 		public UnityAction<int> OnChange { get; private set; }
+
+		public DropdownWidget(string label, string[] options, UnityAction<int> onChange, int selectedIndex, string instanceName)
+		{
+			Label = label;
+			Options = options;
+			OnChange = onChange;
+			SelectedIndex = selectedIndex;
+			InstanceName = instanceName;
+		}
 	}
 
 	public class RadioButtonsWidget : Widget
@@ -43,6 +67,22 @@ namespace DevMenu
 		public string[] Options { get; private set; }
 		public UnityAction<int> OnChange { get; private set; }
 		public int SelectedIndex { get; private set; }
+
+		public RadioButtonsWidget(string label, string[] options, UnityAction<int> onChange, int selectedIndex)
+		{
+			Label = label;
+			Options = options;
+			OnChange = onChange;
+			SelectedIndex = selectedIndex;
+		}
+	}
+
+	public class SeparatorWidget : Widget
+	{
+	}
+
+	public class StaticCameraPresetWidget : Widget
+	{
 	}
 	#endregion
 
@@ -59,12 +99,28 @@ namespace DevMenu
 		protected virtual void DefaultChangeValue(string s) { }
 	}
 
+	/// <summary>
+	/// Text that does not parse (yet), such as "-" while typing, is ignored.
+	/// </summary>
 	public class InputFloatWidget : InputWidget
 	{
 		private UnityAction<float> FloatSetValue;
 		private float value;
 
-		protected override void DefaultChangeValue(string s) { }
+		public InputFloatWidget(string label, float defaultValue, UnityAction<float> setValue)
+		{
+			Label = label;
+			value = defaultValue;
+			this.defaultValue = defaultValue.ToString(CultureInfo.InvariantCulture);
+			FloatSetValue = setValue;
+			SetValue = DefaultChangeValue;
+		}
+
+		protected override void DefaultChangeValue(string s)
+		{
+			if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+				FloatSetValue?.Invoke(value);
+		}
 	}
 
 	public class InputIntWidget : InputWidget
@@ -72,7 +128,20 @@ namespace DevMenu
 		private UnityAction<int> IntSetValue;
 		private int value;
 
-		protected override void DefaultChangeValue(string s) { }
+		public InputIntWidget(string label, int defaultValue, UnityAction<int> setValue)
+		{
+			Label = label;
+			value = defaultValue;
+			this.defaultValue = defaultValue.ToString(CultureInfo.InvariantCulture);
+			IntSetValue = setValue;
+			SetValue = DefaultChangeValue;
+		}
+
+		protected override void DefaultChangeValue(string s)
+		{
+			if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
+				IntSetValue?.Invoke(value);
+		}
 	}
 	#endregion
 }

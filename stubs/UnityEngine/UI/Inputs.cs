@@ -24,11 +24,14 @@ namespace UnityEngine.UI
         }
 
         [SerializeField] private Text m_CaptionText;
+        [SerializeField] private Image m_CaptionImage;
         [SerializeField] private List<OptionData> m_Options = new List<OptionData>();
         [SerializeField] private int m_Value;
         private DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         public Text captionText { get => m_CaptionText; set => m_CaptionText = value; }
+
+        public Image captionImage { get => m_CaptionImage; set => m_CaptionImage = value; }
 
         public List<OptionData> options { get => m_Options; set => m_Options = value; }
 

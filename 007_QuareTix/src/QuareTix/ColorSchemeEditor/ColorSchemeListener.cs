@@ -43,9 +43,11 @@ public class ColorSchemeListener : MonoBehaviour
             graphic.color = colorScheme.GetColor(target.GetColorId(0));
             return;
         }
+        var block = new MaterialPropertyBlock();
         foreach (string param in target.ShaderParams)
         {
-            GetComponent<Renderer>().material.SetColor(param, colorScheme.GetColor(target.GetColorId(param)));
+            block.SetColor(param, colorScheme.GetColor(target.GetColorId(param)));
         }
+        GetComponent<Renderer>().SetPropertyBlock(block);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Modules.General.Extensions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Modules.General.Extensions;
 using Newtonsoft.Json;
 using UnityEngine;
 

@@ -55,7 +55,7 @@ namespace QuareTix.V2
                 // every tg value must be a valid index into options.
                 foreach (var group in Game.Ab.GetContext().testGroups)
                 {
-                    groupsModel.options[(int)group.tg] = $"Group {group.alias} ({group.tg})";
+                    groupsModel.Options[(int)group.tg] = $"Group {group.alias} ({group.tg})";
                 }
 
                 groupsModel.Update();
@@ -87,7 +87,7 @@ namespace QuareTix.V2
             abTestModel = m;
 
             testUrlModel = new TumblerModel("Use test url",
-                AbTestServiceInstance.IsUsingTestManifestUrl(),
+                AbTestServiceInstance.ShouldUseTestUrl,
                 OnTestUrlToggleChanged);
             testUrlTumbler.Init(testUrlModel);
 
@@ -120,7 +120,7 @@ namespace QuareTix.V2
                     options.Add($"Group {group.alias} ({group.tg})");
                 }
 
-                groupsModel.options = options.ToArray();
+                groupsModel.Options = options.ToArray();
                 groupsModel.Update();
                 groupsInitialized = true;
             }
@@ -135,23 +135,23 @@ namespace QuareTix.V2
             {
                 if (dontShowTestUrlNotification)
                 {
-                    Game.Ab.UseTestManifestUrl(state);
+                    Game.Ab.ShouldUseTestUrl = state;
                     return;
                 }
             }
 
-            // Both buttons read the DontShowAgain flag from the modal and then apply the toggle's
+            // OK reads the DontShowAgain flag from the modal; both buttons then apply the toggle's
             // current state.
             UACommonModalManager.ShowLeftModal("AB Test",
                 $"Please quit and restart the app to {(state ? "use test" : "stop using test")} url.\n\n" +
                 "Do not use Test url when publishing to production!",
-                "OK", () =>  OnTestUrlNotificationClosed(Game.UI.GetModalWindow().DontShowAgain), "Don't show again", () =>  OnTestUrlNotificationClosed(Game.UI.GetModalWindow().DontShowAgain));
+                "OK", () =>  OnTestUrlNotificationClosed(Game.UI.GetModalWindow().DontShowAgain), "Don't show again", () =>  OnTestUrlNotificationClosed(true));
         }
 
         private void OnTestUrlNotificationClosed(bool dontShowAgain)
         {
             dontShowTestUrlNotification = dontShowAgain;
-            Game.Ab.UseTestManifestUrl(testUrlModel.IsOn);
+            Game.Ab.ShouldUseTestUrl = testUrlModel.Value;
         }
 
         private void OnTestGroupChanged(int index)
@@ -169,15 +169,13 @@ namespace QuareTix.V2
             UACommonModalManager.ShowLeftModal("AB Test",
                 $"Please quit and restart the app to apply test group change.\n\n" +
                 "Do not use Test url when publishing to production!",
-                "OK", () => OnGroupNotificationClosed(Game.UI.GetModalWindow().DontShowAgain), "Don't show again", () => OnGroupNotificationClosed(Game.UI.GetModalWindow().DontShowAgain));
+                "OK", () => OnGroupNotificationClosed(Game.UI.GetModalWindow().DontShowAgain), "Don't show again", () => OnGroupNotificationClosed(true));
         }
 
         private void OnGroupNotificationClosed(bool dontShowAgain)
         {
             dontShowGroupNotification = dontShowAgain;
-            // The group applied after the notice comes from GetTestGroupIndex(0, 0), not from the
-            // dropdown index that was chosen.
-            Game.Ab.SetTestGroup(AbTestServiceInstance.GetTestGroupIndex(0, 0));
+            Game.Ab.SetTestGroup(groupsModel.Value);
         }
 
         private void ResetAbTestData()
@@ -185,7 +183,7 @@ namespace QuareTix.V2
             // The local A/B data is cleared only when OK is pressed.
             UACommonModalManager.ShowLeftModal("AB Test",
                 "Please quit and restart the app to clear saved A/B test data.\n\n",
-                "OK", () => Game.Ab.ResetLocalData());
+                "OK", () => Game.Ab.ResetAbTestData());
         }
 
     }

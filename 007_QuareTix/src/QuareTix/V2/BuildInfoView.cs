@@ -3,9 +3,6 @@ using UnityEngine.UI;
 
 namespace QuareTix.V2
 {
-    /// <summary>
-    /// The text fields are not filled here; Init only checks the model type.
-    /// </summary>
     public class BuildInfoView : WidgetView
     {
         [SerializeField] public Text versionText;
@@ -21,6 +18,10 @@ namespace QuareTix.V2
                 UALogService.Instance.LogError(nameof(buildInfoModel));
                 return;
             }
+
+            versionText.text = buildInfoModel.Version;
+            buildText.text = buildInfoModel.Build;
+            branchText.text = buildInfoModel.Branch;
         }
     }
 }

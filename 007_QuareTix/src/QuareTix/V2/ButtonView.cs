@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 namespace QuareTix.V2
 {
+    [RequireComponent(typeof(EventTrigger))]
     public class ButtonView : WidgetView
     {
         [SerializeField] public Text buttonText;
@@ -20,7 +21,9 @@ namespace QuareTix.V2
                 return;
             }
 
-            buttonText.text = buttonModel.Text;
+            label.text = buttonModel.Label;
+            buttonText.text = buttonModel.Button;
+            button.interactable = buttonModel.Interactable;
 
             // When confirmation is needed, the click opens a Cancel/OK modal and onClick runs only
             // on OK.
@@ -44,11 +47,11 @@ namespace QuareTix.V2
                 {
                     if (buttonModel.ClickMode == ClickMode.Invoke)
                         buttonModel.onClick();
-                    else
-                        UpdateManager.CallModel += (entry =>
-                        {
-                            if (buttonModel.ClickMode == ClickMode.InvokeRepeating) buttonModel.onClick();
-                        });
+                });
+                // While the button is held, onClick runs on every update tick.
+                UpdateManager.CallModel += (entry =>
+                {
+                    if (buttonModel.ClickMode == ClickMode.InvokeRepeating) buttonModel.onClick();
                 });
             }
 

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using DevMenu;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,9 +28,13 @@ namespace QuareTix.V2
         private int selectedCamera = -1;
         private int selectedPreset = -1;
         private Vector3 originalPosition;
+        private List<CameraPreset> presets;
+        private StaticCameraPresets staticCameraPresets;
 
         private void OnDestroy()
         {
+            if (staticCameraPresets != null)
+                staticCameraPresets.OnPresetSaved -= OnPresetSaved;
         }
 
         public override void Init(WidgetModel model)
@@ -59,9 +65,14 @@ namespace QuareTix.V2
             var presets = cameraUtilitiesModel.GetPresets(cameras[0].name);
             if (presets != null)
             {
+                this.presets = presets.CameraPresets;
                 presetsDropdown.ClearOptions();
-                presetsDropdown.AddOptions(presets._presetNames.ToList());
+                presetsDropdown.AddOptions(presets.CameraPresets.Select(preset => preset.alias).ToList());
             }
+
+            staticCameraPresets = FindObjectOfType<StaticCameraPresets>();
+            if (staticCameraPresets != null)
+                staticCameraPresets.OnPresetSaved += OnPresetSaved;
 
             // Setup event listeners
             cameraDropdown.onValueChanged.AddListener(OnCameraChanged);
@@ -139,10 +150,21 @@ namespace QuareTix.V2
 
         private void ApplyPreset(int presetIndex)
         {
+            if (presets == null || presetIndex < 0 || presetIndex >= presets.Count || selectedCamera < 0)
+                return;
+
+            var preset = presets[presetIndex];
+            var cam = cameras[selectedCamera];
+            cam.transform.localPosition = preset.position;
+            cam.transform.localEulerAngles = preset.rotation;
+            cam.orthographic = preset.isOrthographic;
+            cam.orthographicSize = preset.cameraSize;
+            UpdateCameraControls(selectedCamera);
         }
 
         private void OnPresetChanged(int index)
         {
+            selectedPreset = index;
         }
 
         private void OnApplyPreset()
@@ -162,6 +184,12 @@ namespace QuareTix.V2
 
         private void OnCameraDistanceChanged(float value)
         {
+            if (selectedCamera < 0 || selectedCamera >= cameras.Length)
+                return;
+
+            // The camera moves back along its forward axis from where it stood when it was selected.
+            cameras[selectedCamera].transform.localPosition = originalPosition - cameras[selectedCamera].transform.forward * value;
+            cameraDistanceLabel.text = $"Distance: {value.ToString(CultureInfo.InvariantCulture.NumberFormat)}";
         }
 
         private void OnCameraSizeChanged(float value)

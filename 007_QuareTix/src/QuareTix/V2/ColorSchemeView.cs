@@ -3,6 +3,7 @@ namespace QuareTix.V2
     using System.Collections.Generic;
     using System.Linq;
     using QuareTix.ColorSchemeEditor;
+    using QuareTix.Constants;
     using UnityEngine;
     using UnityEngine.UI;
 
@@ -14,6 +15,9 @@ namespace QuareTix.V2
     public class ColorSchemeView : WidgetView
     {
         private ColorSchemeManager Manager => ColorSchemeManager.Instance;
+        private ColorScheme SelectedScheme => this.Manager.colorSchemes[this.schemeIndex];
+        private Target SelectedTarget => this.SelectedScheme.targets[this.targetIndex];
+        private string SelectedColorId => this.SelectedTarget.GetColorId(this.currentParameterIndex);
 
         [SerializeField]
         private DropdownView schemesList;
@@ -34,6 +38,8 @@ namespace QuareTix.V2
         private ColorSchemePreset currentPreset;
         private Target currentTarget;
         private int currentParameterIndex;
+        private int schemeIndex;
+        private int targetIndex;
         private ColorModel colorWidgetModel;
         private DropdownModel schemesModel;
         private DropdownModel presetsModel;
@@ -48,8 +54,8 @@ namespace QuareTix.V2
 
             // The scheme dropdown model is built once here, while the lower levels get a fresh
             // model each time they are re-enumerated.
-            this.schemesModel = new DropdownModel(this.colorSchemeModel.Manager, this.OnColorSchemeChanged, this.CloneColorSchemes, this.EnumerateSchemesData);
-            this.revertButton.onClick.AddListener(this.Manager.RevertSelectedScheme);
+            this.schemesModel = new DropdownModel(Labels.ColorScheme, new string[0], this.OnColorSchemeChanged);
+            this.revertButton.onClick.AddListener(this.RevertSelectedScheme);
 
             // Order matters: each Enumerate call reads the manager's selection that the previous
             // level depends on, and ActualizeColor needs a selected property.
@@ -68,7 +74,17 @@ namespace QuareTix.V2
         private void CloneColorSchemes()
         {
             this.colorSchemes = new List<ColorScheme>();
-            foreach (var colorScheme in this.Manager.ColorSchemes) this.colorSchemes.Add(colorScheme.Clone());
+            foreach (var colorScheme in this.Manager.colorSchemes) this.colorSchemes.Add(colorScheme.Clone());
+        }
+
+        /// <summary>
+        /// Puts the selected scheme's presets back as they were cloned and applies the active one.
+        /// </summary>
+        private void RevertSelectedScheme()
+        {
+            this.SelectedScheme.presets = this.colorSchemes[this.schemeIndex].Clone().presets;
+            this.SelectedScheme.SetActivePreset(this.SelectedScheme.activePreset);
+            this.ActualizeColor();
         }
 
         /// <summary>
@@ -77,7 +93,7 @@ namespace QuareTix.V2
         /// </summary>
         private void EnumerateSchemesData(int selectedIndex = 0)
         {
-            var schemes = Manager.ColorSchemes.Select(scheme => scheme.name).ToArray();
+            var schemes = Manager.colorSchemes.Select(scheme => scheme.displayName).ToArray();
 
             this.schemesList.Init(this.schemesModel);
             this.schemesList.SetOptions(schemes);
@@ -88,8 +104,8 @@ namespace QuareTix.V2
 
         private void EnumeratePresetData(int selectedIndex = 0)
         {
-            var presets = this.Manager.SelectedScheme.presets.Select(preset => preset.name).ToArray();
-            this.presetsModel = new DropdownModel(this.Manager, this.OnPresetChanged, this.CloneColorSchemes, this.EnumeratePresetData);
+            var presets = this.SelectedScheme.presets.Select(preset => preset.id).ToArray();
+            this.presetsModel = new DropdownModel(Labels.Preset, presets, this.OnPresetChanged);
             this.presetsList.Init(this.presetsModel);
             this.presetsList.SetOptions(presets);
             this.presetsList.dropdown.value = selectedIndex;
@@ -97,8 +113,8 @@ namespace QuareTix.V2
 
         private void EnumerateTargetsData(int selectedIndex = 0)
         {
-            var targets = this.Manager.SelectedPreset.targets.Select(target => target.name).ToArray();
-            this.targetsModel = new DropdownModel(this.Manager, this.OnTargetChanged, this.CloneColorSchemes, this.EnumerateTargetsData);
+            var targets = this.SelectedScheme.targets.Select(target => target.displayName).ToArray();
+            this.targetsModel = new DropdownModel(Labels.Target, targets, this.OnTargetChanged);
             this.targetsList.Init(this.targetsModel);
             this.targetsList.SetOptions(targets);
             this.targetsList.dropdown.value = selectedIndex;
@@ -106,28 +122,22 @@ namespace QuareTix.V2
 
         private void EnumerateTargetProperties(int selectedIndex = 0)
         {
-            var properties = this.Manager.SelectedTarget.properties.Select(property => property.name).ToArray();
-            this.propertiesModel = new DropdownModel(this.Manager, this.OnPropertyChanged, this.CloneColorSchemes, this.EnumerateTargetProperties);
+            var properties = this.SelectedTarget.ShaderParams.ToArray();
+            this.propertiesModel = new DropdownModel(Labels.Parameter, properties, this.OnPropertyChanged);
             this.propertiesList.Init(this.propertiesModel);
             this.propertiesList.SetOptions(properties);
             this.propertiesList.dropdown.value = selectedIndex;
         }
 
         /// <summary>
-        /// Reads the current colour from TargetsTracker by the selected property's Id, so that Id
-        /// must be present in ColorTargets or the lookup throws.
+        /// Reads the current colour of the selected property from the selected scheme's active
+        /// preset.
         /// </summary>
         private void ActualizeColor()
         {
-            var color = TargetsTracker.ColorTargets[this.Manager.SelectedTargetProperty.Id];
-            var alpha = color.a;
+            var color = this.SelectedScheme.GetColor(this.SelectedColorId);
 
-            this.colorWidgetModel = new ColorModel(this.Manager, this.OnColorChanged)
-            {
-                Color = color,
-                Alpha = alpha,
-                ShowAlpha = true
-            };
+            this.colorWidgetModel = new ColorModel(Labels.Color, color, this.OnColorChanged);
             this.colorWidget.Init(this.colorWidgetModel);
             // Pushes the colour into the picker again after Init, in addition to what Init already
             // set.
@@ -142,8 +152,8 @@ namespace QuareTix.V2
         /// </summary>
         private void OnColorSchemeChanged(int index)
         {
-            this.ColorSchemeIndexBuffer.WriteData(index);
-            var cachedIndex = this.PresetIndexBuffer.ReadData(0);
+            this.schemeIndex = index;
+            var cachedIndex = this.SelectedScheme.activePreset;
             this.EnumeratePresetData(cachedIndex);
             this.EnumerateTargetsData();
             this.EnumerateTargetProperties();
@@ -155,8 +165,8 @@ namespace QuareTix.V2
         /// </summary>
         private void OnPresetChanged(int index)
         {
-            this.PresetIndexBuffer.WriteData(index);
-            var cachedIndex = this.TargetIndexBuffer.ReadData(0);
+            this.SelectedScheme.SetActivePreset(index);
+            var cachedIndex = this.targetIndex;
             this.EnumerateTargetsData(cachedIndex);
             this.EnumerateTargetProperties();
             this.ActualizeColor();
@@ -164,13 +174,14 @@ namespace QuareTix.V2
 
         private void OnTargetChanged(int index)
         {
-            this.TargetIndexBuffer.WriteData(index);
+            this.targetIndex = index;
             this.EnumerateTargetProperties();
             this.ActualizeColor();
         }
 
         private void OnPropertyChanged(int index)
         {
+            this.currentParameterIndex = index;
             this.ActualizeColor();
         }
 
@@ -180,9 +191,9 @@ namespace QuareTix.V2
         /// </summary>
         private void OnColorChanged(Color color)
         {
-            var dropdownIndex = this.PropertyIndexBuffer.ReadData(0);
+            var dropdownIndex = this.currentParameterIndex;
 
-            this.Manager.SetColor(Manager.SelectedTargetProperty.Id, color);
+            this.SelectedScheme.SetColor(this.SelectedScheme.presets[this.SelectedScheme.activePreset], this.SelectedColorId, color);
             
             this.EnumerateTargetProperties(dropdownIndex);
         }

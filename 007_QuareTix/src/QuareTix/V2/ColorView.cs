@@ -26,8 +26,9 @@ namespace QuareTix.V2
         {
             var colorModel = (ColorModel)model;
 
-            this.colorPicker.DischargeValues(colorModel.Color);
-            this.alphaSlider.value = colorModel.Alpha;
+            this.label.text = colorModel.Label;
+            this.colorPicker.DischargeValues(colorModel.Value);
+            this.alphaSlider.value = colorModel.Value.a;
 
             // A new picker colour forces full opacity, which discards any transparency set earlier
             // with the slider.

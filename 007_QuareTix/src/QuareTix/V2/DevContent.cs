@@ -25,7 +25,7 @@ namespace QuareTix.V2
         public static event Action<float> OnMenuOpacityChanged;
 
         /// <summary>
-        /// Set only by code not in this class; until then this is null.
+        /// The latest DevContent to wake up.
         /// </summary>
         public static DevContent Instance => instance;
         public static bool IsSerializationEnabled
@@ -57,6 +57,20 @@ namespace QuareTix.V2
         JObject serializedData;
 
         /// <summary>
+        /// Sets up the lists, loads the saved data and adds the default tab.
+        /// </summary>
+        void Awake()
+        {
+            instance = this;
+            views = new List<WidgetView>();
+            widgets = new List<WidgetModel>();
+            LoadUaData();
+            tabs.AddTab(nameof(TabIcon.Wrench));
+        }
+
+        void Update() => UpdateManager.Update();
+
+        /// <summary>
         /// Built once and shared; null fields are left out of the file, and the File context lets
         /// models tell a save apart from other serialization.
         /// </summary>
@@ -64,6 +78,8 @@ namespace QuareTix.V2
             serializer ??= new JsonSerializer
             {
                 NullValueHandling = NullValueHandling.Ignore,
+                // Vector3.normalized returns a Vector3 again; the loop is cut instead of throwing.
+                ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                 Context = new StreamingContext(StreamingContextStates.File)
             };
 
@@ -77,7 +93,7 @@ namespace QuareTix.V2
         public T AddWidget<T>(T widget, int tabIndex = -1) where T : WidgetModel
         {
             // A negative index means the default tab; an index past the tab count throws.
-            return AddWidget(widget, tabs.Widgets[tabIndex < 0 ? defaultTabIndex : tabIndex].rect);
+            return AddWidget(widget, tabs.Widgets[tabIndex < 0 ? defaultTabIndex : tabIndex].Container);
         }
 
         public T AddWidget<T>(T widget, Transform container) where T : WidgetModel
@@ -99,6 +115,7 @@ namespace QuareTix.V2
             // Explicit ids are kept, so saved data keeps matching across runs; generated ids
             // depend on the order widgets are added.
             widget.id ??= GenerateWidgetId();
+            view.gameObject.name = view.GetType().Name + widget.id;
 
             // Saved values overwrite those set in code, so a widget starts with the last saved
             // state if its id matched.
@@ -219,7 +236,10 @@ namespace QuareTix.V2
             // No-op before any load or for widgets without an id or saved entry.
             if (serializedData != null && widget.id != null &&
                 serializedData.TryGetValue(widget.id, out var data))
+            {
                 Serializer.Populate(data.CreateReader(), widget);
+                widget.OnDataPopulated();
+            }
         }
 
         private static string GetUaDataPath() => 

@@ -1,3 +1,5 @@
+using DevMenu;
+
 namespace QuareTix.V2
 {
     /// <summary>
@@ -6,5 +8,15 @@ namespace QuareTix.V2
     public abstract class CameraUtilitiesModel : WidgetModel
     {
         public override bool ShouldBeSerialized { get; set; }
+
+        public abstract StaticCameraPresetsStorage GetPresets(string cameraName);
+    }
+
+    /// <summary>
+    /// Camera tools with the presets saved in the StaticCameraPresetsStorage asset.
+    /// </summary>
+    public class StaticCameraUtilitiesModel : CameraUtilitiesModel
+    {
+        public override StaticCameraPresetsStorage GetPresets(string cameraName) => StaticCameraPresetsStorage.Instance;
     }
 }

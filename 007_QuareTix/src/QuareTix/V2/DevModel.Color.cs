@@ -1,6 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace QuareTix.V2
 {
@@ -34,6 +35,14 @@ namespace QuareTix.V2
         /// </summary>
         public Color DefaultColor { get; set; }
     
+        public ColorModel(string label, Color color, UnityAction<Color> onChange)
+        {
+            this.label = label;
+            this.value = color;
+            DefaultColor = color;
+            this.onChange = c => onChange?.Invoke(c);
+        }
+
         public string Label
         {
             get => label;
@@ -54,6 +63,12 @@ namespace QuareTix.V2
         {
             get => isCollapsed;
             set => isCollapsed = value;
+        }
+
+        public void OnValueChanged(Color color)
+        {
+            value = color;
+            onChange?.Invoke(color);
         }
     }
 }

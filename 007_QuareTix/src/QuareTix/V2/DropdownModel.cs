@@ -1,5 +1,6 @@
 using System;
 using Newtonsoft.Json;
+using UnityEngine.Events;
 
 namespace QuareTix.V2
 {
@@ -22,6 +23,20 @@ namespace QuareTix.V2
         private string[] options;
         private int value;
 
+        /// <summary>
+        /// Radio buttons are a dropdown shown as a list of choices.
+        /// </summary>
+        [JsonIgnore]
+        public WidgetType Type { get; set; }
+
+        public DropdownModel(string label, string[] options, UnityAction<int> onChange, int selected = 0)
+        {
+            this.label = label;
+            this.options = options;
+            this.value = selected;
+            this.onIndexChange = index => onChange?.Invoke(index);
+        }
+
         public string Label
         {
             get { return label; }
@@ -42,6 +57,22 @@ namespace QuareTix.V2
         {
             get { return value; }
             set { this.value = value; }
+        }
+
+        public void OnValueChanged(int index)
+        {
+            this.value = index;
+            this.onIndexChange?.Invoke(index);
+            this.onValueChange?.Invoke(this.options[index]);
+            this.onChange?.Invoke(index, this.options[index]);
+        }
+
+        /// <summary>
+        /// Shows the current options in the view.
+        /// </summary>
+        public void Update()
+        {
+            (this.widgetInstance as DropdownView)?.SetOptions(this.options);
         }
 
     }

@@ -10,12 +10,16 @@ namespace QuareTix.V2
 
         public override void Init(WidgetModel model)
         {
+            base.Init(model);
             var dropdownModel = (DropdownModel)model;
+            this.label.text = dropdownModel.Label;
 
             this.dropdown.onValueChanged.AddListener((index) =>
                 dropdownModel.OnValueChanged(index));
 
             this.SetOptions(dropdownModel.Options);
+            this.dropdown.SetValueWithoutNotify(dropdownModel.Value);
+            dropdownModel.onWidgetValueChanged += () => this.dropdown.value = dropdownModel.Value;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using Newtonsoft.Json;
+using UnityEngine.Events;
 
 namespace QuareTix.V2
 {
@@ -17,6 +18,12 @@ namespace QuareTix.V2
         private string label;
         private string value;
         private string placeholder;
+
+        public InputModel(string label, UnityAction<string> setValue)
+        {
+            this.label = label;
+            this.onChange = val => setValue?.Invoke(val);
+        }
 
         public string Label
         {
@@ -41,6 +48,12 @@ namespace QuareTix.V2
         {
             get { return placeholder; }
             set{ placeholder = value; }
+        }
+
+        public void OnValueChanged(string text)
+        {
+            this.value = text;
+            this.onChange?.Invoke(text);
         }
     }
 }

@@ -18,6 +18,8 @@ namespace QuareTix.V2
         {
             if (model is InputModel inputModel)
             {
+                this.Show(inputModel.Label, inputModel.Placeholder, inputModel.Value);
+                inputModel.onWidgetValueChanged += () => this.inputField.text = inputModel.Value;
                 // Free text is limited to 32 characters.
                 this.inputField.characterLimit = 32;
                 this.inputField.contentType = InputField.ContentType.Standard;
@@ -25,6 +27,8 @@ namespace QuareTix.V2
             }
             else if (model is IntInputModel intInputModel)
             {
+                this.Show(intInputModel.Label, intInputModel.Placeholder, intInputModel.Value.ToString());
+                intInputModel.onWidgetValueChanged += () => this.inputField.text = intInputModel.Value.ToString();
                 // Integers are limited to 6 characters, including any sign.
                 this.inputField.characterLimit = 6;
                 this.inputField.contentType = InputField.ContentType.IntegerNumber;
@@ -32,10 +36,19 @@ namespace QuareTix.V2
             }
             else if (model is FloatInputModel floatInputModel)
             {
+                this.Show(floatInputModel.Label, floatInputModel.Placeholder, floatInputModel.Value.ToString());
+                floatInputModel.onWidgetValueChanged += () => this.inputField.text = floatInputModel.Value.ToString();
                 this.inputField.characterLimit = 10;
                 this.inputField.contentType = InputField.ContentType.DecimalNumber;
                 this.inputField.onValueChanged.AddListener((val) => floatInputModel.OnValueChanged(val));
             }
+        }
+
+        private void Show(string labelText, string placeholderText, string text)
+        {
+            this.label.text = labelText;
+            this.placeholder.text = placeholderText;
+            this.inputField.SetTextWithoutNotify(text);
         }
     }
 }

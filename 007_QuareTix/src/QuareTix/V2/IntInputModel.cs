@@ -1,5 +1,6 @@
 using System;
 using Newtonsoft.Json;
+using UnityEngine.Events;
 
 namespace QuareTix.V2
 {
@@ -17,6 +18,12 @@ namespace QuareTix.V2
         private string label;
         private int value;
         private string placeholder;
+
+        public IntInputModel(string label, UnityAction<int> setValue)
+        {
+            this.label = label;
+            this.onChange = val => setValue?.Invoke(val);
+        }
 
         public string Label
         {
@@ -41,6 +48,18 @@ namespace QuareTix.V2
         {
             get { return placeholder; }
             set{ placeholder = value; }
+        }
+
+        /// <summary>
+        /// Text that does not parse is ignored: the value and the callback are left as they were.
+        /// </summary>
+        public void OnValueChanged(string text)
+        {
+            if (int.TryParse(text, out var parsed))
+            {
+                this.value = parsed;
+                this.onChange?.Invoke(parsed);
+            }
         }
     }
 }

@@ -11,6 +11,9 @@ namespace QuareTix.V2
         [JsonIgnore]
         public Action<int> onChange;
 
+        [JsonIgnore]
+        public Action OnSelect;
+
         private string label;
         private string[] options;
         private int value;
@@ -35,6 +38,19 @@ namespace QuareTix.V2
         {
             get { return value; }
             set { this.value = value; }
+        }
+
+        /// <summary>
+        /// The toggles sit in option order under their group, so a toggle's sibling index is its
+        /// option index.
+        /// </summary>
+        public void OnToggleValueChanged(bool state, UnityEngine.UI.Toggle toggle)
+        {
+            if (!state)
+                return;
+
+            this.value = toggle.transform.GetSiblingIndex();
+            this.onChange?.Invoke(this.value);
         }
     }
 }

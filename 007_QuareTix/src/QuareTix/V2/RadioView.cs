@@ -21,13 +21,15 @@ namespace QuareTix.V2
         public override void Init(WidgetModel model)
         {
             this.radioModel = (RadioModel)model;
+            this.label.text = this.radioModel.Label;
 
             this.SetOptions(this.radioModel.Options);
 
             // The model calls this to clear every toggle before a new choice is made.
             this.radioModel.OnSelect = this.OnTogglesValueChanged;
 
-            this.toggles[0].isOn = true;
+            this.toggles[this.radioModel.Value].isOn = true;
+            this.radioModel.onWidgetValueChanged += () => this.SetToggleOn(this.radioModel.Value);
         }
 
         /// <summary>

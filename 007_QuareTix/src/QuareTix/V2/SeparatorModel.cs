@@ -17,6 +17,11 @@ namespace QuareTix.V2
             set; 
         }
 
+        public SeparatorModel(string label)
+        {
+            this.label = label;
+        }
+
         public string Label
         {
             get { return label; }

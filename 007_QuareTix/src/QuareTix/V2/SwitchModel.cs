@@ -14,7 +14,7 @@ namespace QuareTix.V2
         private string label;
         private int value;
 
-        public string Label { get => null; set { } }
+        public string Label { get => label; set => label = value; }
 
         /// <summary>
         /// Options are left out of the JSON, so only the selected index in Value is saved and it
@@ -22,10 +22,28 @@ namespace QuareTix.V2
         /// </summary>
         [JsonIgnore] public string[] Options { get; set; }
 
-        public int Value { get => default; set { } }
+        public int Value { get => value; set => this.value = value; }
 
         public SwitchModel()
         {
+        }
+
+        public void OnLeftClick() => Select(value - 1 < 0 ? Options.Length - 1 : value - 1);
+
+        public void OnRightClick() => Select(value + 1 >= Options.Length ? 0 : value + 1);
+
+        internal override void OnDataPopulated() => Select(value);
+
+        /// <summary>
+        /// Steps wrap around the ends of Options.
+        /// </summary>
+        private void Select(int index)
+        {
+            value = index;
+            onWidgetValueChanged?.Invoke();
+            onIndexChange?.Invoke(index);
+            onValueChange?.Invoke(Options[index]);
+            onChange?.Invoke(index, Options[index]);
         }
     }
 }

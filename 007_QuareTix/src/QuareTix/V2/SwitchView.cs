@@ -13,12 +13,12 @@ namespace QuareTix.V2
         [SerializeField]
         private Button rightButton;
 
-        /// <summary>
-        /// The value label is not set here, so its text comes from elsewhere.
-        /// </summary>
         public override void Init(WidgetModel model)
         {
             var switchModel = (SwitchModel)model;
+            this.label.text = switchModel.Label;
+            this.value.text = switchModel.Options[switchModel.Value];
+            switchModel.onWidgetValueChanged += () => this.value.text = switchModel.Options[switchModel.Value];
 
             this.leftButton.onClick.AddListener(() => switchModel.OnLeftClick());
             this.rightButton.onClick.AddListener(() => switchModel.OnRightClick());

@@ -30,26 +30,27 @@ namespace QuareTix.V2
             // SetPosition, SetRotation or SetScale call would throw.
             if (model is TransformModel transformModel)
             {
+                label.text = transformModel.Label;
                 if (transformModel.position != null)
                 {
                     positionModel = transformModel.position;
                     // Subscribing before Init means values set from code are echoed into the input
                     // fields as well as values typed by the user.
-                    positionModel.onValueChanged += val => positionView.SetFieldsValues(val);
+                    positionModel.onChange += val => positionView.SetFieldsValues(val);
                     positionView.Init(transformModel.position);
                 }
 
                 if (transformModel.rotation != null)
                 {
                     rotationModel = transformModel.rotation;
-                    rotationModel.onValueChanged += val => rotationView.SetFieldsValues(val);
+                    rotationModel.onChange += val => rotationView.SetFieldsValues(val);
                     rotationView.Init(transformModel.rotation);
                 }
 
                 if (transformModel.scale != null)
                 {
                     scaleModel = transformModel.scale;
-                    scaleModel.onValueChanged += val => scaleView.SetFieldsValues(val);
+                    scaleModel.onChange += val => scaleView.SetFieldsValues(val);
                     scaleView.Init(transformModel.scale);
                 }
             }

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using UnityEngine.Events;
 
 namespace QuareTix.V2
 {
@@ -10,9 +11,20 @@ namespace QuareTix.V2
         [JsonIgnore] public System.Action<bool> onChange;
 
         private string label;
-        private bool value;
 
-        public string Label { get => null; set { } }
-        public bool Value { get => default; set { } }
+        /// <summary>
+        /// The on/off state; a change, also one loaded from saved data, reaches onChange and the view.
+        /// </summary>
+        [JsonIgnore] public UaBinding<bool> state;
+
+        public TumblerModel(string label, bool isOn, UnityAction<bool> onChange)
+        {
+            this.label = label;
+            this.onChange = value => onChange?.Invoke(value);
+            state = UaBinding<bool>.Create(isOn, value => this.onChange?.Invoke(value));
+        }
+
+        public string Label { get => label; set => label = value; }
+        public bool Value { get => state.Value; set => state.SetValue(value); }
     }
 }

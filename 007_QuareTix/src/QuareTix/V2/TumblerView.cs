@@ -18,6 +18,7 @@ namespace QuareTix.V2
         {
             if (model is TumblerModel tumblerModel)
             {
+                label.text = tumblerModel.Label;
                 // The indicators are set from the current value first, because onValueChanged only
                 // covers later changes.
                 SetState(tumblerModel.state.Value);

@@ -12,7 +12,7 @@ namespace QuareTix.V2
     /// </summary>
     public class V1Bridge
     {
-        protected DevContent devContent;
+        protected DevContent devContent = DevContent.Instance;
 
         protected ButtonModel AddButtonWidget(string label, string text, UnityAction callback, int tabIndex = -1)
         {
@@ -60,6 +60,7 @@ namespace QuareTix.V2
 
         protected void AddStaticCameraPresetsWidget()
         {
+            new StaticCameraUtilitiesModel().AddToContent(devContent);
         }
 
         protected InputModel AddInputWidget(string label, UnityAction<string> setValue, int tabIndex = -1)

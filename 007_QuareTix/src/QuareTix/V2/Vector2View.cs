@@ -27,9 +27,10 @@ namespace QuareTix.V2
             if (model is Vector2Model vector2Model)
             {
                 widget = vector2Model;
+                label.text = vector2Model.Label;
                 // The fields start from the model's preferred initial value, which may differ from
                 // the current Value.
-                SetFieldsValues(model.GetPreferredInitialValue());
+                SetFieldsValues(vector2Model.GetPreferredInitialValue());
 
                 // Both fields are parsed together when either one finishes editing.
                 xInputField.onEndEdit.AddListener(val => OnFieldsValuesChanged());
@@ -69,7 +70,7 @@ namespace QuareTix.V2
         /// </summary>
         public void DropToDefault()
         {
-            SetFieldsValues(widget.initialValue);
+            SetFieldsValues(widget.DefaultValue);
         }
 
         /// <summary>

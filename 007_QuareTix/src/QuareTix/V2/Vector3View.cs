@@ -30,9 +30,10 @@ namespace QuareTix.V2
             if (model is Vector3Model vector3Model)
             {
                 widget = vector3Model;
+                label.text = vector3Model.Label;
                 // The fields start from the model's preferred initial value, which may differ from
                 // the current Value.
-                SetFieldsValues(model.GetPreferredInitialValue());
+                SetFieldsValues(vector3Model.GetPreferredInitialValue());
 
                 // All three fields are parsed together when any one finishes editing.
                 xInputField.onEndEdit.AddListener(val => OnFieldsValuesChanged());
@@ -76,7 +77,7 @@ namespace QuareTix.V2
         /// </summary>
         public void DropToDefault()
         {
-            SetFieldsValues(widget.initialValue);
+            SetFieldsValues(widget.DefaultValue);
         }
 
         /// <summary>

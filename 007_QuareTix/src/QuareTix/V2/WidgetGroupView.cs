@@ -15,10 +15,19 @@ namespace QuareTix.V2
 
         public override void Init(WidgetModel model)
         {
-            // The model is only stored here, and no children are created by this method.
+            // Each child widget gets its view under the container.
             if (model is WidgetGroupModel groupModel)
             {
                 this.groupModel = groupModel;
+                label.text = groupModel.Label;
+                for (int i = 0; i < groupModel.widgets.Count; i++)
+                {
+                    var view = Generic(groupModel.widgets[i]);
+                    view.transform.SetParent(container, false);
+                    view.gameObject.name = view.GetType().Name + "_" + i;
+                }
+
+                SetActive(!groupModel.IsCollapsed);
             }
             else
             {

@@ -24,7 +24,7 @@ namespace QuareTix.V2
         public void Remove() => OnRemoved?.Invoke();
 
         /// <summary>
-        /// Hook for subclasses to run after their values have been filled in.
+        /// Runs after saved values have been filled in; by default the view shows them again.
         /// </summary>
         internal virtual void OnDataPopulated()
         {

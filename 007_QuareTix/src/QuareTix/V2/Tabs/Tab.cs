@@ -8,9 +8,11 @@ namespace QuareTix.V2.Tabs
     /// <summary>
     /// A tab button that shows an active or inactive look and reports clicks to its subscribers.
     /// </summary>
-    public class Tab : MonoBehaviour
+    public class Tab : MonoBehaviour, IPointerClickHandler
     {
         public event Action<Tab> OnTabClicked;
+
+        public int Index { get; set; }
 
         /// <summary>
         /// The property can only be set, so the tab's state cannot be read back through it.
@@ -47,5 +49,7 @@ namespace QuareTix.V2.Tabs
         {
             OnTabClicked?.Invoke(this);
         }
+
+        public void OnPointerClick(PointerEventData eventData) => OnClick();
     }
 }

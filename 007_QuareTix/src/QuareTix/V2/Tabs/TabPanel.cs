@@ -11,5 +11,7 @@ namespace QuareTix.V2.Tabs
         [SerializeField] private Transform container;
 
         public Transform Container => container;
+
+        public void SetActive(bool state) => gameObject.SetActive(state);
     }
 }

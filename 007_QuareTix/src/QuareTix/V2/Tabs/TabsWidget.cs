@@ -12,9 +12,9 @@ public class TabsWidget : MonoBehaviour
 {
     public event Action<int> OnTabChanged;
 
-    [Header("Prefabs")] [SerializeField] private GameObject tabPrefab;
+    [Header("Prefabs")] [SerializeField] private TabPanel tabPrefab;
     [SerializeField] private Transform container;
-    [Header("Prefabs")] [SerializeField] private GameObject tabHeaderPrefab;
+    [Header("Prefabs")] [SerializeField] private Tab tabHeaderPrefab;
     [SerializeField] private Transform tabsContainer;
 
     [SerializeField] private Sprite[] icons;
@@ -23,6 +23,8 @@ public class TabsWidget : MonoBehaviour
     private List<TabPanel> tabsContainers = new List<TabPanel>();
 
     private int selectedTab;
+
+    public List<TabPanel> Widgets => tabsContainers;
 
     public int SelectedTab
     {
@@ -62,19 +64,19 @@ public class TabsWidget : MonoBehaviour
     // Adding a new tab with an image
     public int AddTab(Sprite tabImage)
     {
-        GameObject tabHeader = Instantiate(tabHeaderPrefab, tabsContainer);
-        SetupTabHeader(tabHeader);
+        Tab tab = Instantiate(tabHeaderPrefab, tabsContainer);
+        SetupTabHeader(tab.gameObject);
+        tab.SetIcon(tabImage);
 
-        GameObject tabContainer = Instantiate(tabPrefab, container);
-        TabPanel tabPanel = tabContainer.GetComponent<TabPanel>();
+        TabPanel tabPanel = Instantiate(tabPrefab, container);
 
-        var tab = new Tab(tabHeader, tabPanel, tabImage);
         tabs.Add(tab);
         tabsContainers.Add(tabPanel);
 
         // Index is the position in tabs, which only grows here, so it matches the list slot.
         tab.Index = tabs.Count - 1;
-        tab.OnTabChanged += OnTabChange;
+        tab.gameObject.name = tabPanel.gameObject.name = $"Tab{tab.Index}";
+        tab.OnTabClicked += OnTabChange;
 
         // Re-selects the current index so the new panel's active state is set; with selectedTab 0,
         // the first tab added becomes selected.
@@ -87,7 +89,7 @@ public class TabsWidget : MonoBehaviour
     public Transform GetTabContainer(int index)
     {
         // Only the upper bound is checked, so a negative index throws.
-        return tabsContainers.Count > index ? tabsContainers[index].RectTransform : null;
+        return tabsContainers.Count > index ? tabsContainers[index].Container : null;
     }
 
     // Tab header setup
@@ -113,14 +115,14 @@ public class TabsWidget : MonoBehaviour
         // Untoggles the previous tab first so at most one tab shows as toggled.
         if (selectedTab >= 0 && selectedTab < tabs.Count)
         {
-            tabs[selectedTab].Toggled = false;
+            tabs[selectedTab].ActiveTab = false;
         }
 
         selectedTab = index;
 
         if (selectedTab >= 0 && selectedTab < tabs.Count)
         {
-            tabs[index].Toggled = true;
+            tabs[index].ActiveTab = true;
         }
 
         // Listeners receive the requested index even when it is out of range.

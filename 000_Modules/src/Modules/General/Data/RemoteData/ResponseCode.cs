@@ -1,0 +1,7 @@
+namespace Modules.General.Data.RemoteData
+{
+    public enum ResponseCode
+    {
+        NotModified = 304
+    }
+}

@@ -1,0 +1,8 @@
+namespace Modules.General.Data.RemoteData
+{
+    public enum TestingMode
+    {
+        None,
+        ABTest
+    }
+}

@@ -1,0 +1,7 @@
+namespace Modules.General.Data.RemoteEvents.Events
+{
+    [RemoteEvent("ab_test_joined_test_group")]
+    public class AbTestEventJoinedTestGroup
+    {
+    }
+}

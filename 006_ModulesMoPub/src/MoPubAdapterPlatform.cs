@@ -1,0 +1,8 @@
+namespace Modules.MoPub
+{
+    public enum MoPubAdapterPlatform
+    {
+        Android,
+        IOS
+    }
+}

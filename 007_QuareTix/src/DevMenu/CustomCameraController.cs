@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace DevMenu {
+    /// <summary>
+    /// Moves the camera it sits on; the presets read the resulting transform.
+    /// </summary>
+    public class CustomCameraController : MonoBehaviour {
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using Modules.AbTest;
+using Modules.General.Abstraction;
+using Newtonsoft.Json.Linq;
+using QuareTix;
+using QuareTix.V2;
+using Tests.Common;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.DevMenuV2Schemes
+{
+    public class AbTestPanelTests : SceneTest
+    {
+        private DevContent content;
+
+        private WidgetView OpenPanel(IAbTestService service)
+        {
+            Game.Ab = service;
+            content = UnityEngine.Object.Instantiate(Resources.Load<DevContent>("DevContent"));
+            var view = content.AddWidget(new AbTestModel()).widgetInstance;
+            Engine.Frame();
+            return view;
+        }
+
+        private void Click(Component root, string path) => root.transform.Find(path).GetComponent<Button>().onClick.Invoke();
+
+        private string Notice => content.popup.transform.Find("text").GetComponent<Text>().text;
+
+        [Fact]
+        public void TestUrlToggleAndResetGoThroughTheNoticeToTheService()
+        {
+            var view = OpenPanel(new AbTestService());
+
+            Click(view, "testUrlTumbler/button");
+            Assert.Contains("restart the app to use test url", Notice);
+            Click(content.popup, "firstButton");
+            Assert.True(Game.Ab.ShouldUseTestUrl);
+            Assert.True(new AbTestService().ShouldUseTestUrl);
+
+            Click(view, "resetButton/button");
+            Assert.Contains("clear saved A/B test data", Notice);
+            Click(content.popup, "firstButton");
+            Assert.False(content.popup.gameObject.activeSelf);
+        }
+
+        [Theory]
+        [InlineData(false, "group 2")]
+        [InlineData(true, "group 2,group 1")]
+        [InlineData(null, "group 2,group 1")]
+        public void ChosenGroupIsAppliedAfterTheNotice(bool? dontShowAgain, string applied)
+        {
+            var service = new GroupsService();
+            var view = OpenPanel(service);
+            var groups = view.transform.Find("groupsDropdown/dropdown").GetComponent<Dropdown>();
+            Assert.Equal("Group A (0)|Group B (1)|Group C (2)", string.Join("|", groups.options.ConvertAll(o => o.text)));
+
+            groups.value = 2;
+            if (dontShowAgain == true) Click(content.popup, "dontShowTumbler/button");
+            Click(content.popup, dontShowAgain == null ? "secondButton" : "firstButton");
+            groups.value = 1;
+            Assert.Equal(applied, string.Join(",", service.Applied));
+        }
+
+        private class GroupsService : IAbTestService
+        {
+            public readonly List<string> Applied = new List<string>();
+            public bool IsReady => true;
+            public string CurrentGroupName => null;
+            public bool ShouldUseTestUrl { get; set; }
+            public IAbTestManifestModel RemoteManifestModel => null;
+            public IDictionary<Type, IAbTestData> TestsData => null;
+            public T GetTestData<T>() where T : IAbTestData => default;
+            public string GetDefaultGroupName() => null;
+            public void SetManifest(IAbTestManifestModel model, string groupName, JObject groupData, string eTag) { }
+            public void ResetAbTestData() { }
+            public int GetTestGroupIndex(int testIndex, int defaultIndex) => defaultIndex;
+            public void SetTestGroup(int index) => Applied.Add("group " + index);
+
+            public AbTestContext GetContext() => new AbTestContext
+            {
+                manifestETag = "1",
+                testGroups = new List<AbTestGroupInfo> { new AbTestGroupInfo { tg = 0, alias = "A" }, new AbTestGroupInfo { tg = 1, alias = "B" }, new AbTestGroupInfo { tg = 2, alias = "C" } }
+            };
+        }
+    }
+}
