@@ -20,15 +20,16 @@ namespace AbTest
 		public bool IsModified { get; private set; }
 
 		/// <summary>
-		/// Returns null for any stored manifest.
+		/// The stored manifest, or null when none is stored.
 		/// </summary>
 		public IAbTestManifestInfo GetManifestInfo()
 		{
-			return null;
+			return this.ManifestData?.ToObject<ApiClient.V2.AbTestManifest>();
 		}
 
 		public void SetModified()
 		{
+			this.IsModified = true;
 		}
 	}
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Modules.General.Abstraction;
 
 namespace AbTest
@@ -11,6 +13,8 @@ namespace AbTest
         /// Таймаут ожидания при запросе манифеста в секундах.
         /// </summary>
         int ManifestRequestingTimeout { get; }
+
+        Dictionary<Type, IAbTestData> testsData { get; }
 
         /// <summary>
         /// Создать клиент для работы с серверным апи.

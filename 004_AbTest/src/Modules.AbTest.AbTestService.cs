@@ -6,7 +6,6 @@ using AbTest.ApiClient.V2;
 
 using CustomExtensions;
 
-using Modules.Debug;
 using Modules.General;
 using Modules.General.Abstraction;
 using Modules.General.InitializationQueue;

@@ -10,6 +10,21 @@ namespace AbTest.ApiClient.V2
     {
         private const string TestGroupPercentPropertyName = "distributionPercent";
         
+        [JsonProperty(PropertyName = "name")]
+        public string Name { get; set; }
+
+        [JsonProperty(PropertyName = "group")]
+        public string GroupId { get; set; }
+
+        [JsonProperty(PropertyName = "rank")]
+        public int Rank { get; set; }
+
+        /// <summary>
+        /// All groups of the test as the manifest listed them; Data holds the chosen group's data.
+        /// </summary>
+        [JsonProperty(PropertyName = "groups")]
+        public JObject Groups { get; set; }
+
         [JsonProperty(PropertyName = "distributionPercent")]
         public int Percent { get; set; }
         

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Modules.General.Abstraction;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using UnityEngine;
 
 namespace AbTest.ApiClient.V2
 {
@@ -12,7 +13,13 @@ namespace AbTest.ApiClient.V2
     /// <summary>
     /// Only the group name is set; the version, test data and ETag stay null.
     /// </summary>
-    public static AbTestManifest CreateDefault() => new AbTestManifest { AbTestGroupName = DefaultGroupName };
+    public static AbTestManifest CreateDefault() => new AbTestManifest { GroupId = DefaultGroupName };
+
+    /// <summary>
+    /// Reads the bundled manifest (a TextAsset) and keeps the given group when the manifest has it.
+    /// </summary>
+    public static AbTestManifest CreateManifestFromResources(string assetPath, string groupId) =>
+      ManifestConverter.Deserialize(Resources.Load<TextAsset>(assetPath)?.text, groupId);
 
     #endregion
 
@@ -39,14 +46,56 @@ namespace AbTest.ApiClient.V2
 
     public JObject RemoteConfigData { get; set; }
 
-    public string AbTestGroupName { get; set; }
-    public JObject AbTestData { get; set; }
+    public string Name
+    {
+      get => this.AbTestModel?.Name;
+      set => this.AbTestModel.Name = value;
+    }
+
+    public string GroupId
+    {
+      get => this.AbTestModel?.GroupId;
+      set => this.AbTestModel.GroupId = value;
+    }
+
+    public int Rank
+    {
+      get => this.AbTestModel?.Rank ?? 0;
+      set => this.AbTestModel.Rank = value;
+    }
+
+    public JObject Data
+    {
+      get => this.AbTestModel?.Data;
+      set => this.AbTestModel.Data = value;
+    }
+
+    [JsonIgnore] public RemoteConfigModel RemoteConfig { get; set; }
+
+    /// <summary>
+    /// Holds the test's name, group, rank and data, so a manifest made by the stored model shows them.
+    /// </summary>
+    [JsonIgnore] public AbTestDataModel AbTestModel { get; set; } = new AbTestDataModel();
 
     #endregion
 
 
     public void PopulateTestsData(IDictionary<System.Type, IAbTestData> testsData)
     {
+      if (this.Data == null)
+      {
+        return;
+      }
+
+      var serializer = AbTestServiceUtils.CreateDefaultJsonSerializer();
+
+      foreach (var testData in testsData.Values)
+      {
+        using (var reader = this.Data.CreateReader())
+        {
+          serializer.Populate(reader, testData);
+        }
+      }
     }
   }
 }

@@ -8,12 +8,12 @@ namespace AbTest.ApiClient.V2
         /// <summary>
         /// Отсутствует.
         /// </summary>
-        None,
+        Success,
 
         /// <summary>
         /// Нет подключения к интернету.
         /// </summary>
-        NoInternet,
+        NoInternetError,
 
         /// <summary>
         /// Время ожидания истекло.
@@ -23,6 +23,6 @@ namespace AbTest.ApiClient.V2
         /// <summary>
         /// Повреждён.
         /// </summary>
-        Corrupted,
+        ParseError,
     }
 }

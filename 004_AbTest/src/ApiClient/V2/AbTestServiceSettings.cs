@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Modules.General.Abstraction;
+using Modules.General.Data.RemoteData;
 using Newtonsoft.Json.Linq;
 
 namespace AbTest.ApiClient.V2
@@ -16,6 +19,23 @@ namespace AbTest.ApiClient.V2
     #endregion
 
 
+    #region Constructors
+
+    /// <summary>
+    /// With a test manifest asset path the service reads that bundled manifest; without it, the
+    /// manifest is downloaded from Endpoint.
+    /// </summary>
+    public AbTestServiceSettings(IEventLogger eventLogger, string testManifestAssetPath = null)
+    {
+      this.eventLogger = eventLogger;
+      this.testManifestAssetPath = testManifestAssetPath;
+      this.testsData = new Dictionary<Type, IAbTestData>();
+      this.AddRequiredAbTestData();
+    }
+
+    #endregion
+
+
     #region Properties
 
     public string Endpoint { get; set; }
@@ -23,8 +43,14 @@ namespace AbTest.ApiClient.V2
 
     public IAbTestData[] TestData
     {
-      get { return null; }
-      set { }
+      get { return this.testsData.Values.ToArray(); }
+      set
+      {
+        foreach (var data in value)
+        {
+          this.testsData[data.GetType()] = data;
+        }
+      }
     }
 
     public int ManifestRequestingTimeout { get; set; }
@@ -34,8 +60,40 @@ namespace AbTest.ApiClient.V2
     /// </summary>
     Dictionary<Type, IAbTestData> IAbTestServiceSettings.testsData => testsData;
 
+    /// <summary>
+    /// Adds the data class of every [RequiredAbData] field, so modules get their data even when the
+    /// game does not list it.
+    /// </summary>
     private void AddRequiredAbTestData()
     {
+      var fields = typeof(AbTestServiceSettings).Assembly.GetTypes()
+        .SelectMany(type => type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(field => field.IsDefined(typeof(RequiredAbDataAttribute)));
+
+      foreach (var field in fields)
+      {
+        if (!this.testsData.ContainsKey(field.FieldType))
+        {
+          this.testsData[field.FieldType] = (IAbTestData) Activator.CreateInstance(field.FieldType);
+        }
+      }
+    }
+
+    #endregion
+
+
+    #region Methods
+
+    public AbTest.IApiClient CreateApiClient()
+    {
+      if (!string.IsNullOrEmpty(this.testManifestAssetPath))
+      {
+        return new TestApiClient(this.testManifestAssetPath, this.eventLogger);
+      }
+
+      GeneralData.RemoteDataApi = new RemoteDataApi(this.Endpoint);
+
+      return new WebApiClient(AbTestServiceUtils.FormatProjectName(this.ProjectName), this.eventLogger);
     }
 
     #endregion

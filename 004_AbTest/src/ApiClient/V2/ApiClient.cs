@@ -33,22 +33,18 @@ namespace AbTest.ApiClient.V2
 
         internal AbTestManifestModel remoteManifestModel;
 
-        private string localManifestGroup;
+        protected ApiClient(IEventLogger eventLogger)
+        {
+            this.EventLogger = eventLogger;
+        }
 
         public string LocalManifestGroup
         {
             get
             {
-                // Cached on first read; the empty string marks "no group" so the lookup is not
-                // repeated.
-                if (this.localManifestGroup == null)
-                {
-                    var localManifest = this.RemoteManifestModel?.ToManifest();
+                var localManifest = this.RemoteManifestModel?.ToManifest();
 
-                    this.localManifestGroup = localManifest?.GroupId ?? "";
-                }
-
-                return this.localManifestGroup;
+                return localManifest?.GroupId ?? "";
             }
         }
         public IEventLogger EventLogger { get; }
@@ -204,10 +200,7 @@ namespace AbTest.ApiClient.V2
                 localManifest = remoteManifest;
                 this.remoteManifestModel = new AbTestManifestModel
                 {
-                    AbTest       = new AbTestDataModel
-                    {
-                        Data = remoteManifest.Data
-                    },
+                    AbTest       = remoteManifest.AbTestModel,
                     RemoteConfig = new RemoteConfigModel
                     {
                         Version = eTag
@@ -236,7 +229,7 @@ namespace AbTest.ApiClient.V2
                 if (result)
                 {
                     localManifest = remoteManifest;
-                    this.remoteManifestModel.AbTest.Data = remoteManifest.Data;
+                    this.remoteManifestModel.AbTest = remoteManifest.AbTestModel;
                 }
             }
 

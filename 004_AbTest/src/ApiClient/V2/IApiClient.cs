@@ -7,7 +7,7 @@ namespace AbTest.ApiClient.V2
     /// <summary>
     /// A contract for api client.
     /// </summary>
-    public interface IApiClient
+    public interface IApiClient : AbTest.IApiClient
     {
         /// <summary>
         /// Group id of the stored manifest, or an empty string when none exists.

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Http;
 using Http.Abstraction;
 using Newtonsoft.Json.Linq;
+using Modules.General.Abstraction;
 using Modules.General.Data.RemoteData;
 
 namespace AbTest.ApiClient.V2
@@ -15,6 +16,11 @@ namespace AbTest.ApiClient.V2
         private IHttpClient httpClient;
 
         private readonly string projectName;
+
+        public WebApiClient(string projectName, IEventLogger eventLogger) : base(eventLogger)
+        {
+            this.projectName = projectName;
+        }
 
         private string ManifestUrl => GeneralData.RemoteDataApi.GetDownloadUrl(this.projectName);
 
@@ -42,7 +48,7 @@ namespace AbTest.ApiClient.V2
             var response = await this.httpClient.SendAsync(httpRequest, cancellationToken);
             
             var abTestResponseText = response.Text;
-            var generalDataRemoteConfigModel = ManifestConverter.Deserialize(abTestResponseText);
+            var generalDataRemoteConfigModel = ManifestConverter.Deserialize(abTestResponseText, this.LocalManifestGroup);
 
             // The converter's result is used when it succeeds; otherwise the body is parsed as raw
             // JSON.

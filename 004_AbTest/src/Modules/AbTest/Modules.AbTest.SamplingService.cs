@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using CustomExtensions;
 
-using Modules.Debug;
 using Modules.General;
 using Modules.General.Abstraction;
 using Modules.General.InitializationQueue;
