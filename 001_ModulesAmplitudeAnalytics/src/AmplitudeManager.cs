@@ -6,8 +6,6 @@ using UnityEngine;
 
 namespace Modules.AmplitudeAnalytics
 {
-    using Debug = UnityEngine.Debug;
-
     /// <summary>
     /// Static facade holding one module per type key; every forwarding call is a no-op until
     /// Initialize has registered the analytics module.

@@ -3,8 +3,6 @@ using UnityEngine;
 
 namespace Modules.General.InitializationQueue.Sample
 {
-    using Debug = UnityEngine.Debug;
-
     public class TestInitializationQueue : MonoBehaviour
     {
         private void Awake()

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Modules.AbTest;
+using AbTest;
 using Modules.General.Abstraction;
 using Newtonsoft.Json.Linq;
 using QuareTix;

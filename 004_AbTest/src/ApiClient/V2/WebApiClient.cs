@@ -57,6 +57,12 @@ namespace AbTest.ApiClient.V2
                 return ((int) response.HttpResponseMessage.StatusCode, generalDataRemoteConfigModel, response.ETag);
             }
             
+            // A 304, a failed or a cancelled request has no body to parse.
+            if (string.IsNullOrEmpty(abTestResponseText))
+            {
+                return ((int) response.HttpResponseMessage.StatusCode, null, response.ETag);
+            }
+
             var remoteJToken = JToken.Parse(abTestResponseText);
             JToken errorToken = null;
             

@@ -28,7 +28,5 @@ namespace Modules.General.Abstraction
         AbTestContext GetContext();
 
         void SetTestGroup(int index);
-
-        int GetTestGroupIndex(int testIndex, int defaultIndex);
     }
 }

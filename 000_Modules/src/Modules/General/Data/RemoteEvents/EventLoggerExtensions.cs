@@ -12,14 +12,12 @@ namespace Modules.General.Data.RemoteEvents
         private static readonly JsonSerializer Serializer = JsonSerializer.Create(
             new JsonSerializerSettings { Converters = { new StringEnumConverter() } });
 
-        /// <summary>Sends the event with the data's members as parameters (objects as JSON text); null members are left out.</summary>
+        /// <summary>Sends the event with the data's plain members (text, numbers, enum names) as parameters; nulls and objects are left out.</summary>
         public static void Event<T>(this IEventLogger eventLogger, string eventName, T eventData)
         {
             Dictionary<string, string> parameters = JObject.FromObject(eventData, Serializer).Properties()
-                .Where(property => property.Value.Type != JTokenType.Null)
-                .ToDictionary(
-                    property => property.Name,
-                    property => property.Value is JValue value ? value.ToString() : property.Value.ToString(Formatting.None));
+                .Where(property => property.Value is JValue value && value.Type != JTokenType.Null)
+                .ToDictionary(property => property.Name, property => property.Value.ToString());
             eventLogger?.SendEvent(eventName, parameters);
         }
 
