@@ -1,5 +1,5 @@
 // Stand-in for the remote config server: `ConfigServer <manifest file> [port]` serves the file on
-// 127.0.0.1 until standard input closes or reads "quit".
+// 127.0.0.1 until it reads "quit" from standard input or is stopped.
 using System;
 
 namespace ConfigServer
@@ -20,6 +20,11 @@ namespace ConfigServer
                 string line;
                 while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
                 {
+                }
+
+                if (line == null)
+                {
+                    System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
                 }
             }
 

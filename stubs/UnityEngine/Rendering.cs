@@ -90,7 +90,7 @@ namespace UnityEngine
 
         public Color color { get; set; } = Color.white;
 
-        public string Describe() => $"text=\"{text}\" color={color}";
+        public string Describe() => $"text=\"{text?.Replace("\n", "\\n")}\" color={color}";
 
         public void Set(string value) => text = value;
     }

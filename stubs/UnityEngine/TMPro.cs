@@ -37,7 +37,7 @@ namespace TMPro
 
         public VertexGradient colorGradient { get => m_fontColorGradient; set => m_fontColorGradient = value; }
 
-        public string Describe() => $"text=\"{text}\" color={color}";
+        public string Describe() => $"text=\"{text?.Replace("\n", "\\n")}\" color={color}";
 
         public void Set(string value) => text = value;
     }

@@ -20,7 +20,7 @@ namespace UnityEngine.UI
 
         public virtual string text { get => m_Text; set => m_Text = value ?? string.Empty; }
 
-        public string Describe() => $"text=\"{text}\"";
+        public string Describe() => $"text=\"{text?.Replace("\n", "\\n")}\"";
 
         public void Set(string value) => text = value;
     }

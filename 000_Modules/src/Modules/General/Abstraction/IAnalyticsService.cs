@@ -2,7 +2,7 @@ using Modules.General.ServicesInitialization;
 
 namespace Modules.General.Abstraction
 {
-    public interface IAnalyticsService : IInitializable, IEventLogger
+    public interface IAnalyticsService : IInitializable, IAnalyticsManager
     {
         bool IsAsyncWorkAvailable { get; }
 
