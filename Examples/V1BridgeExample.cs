@@ -39,6 +39,7 @@ namespace Examples
                     { ConfirmationCondition = true }, tab);
                 devContent.AddWidget(new ButtonModel(() => Debug.Log("repeat: tick"), "Repeat", "Hold")
                     { ClickMode = ClickMode.Repeat }, tab);
+                devContent.AddWidget(new RadioModel { Label = "Choice", Options = new[] { "P", "Q" }, onChange = i => Debug.Log("choice: " + i) }, tab);
             }
         }
     }

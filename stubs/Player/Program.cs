@@ -1,6 +1,7 @@
 // Stand-in for the Unity player: makes a scene with a Main Camera and one GameObject per named
 // MonoBehaviour, runs the lifecycle, then reads typed commands from standard input:
-// frame [n], dump, click <path>, press <path> [frames], set <path> <value>, quit.
+// frame [n], dump, click <path>, press <path> [frames], set <path> <value>, quit. A path ending in #n
+// picks the n-th (from 0) of several objects that have it.
 using System;
 using System.Linq;
 using System.Text;
@@ -102,11 +103,17 @@ namespace Player
             }
 
             string path = words[1].Trim('/');
-            return Engine.SceneObjects().Where(go => go.activeInHierarchy)
-                       .FirstOrDefault(go => Engine.PathOf(go) == path)
-                   ?? Engine.SceneObjects().Where(go => go.activeInHierarchy)
-                       .FirstOrDefault(go => Engine.PathOf(go).EndsWith("/" + path, StringComparison.Ordinal))
-                   ?? throw new ArgumentException("No active object at " + path);
+            int nth = 0, hash = path.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth))
+            {
+                path = path.Substring(0, hash);
+            }
+
+            GameObject[] active = Engine.SceneObjects().Where(go => go.activeInHierarchy).ToArray();
+            return active.Where(go => Engine.PathOf(go) == path)
+                       .Concat(active.Where(go => Engine.PathOf(go).EndsWith("/" + path, StringComparison.Ordinal)))
+                       .ElementAtOrDefault(nth)
+                   ?? throw new ArgumentException("No active object at " + words[1]);
         }
 
         private static void Dump()

@@ -343,8 +343,8 @@ namespace UnityEngine
         private static object BlankObject(Component owner, string fieldName, Type type)
         {
             bool isPrefab = fieldName.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase);
-            // A GameObject prefab whose components matter ships as Resources/<OwnerType>.<field>.json.
-            if (isPrefab && type == typeof(GameObject) && Resources.Load<GameObject>(owner.GetType().FullName + "." + fieldName) is GameObject wired)
+            // A prefab whose components matter ships as Resources/<OwnerType>.<field>.json.
+            if (isPrefab && Resources.Load(owner.GetType().FullName + "." + fieldName, type) is Object wired)
             {
                 return wired;
             }

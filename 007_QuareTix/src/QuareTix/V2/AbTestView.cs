@@ -162,6 +162,7 @@ namespace QuareTix.V2
                 if (dontShowGroupNotification)
                 {
                     Game.Ab.SetTestGroup(index);
+                    abTestModel.onGroupChanged?.Invoke();
                     return;
                 }
             }
@@ -176,6 +177,7 @@ namespace QuareTix.V2
         {
             dontShowGroupNotification = dontShowAgain;
             Game.Ab.SetTestGroup(groupsModel.Value);
+            abTestModel.onGroupChanged?.Invoke();
         }
 
         private void ResetAbTestData()
@@ -183,7 +185,11 @@ namespace QuareTix.V2
             // The local A/B data is cleared only when OK is pressed.
             UACommonModalManager.ShowLeftModal("AB Test",
                 "Please quit and restart the app to clear saved A/B test data.\n\n",
-                "OK", () => Game.Ab.ResetAbTestData());
+                "OK", () =>
+                {
+                    Game.Ab.ResetAbTestData();
+                    abTestModel.onReset?.Invoke();
+                });
         }
 
     }
