@@ -1,11 +1,13 @@
+using QuareTix.ColorSchemeEditor;
 using QuareTix.V2;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Examples
 {
     /// <summary>
     /// Opens the V2 dev menu and fills a tab through V1Bridge with one widget of each kind; every
-    /// callback logs what it got.
+    /// callback logs what it got; a colour-scheme tab recolours the "Background" image.
     /// </summary>
     public class V1BridgeExample : MonoBehaviour
     {
@@ -13,6 +15,9 @@ namespace Examples
         {
             Instantiate(Resources.Load<DevContent>("DevContent"));
             new Content().Build();
+            var background = new GameObject("Background").AddComponent<Image>().gameObject.AddComponent<ColorSchemeListener>();
+            background.colorSchemeId = "main";
+            background.schemeTargetId = "background";
         }
 
         private class Content : V1Bridge
@@ -39,6 +44,7 @@ namespace Examples
                     { ConfirmationCondition = true }, tab);
                 devContent.AddWidget(new ButtonModel(() => Debug.Log("repeat: tick"), "Repeat", "Hold")
                     { ClickMode = ClickMode.Repeat }, tab);
+                AddColorSchemeWidget(devContent.tabs.AddTab(nameof(TabIcon.Palette)));
                 devContent.AddWidget(new RadioModel { Label = "Choice", Options = new[] { "P", "Q" }, onChange = i => Debug.Log("choice: " + i) }, tab);
             }
         }
