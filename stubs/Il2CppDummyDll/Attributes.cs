@@ -25,10 +25,4 @@ namespace Il2CppDummyDll
         public string RVA;
         public string Offset;
     }
-
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class FieldOffsetAttribute : Attribute
-    {
-        public string Offset;
-    }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's runtime: the scene, the component lifecycle (Awake, OnEnable, Start,
-// Update, OnDisable, OnDestroy), Instantiate, coroutines, the frame loop and the main-thread
+// Update, OnDisable, OnDestroy), Instantiate, the frame loop and the main-thread
 // synchronization context. The Player and the tests drive it through Frame and Reset.
 using System;
 using System.Collections;
@@ -16,7 +16,6 @@ namespace UnityEngine
         private const BindingFlags InstanceMembers = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         private static readonly HashSet<Object> Awoken = new HashSet<Object>();
         private static readonly List<MonoBehaviour> PendingStart = new List<MonoBehaviour>();
-        private static readonly List<Coroutine> Coroutines = new List<Coroutine>();
         private static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
         private static readonly FrameSynchronizationContext Context = new FrameSynchronizationContext();
         private static int fillDepth;
@@ -39,19 +38,14 @@ namespace UnityEngine
             LoadedAssets.Clear();
             Awoken.Clear();
             PendingStart.Clear();
-            Coroutines.Clear();
             Context.Clear();
-            Time.frameCount = 0;
-            Time.time = 0f;
             Install();
         }
 
-        /// <summary>Runs one frame: pending Starts, Update, coroutines, LateUpdate, then the posted continuations.</summary>
+        /// <summary>Runs one frame: pending Starts, Update, LateUpdate, then the posted continuations.</summary>
         public static void Frame()
         {
             Install();
-            Time.frameCount++;
-            Time.time += Time.deltaTime;
             foreach (MonoBehaviour behaviour in PendingStart.ToArray())
             {
                 if (behaviour.isActiveAndEnabled)
@@ -62,7 +56,6 @@ namespace UnityEngine
             }
 
             Broadcast("Update");
-            RunCoroutines();
             Broadcast("LateUpdate");
             Context.Drain();
         }
@@ -132,11 +125,7 @@ namespace UnityEngine
 
             try
             {
-                object result = m.Invoke(target, null);
-                if (result is IEnumerator routine && target is MonoBehaviour mb)
-                {
-                    StartCoroutine(mb, routine);
-                }
+                m.Invoke(target, null);
             }
             catch (TargetInvocationException e)
             {
@@ -272,7 +261,6 @@ namespace UnityEngine
             if (o is MonoBehaviour mb)
             {
                 PendingStart.Remove(mb);
-                StopCoroutines(mb);
             }
         }
 
@@ -403,7 +391,7 @@ namespace UnityEngine
 
         private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name, false) { tag = source.tag, layer = source.layer };
+            var copy = new GameObject(source.name, false) { tag = source.tag };
             copy.SetActiveQuiet(source.activeSelf);
             map[source] = copy;
             Transform t = copy.transform;
@@ -477,88 +465,6 @@ namespace UnityEngine
                 default:
                     return value;
             }
-        }
-
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            var coroutine = new Coroutine { Owner = owner };
-            coroutine.Stack.Push(routine);
-            Coroutines.Add(coroutine);
-            Step(coroutine);
-            return coroutine;
-        }
-
-        internal static void StopCoroutine(Coroutine coroutine)
-        {
-            if (coroutine != null)
-            {
-                coroutine.Done = true;
-                Coroutines.Remove(coroutine);
-            }
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner) => Coroutines.RemoveAll(c => c.Owner == owner);
-
-        internal static IEnumerator InvokeLater(MonoBehaviour owner, string method, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Call(owner, method);
-        }
-
-        private static void RunCoroutines()
-        {
-            foreach (Coroutine coroutine in Coroutines.ToArray())
-            {
-                if (coroutine.Owner == null || !coroutine.Owner.gameObject.activeInHierarchy)
-                {
-                    continue;
-                }
-
-                if (coroutine.WaitUntil <= Time.time)
-                {
-                    Step(coroutine);
-                }
-            }
-        }
-
-        private static void Step(Coroutine coroutine)
-        {
-            while (coroutine.Stack.Count > 0)
-            {
-                IEnumerator top = coroutine.Stack.Peek();
-                bool more;
-                try
-                {
-                    more = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                    coroutine.Stack.Clear();
-                    break;
-                }
-
-                if (!more)
-                {
-                    coroutine.Stack.Pop();
-                    continue;
-                }
-
-                switch (top.Current)
-                {
-                    case WaitForSeconds wait:
-                        coroutine.WaitUntil = Time.time + wait.Seconds;
-                        return;
-                    case IEnumerator nested:
-                        coroutine.Stack.Push(nested);
-                        continue;
-                    default:
-                        return;
-                }
-            }
-
-            coroutine.Done = true;
-            Coroutines.Remove(coroutine);
         }
 
         private sealed class FrameSynchronizationContext : SynchronizationContext

@@ -9,11 +9,7 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-
         public void SetColor(string name, Color value) => colors[name] = value;
-
-        public Color GetColor(string name) => colors.TryGetValue(name, out Color value) ? value : Color.white;
     }
 
     [Serializable]
@@ -25,8 +21,6 @@ namespace UnityEngine
     public sealed class MaterialPropertyBlock
     {
         private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-
-        public bool isEmpty => colors.Count == 0;
 
         public void SetColor(string name, Color value) => colors[name] = value;
 
@@ -49,8 +43,6 @@ namespace UnityEngine
     public class Renderer : Component, IPlayerControl
     {
         private readonly MaterialPropertyBlock block = new MaterialPropertyBlock();
-
-        public bool enabled { get; set; } = true;
 
         public void GetPropertyBlock(MaterialPropertyBlock properties) => block.CopyTo(properties);
 

@@ -23,8 +23,6 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (Cache.TryGetValue((path, systemTypeInstance), out Object cached) && cached != null && Engine.LoadedAssets.Contains(cached))
@@ -34,7 +32,7 @@ namespace UnityEngine
 
             string file = Path.Combine(Folder, path + ".json");
             Object asset = null;
-            if (systemTypeInstance == typeof(Sprite) || systemTypeInstance == typeof(Texture2D))
+            if (systemTypeInstance == typeof(Sprite))
             {
                 asset = File.Exists(file) || File.Exists(Path.Combine(Folder, path + ".png")) ? (Object)Activator.CreateInstance(systemTypeInstance, true) : null;
             }
@@ -57,19 +55,6 @@ namespace UnityEngine
             Engine.LoadedAssets.Add(asset);
             return asset;
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            string folder = Path.Combine(Folder, path);
-            if (!Directory.Exists(folder))
-            {
-                return Array.Empty<T>();
-            }
-
-            return Directory.GetFiles(folder, "*.json").Select(f => Load<T>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)))).Where(a => a != null).ToArray();
-        }
-
-        public static void UnloadAsset(Object assetToUnload) { }
 
         private static Object Build(string json, Type type)
         {
@@ -107,36 +92,14 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset() : this(string.Empty) { }
-
         public TextAsset(string text) => this.text = text;
 
         public string text { get; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
-    }
-
-    public class Texture : Object
-    {
-        public int width { get; set; } = 1;
-        public int height { get; set; } = 1;
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D() { }
-
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
     }
 
     /// <summary>Blank placeholder art.</summary>
     public class Sprite : Object
     {
-        public Texture2D texture { get; } = new Texture2D();
-        public Rect rect => new Rect(0f, 0f, texture.width, texture.height);
     }
 
     /// <summary>Unity's serialization rules, as the stand-in applies them to assets and prefab copies.</summary>
@@ -173,7 +136,7 @@ namespace UnityEngine
 
         private static bool IsSerialized(FieldInfo f) =>
             !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.Name.Contains("k__BackingField") &&
-            (f.IsPublic || f.IsDefined(typeof(SerializeField)) || f.IsDefined(typeof(SerializeReference))) &&
+            (f.IsPublic || f.IsDefined(typeof(SerializeField))) &&
             !typeof(Delegate).IsAssignableFrom(f.FieldType);
 
         /// <summary>The value Unity's deserialization gives a serialized field that holds nothing.</summary>

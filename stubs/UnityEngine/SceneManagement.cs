@@ -1,13 +1,7 @@
-// Stand-in for the Unity engine's UnityEngine.SceneManagement: the one scene the player runs.
+// Stand-in for the Unity engine's UnityEngine.SceneManagement: the namespace the scripts import (nothing in it is called).
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name => "Main";
-    }
-
     public static class SceneManager
     {
-        public static Scene GetActiveScene() => default;
     }
 }

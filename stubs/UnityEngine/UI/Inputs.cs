@@ -11,8 +11,6 @@ namespace UnityEngine.UI
         [Serializable]
         public class OptionData
         {
-            public OptionData() { }
-
             public OptionData(string text) => this.text = text;
 
             public string text { get; set; }
@@ -89,15 +87,8 @@ namespace UnityEngine.UI
         public enum ContentType
         {
             Standard,
-            Autocorrected,
             IntegerNumber,
-            DecimalNumber,
-            Alphanumeric,
-            Name,
-            EmailAddress,
-            Password,
-            Pin,
-            Custom
+            DecimalNumber
         }
 
         [Serializable]
