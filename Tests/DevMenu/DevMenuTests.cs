@@ -42,7 +42,7 @@ namespace Tests.DevMenu
         private static T Get<T>(string pathEnd) => Find(pathEnd).GetComponent<T>();
 
         [Fact]
-        public void Menu_OpensFromPrefab_DraggableButtonTogglesIt_AndSettingsReachIt()
+        public void MenuOpensFromPrefabDraggableButtonTogglesItAndSettingsReachIt()
         {
             DevMenuManager.Initialize(new TestContent());
             GameObject menu = DevCanvas.Prefab.Instance.DevMenu.gameObject;
@@ -74,7 +74,7 @@ namespace Tests.DevMenu
         }
 
         [Fact]
-        public void EveryRow_PassesTheUserInputToItsCallback()
+        public void EveryRowPassesTheUserInputToItsCallback()
         {
             var content = new TestContent();
             DevMenuManager.Initialize(content);
@@ -99,7 +99,7 @@ namespace Tests.DevMenu
         }
 
         [Fact]
-        public void GetWidget_FindsARowByName_AndThrowsForAnUnknownName()
+        public void GetWidgetFindsARowByNameAndThrowsForAnUnknownName()
         {
             var content = new TestContent();
             DevMenuManager.Initialize(content);
@@ -109,7 +109,7 @@ namespace Tests.DevMenu
         }
 
         [Fact]
-        public void CameraRow_ListsCamerasAndPresets_AppliesAPreset_AndItsSlidersMoveTheCamera()
+        public void CameraRowListsCamerasAndPresetsAppliesAPresetAndItsSlidersMoveTheCamera()
         {
             Camera camera = new GameObject("Cam").AddComponent<Camera>();
             DevMenuManager.Initialize(new TestContent());
@@ -134,7 +134,7 @@ namespace Tests.DevMenu
         [Theory]
         [InlineData(" ", "Preset")]
         [InlineData("Top", "Top 1")]
-        public void Save_StoresTheCameraAsAPreset_UnderAUniqueNonEmptyAlias(string alias, string expected)
+        public void SaveStoresTheCameraAsAPresetUnderAUniqueNonEmptyAlias(string alias, string expected)
         {
             var presets = new GameObject("Cam").AddComponent<StaticCameraPresets>();
             presets.GetComponent<Camera>().fieldOfView = 30f;
@@ -150,7 +150,7 @@ namespace Tests.DevMenu
         }
 
         [Fact]
-        public void ColorSchemesRow_AppliesAPresetAndAColourToTheMarkedTarget_AndRevertRestoresIt()
+        public void ColorSchemesRowAppliesAPresetAndAColourToTheMarkedTargetAndRevertRestoresIt()
         {
             var target = new GameObject("Target");
             var marker = target.AddComponent<ColorSchemeTargetMarker>();
@@ -171,7 +171,7 @@ namespace Tests.DevMenu
         }
 
         [Fact]
-        public void LineRenderer_UsesOneColourForBothEnds()
+        public void LineRendererUsesOneColourForBothEnds()
         {
             LineRenderer line = new GameObject("Line").AddComponent<LineRenderer>();
             new LineRendererColorAccess().SetColor(line, new[] { Color.green });
@@ -179,7 +179,7 @@ namespace Tests.DevMenu
         }
 
         [Fact]
-        public void TextMeshPro_FillsTheFourCorners_RepeatingTheLastColour()
+        public void TextMeshProFillsTheFourCornersRepeatingTheLastColour()
         {
             TextMeshPro text = new GameObject("Text").AddComponent<TextMeshPro>();
             new TextMeshProColorAccess().SetColor(text, new[] { Color.red, Color.blue });
@@ -188,7 +188,7 @@ namespace Tests.DevMenu
         }
 
         [Fact]
-        public void MaterialAdapter_WritesOnePropertyPerColour_UpToItsPropertyCount()
+        public void MaterialAdapterWritesOnePropertyPerColourUpToItsPropertyCount()
         {
             var adapter = (MaterialSchemeAdapter)Resources.Load<SchemeAdapter>("MaterialSchemeAdapter1");
             MeshRenderer renderer = new GameObject("Mesh").AddComponent<MeshRenderer>();

@@ -17,7 +17,7 @@ namespace Tests.DevMenuV2
         private static T View<T>(WidgetModel model) where T : WidgetView => (T)model.widgetInstance;
 
         [Fact]
-        public void J18_widgets_go_to_tabs_and_the_presets_work()
+        public void WidgetsGoToTabsAndThePresetsWork()
         {
             var content = Open();
             content.AddTransparencySlider();
@@ -46,7 +46,7 @@ namespace Tests.DevMenuV2
         }
 
         [Fact]
-        public void J19_each_widget_reaches_its_callback()
+        public void EachWidgetReachesItsCallback()
         {
             var content = Open();
             var log = new List<string>();
@@ -94,7 +94,7 @@ namespace Tests.DevMenuV2
         }
 
         [Fact]
-        public void Save_then_load_restores_values_and_a_new_menu_starts_from_them()
+        public void SaveThenLoadRestoresValuesAndANewMenuStartsFromThem()
         {
             var content = Open();
             var changes = new List<int>();
@@ -124,7 +124,7 @@ namespace Tests.DevMenuV2
         }
 
         [Fact]
-        public void Ids_are_generated_in_order_and_removed_widgets_leave_the_menu()
+        public void IdsAreGeneratedInOrderAndRemovedWidgetsLeaveTheMenu()
         {
             var content = Open();
             var first = content.AddWidget(new SeparatorModel("1"));

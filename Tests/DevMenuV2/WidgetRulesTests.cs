@@ -32,7 +32,7 @@ namespace Tests.DevMenuV2
         }
 
         [Fact]
-        public void J23_V1Bridge_widgets_appear_in_DevContent_and_call_back()
+        public void V1BridgeWidgetsAppearInDevContentAndCallBack()
         {
             var bridge = new Bridge();
             bridge.Build();
@@ -58,7 +58,7 @@ namespace Tests.DevMenuV2
         }
 
         [Fact]
-        public void Switch_wraps_around_both_ends()
+        public void SwitchWrapsAroundBothEnds()
         {
             var calls = new List<string>();
             var model = content.AddWidget(new SwitchModel { Label = "S", Options = new[] { "a", "b", "c" }, onChange = (i, s) => calls.Add(i + s) });
@@ -77,7 +77,7 @@ namespace Tests.DevMenuV2
         [InlineData("7", "7")]
         [InlineData("abc", "3")]
         [InlineData("", "3")]
-        public void Number_inputs_ignore_text_that_does_not_parse(string text, string expected)
+        public void NumberInputsIgnoreTextThatDoesNotParse(string text, string expected)
         {
             var ints = content.AddWidget(new IntInputModel("I", null) { Value = 3 });
             var floats = content.AddWidget(new FloatInputModel("F", null) { Value = 3f });
@@ -90,7 +90,7 @@ namespace Tests.DevMenuV2
         }
 
         [Fact]
-        public void Vector_fields_go_back_to_the_value_on_bad_input_and_to_the_default_on_request()
+        public void VectorFieldsGoBackToTheValueOnBadInputAndToTheDefaultOnRequest()
         {
             var model = content.AddWidget(new Vector2Model { DefaultValue = new Vector2(1f, 2f) });
             var view = (Vector2View)model.widgetInstance;
@@ -108,7 +108,7 @@ namespace Tests.DevMenuV2
         }
 
         [Fact]
-        public void Repeat_button_ticks_once_per_frame_while_held()
+        public void RepeatButtonTicksOncePerFrameWhileHeld()
         {
             int ticks = 0;
             var model = content.AddWidget(new ButtonModel(() => ticks++, "R", "Hold") { ClickMode = ClickMode.Repeat });
