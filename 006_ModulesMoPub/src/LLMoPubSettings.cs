@@ -204,10 +204,6 @@ namespace Modules.MoPub
             public AdModule module;
 
             public string moduleId;
-
-            public AdModule Module => module;
-
-            public string AppKey => moduleId;
         }
 
         /// <summary>

@@ -96,8 +96,7 @@ namespace Modules.MoPub
             OnAdClick?.Invoke(adModule, adIdentifier);
         }
         /// <summary>
-        /// Hide reports a result type and error text; both are passed on, Success meaning the video
-        /// was watched to the end.
+        /// Hide reports a result type and error text; both are passed on.
         /// </summary>
         private void LLMoPubManager_OnMoPubAdHide(AdModule adModule, AdActionResultType responseResultType, string errorDescription, string adIdentifier)
         {

@@ -24,7 +24,7 @@ namespace Modules.MoPub
 
             for (int i = 0; i < ModuleInfos.Count; i++)
             {
-                modules[i] = ModuleInfos[i].Module;
+                modules[i] = ModuleInfos[i].module;
             }
 
             return modules;
@@ -33,7 +33,7 @@ namespace Modules.MoPub
         public AdModule GetAllSelectedModules()
         {
             var selectedModules = ModuleInfos
-                .Select(info => info.Module)
+                .Select(info => info.module)
                 .Aggregate(AdModule.None, (current, module) => current | module);
 
             return selectedModules;
@@ -43,7 +43,7 @@ namespace Modules.MoPub
         {
             // One id per entry, in the same order as GetModules, so index i matches module i.
             var ids = ModuleInfos
-                .Select(info => info.AppKey)
+                .Select(info => info.moduleId)
                 .ToArray();
 
             return ids;

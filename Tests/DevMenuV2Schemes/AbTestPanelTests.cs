@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using AbTest;
 using Modules.General.Abstraction;
-using Newtonsoft.Json.Linq;
 using QuareTix;
 using QuareTix.V2;
 using Tests.Common;
@@ -70,13 +68,8 @@ namespace Tests.DevMenuV2Schemes
             public bool IsReady => true;
             public string CurrentGroupName => null;
             public bool ShouldUseTestUrl { get; set; }
-            public IAbTestManifestModel RemoteManifestModel => null;
-            public IDictionary<Type, IAbTestData> TestsData => null;
             public T GetTestData<T>() where T : IAbTestData => default;
-            public string GetDefaultGroupName() => null;
-            public void SetManifest(IAbTestManifestModel model, string groupName, JObject groupData, string eTag) { }
             public void ResetAbTestData() { }
-            public int GetTestGroupIndex(int testIndex, int defaultIndex) => defaultIndex;
             public void SetTestGroup(int index) => Applied.Add("group " + index);
 
             public AbTestContext GetContext() => new AbTestContext

@@ -18,6 +18,7 @@ namespace AdMediation
         private const int Banner = 1 << 14, Interstitial = 1 << 15, RewardedVideo = 1 << 16;
         private const int Success = 0, Error = 1;
         private const int ConsentUnknown = 0, ConsentAccepted = 1, ConsentDeclined = 2, ConsentNotRequired = 3;
+        private const string Version = "5.13.1";
 
         private static readonly string[] AdCallbackNames = { "AdRequested", "AdRespond", "AdShow", "AdHide", "AdClick", "AdExpire", "ImpressionData" };
         private static readonly Dictionary<int, (string Name, double Revenue)> Formats = new Dictionary<int, (string, double)>
@@ -32,8 +33,6 @@ namespace AdMediation
         private static bool? consent;
         private static bool started;
         private static int adCount;
-
-        public static string Version => "5.13.1";
 
         /// <summary>Whether the user's region needs consent; outside it the status is NotRequired.</summary>
         public static bool GdprApplies { get; set; } = true;

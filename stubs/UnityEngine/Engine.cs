@@ -286,7 +286,7 @@ namespace UnityEngine
         /// <summary>
         /// Stands for the prefab's wiring: each serialized field still null gets a value as Unity's
         /// deserialization leaves it. A Component or GameObject reference gets a blank child named after
-        /// the field (one whose name ends in "Prefab" gets an inactive object outside the scene); strings,
+        /// the field (one whose name ends in "Prefab" gets an object outside the scene); strings,
         /// lists, arrays and [Serializable] classes get empty values.
         /// </summary>
         internal static void FillSerializedFields(Object owner)
@@ -353,16 +353,6 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, Transform parent)
         {
-            if (original is ScriptableObject so)
-            {
-                var copy = (ScriptableObject)Activator.CreateInstance(so.GetType(), true);
-                CopyFields(so, copy, new Dictionary<Object, Object>());
-                copy.name = so.name + "(Clone)";
-                Awake(copy);
-                Enable(copy);
-                return copy;
-            }
-
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             GameObject clone = CloneTree(source, map);
@@ -392,17 +382,15 @@ namespace UnityEngine
         private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(source.name, false) { tag = source.tag };
-            copy.SetActiveQuiet(source.activeSelf);
+            copy.activeSelfValue = source.activeSelf;
             map[source] = copy;
-            Transform t = copy.transform;
-            t.localPosition = source.transform.localPosition;
-            t.localRotation = source.transform.localRotation;
-            t.localScale = source.transform.localScale;
-            if (source.transform is RectTransform sr && t is RectTransform tr)
-            {
-                tr.sizeDelta = sr.sizeDelta;
-                tr.anchoredPosition = sr.anchoredPosition;
-            }
+            var t = (RectTransform)copy.transform;
+            var st = (RectTransform)source.transform;
+            t.localPosition = st.localPosition;
+            t.localRotation = st.localRotation;
+            t.localScale = st.localScale;
+            t.sizeDelta = st.sizeDelta;
+            t.anchoredPosition = st.anchoredPosition;
 
             map[source.transform] = t;
             foreach (Component c in source.components.Skip(1))
@@ -416,8 +404,9 @@ namespace UnityEngine
 
             foreach (Transform child in source.transform.children)
             {
-                GameObject childCopy = CloneTree(child.gameObject, map);
-                childCopy.transform.SetParentQuiet(t);
+                Transform childCopy = CloneTree(child.gameObject, map).transform;
+                childCopy.parentValue = t;
+                t.children.Add(childCopy);
             }
 
             return copy;
@@ -432,7 +421,7 @@ namespace UnityEngine
 
             if (from is Behaviour fb && to is Behaviour tb)
             {
-                tb.EnabledQuiet = fb.enabled;
+                tb.enabledValue = fb.enabled;
             }
         }
 
@@ -500,24 +489,5 @@ namespace UnityEngine
                 }
             }
         }
-    }
-
-    public partial class GameObject
-    {
-        internal void SetActiveQuiet(bool value) => activeSelfValue = value;
-    }
-
-    public partial class Transform
-    {
-        internal void SetParentQuiet(Transform newParent)
-        {
-            parentValue = newParent;
-            newParent.children.Add(this);
-        }
-    }
-
-    public partial class Behaviour
-    {
-        internal bool EnabledQuiet { set => enabledValue = value; }
     }
 }

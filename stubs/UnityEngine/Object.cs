@@ -7,14 +7,12 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public partial class Object
+    public class Object
     {
         private string objectName = string.Empty;
         internal bool destroyed;
 
         public string name { get => objectName; set => objectName = value ?? string.Empty; }
-
-        public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
         public override string ToString() => $"{name} ({GetType().Name})";
 
@@ -35,7 +33,7 @@ namespace UnityEngine
 
         public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
 
-        public override int GetHashCode() => GetInstanceID();
+        public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
         private static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
 
@@ -91,10 +89,10 @@ namespace UnityEngine
         RequireReceiver
     }
 
-    public partial class GameObject : Object
+    public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        private bool activeSelfValue = true;
+        internal bool activeSelfValue = true;
         internal bool inScene = true;
 
         public GameObject(string name) : this(name, true) { }
@@ -215,7 +213,7 @@ namespace UnityEngine
         }
     }
 
-    public partial class Component : Object
+    public class Component : Object
     {
         private GameObject owner;
 
@@ -234,9 +232,9 @@ namespace UnityEngine
             owner.SendMessage(methodName, value, options);
     }
 
-    public partial class Behaviour : Component
+    public class Behaviour : Component
     {
-        private bool enabledValue = true;
+        internal bool enabledValue = true;
 
         public bool enabled
         {
@@ -266,11 +264,11 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabled && gameObject != null && gameObject.activeInHierarchy;
     }
 
-    public partial class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Behaviour
     {
     }
 
-    public partial class ScriptableObject : Object
+    public class ScriptableObject : Object
     {
     }
 }

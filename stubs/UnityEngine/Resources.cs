@@ -34,7 +34,7 @@ namespace UnityEngine
             Object asset = null;
             if (systemTypeInstance == typeof(Sprite))
             {
-                asset = File.Exists(file) || File.Exists(Path.Combine(Folder, path + ".png")) ? (Object)Activator.CreateInstance(systemTypeInstance, true) : null;
+                asset = File.Exists(file) ? new Sprite() : null;
             }
             else if (File.Exists(file))
             {

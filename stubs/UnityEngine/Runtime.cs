@@ -47,7 +47,7 @@ namespace UnityEngine
         public static bool isEditor => false;
     }
 
-    public partial class Camera : Behaviour
+    public class Camera : Behaviour
     {
         public static Camera main => Array.Find(FindObjectsOfType<Camera>(), c => c.CompareTag("MainCamera"));
 

@@ -28,7 +28,7 @@ namespace TMPro
         }
     }
 
-    public abstract class TMP_Text : MaskableGraphic, IPlayerControl
+    public abstract class TMP_Text : Graphic, IPlayerControl
     {
         [SerializeField] private string m_text = string.Empty;
         [SerializeField] private VertexGradient m_fontColorGradient = new VertexGradient(Color.white);

@@ -5,10 +5,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public partial class Transform : Component
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
-        private Transform parentValue;
+        internal Transform parentValue;
 
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
@@ -87,7 +87,7 @@ namespace UnityEngine
         }
     }
 
-    public partial class RectTransform : Transform
+    public class RectTransform : Transform
     {
         public Vector2 anchoredPosition { get; set; }
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);

@@ -143,7 +143,7 @@ namespace ColorSchemeEditor
         /// The asset cannot hold scene objects, so a missing target is looked up by the marker
         /// whose Id is targetId.
         /// </summary>
-        public UnityEngine.Object Target
+        private UnityEngine.Object Target
         {
             get
             {

@@ -17,8 +17,7 @@ namespace DevMenu {
         public event Action OnPresetSaved;
 
         /// <summary>
-        /// Name suggests the alias is made non-empty and distinct from existing preset aliases
-        /// before saving.
+        /// Makes the alias non-empty and distinct from existing preset aliases before saving.
         /// </summary>
         private string MakeUniqueNonEmptyAlias(string alias) {
             string baseAlias = string.IsNullOrWhiteSpace(alias) ? "Preset" : alias.Trim();

@@ -110,7 +110,6 @@ namespace DevMenu
 		public InputFloatWidget(string label, float defaultValue, UnityAction<float> setValue)
 		{
 			Label = label;
-			value = defaultValue;
 			this.defaultValue = defaultValue.ToString(CultureInfo.InvariantCulture);
 			FloatSetValue = setValue;
 			SetValue = DefaultChangeValue;
@@ -131,7 +130,6 @@ namespace DevMenu
 		public InputIntWidget(string label, int defaultValue, UnityAction<int> setValue)
 		{
 			Label = label;
-			value = defaultValue;
 			this.defaultValue = defaultValue.ToString(CultureInfo.InvariantCulture);
 			IntSetValue = setValue;
 			SetValue = DefaultChangeValue;

@@ -23,7 +23,7 @@ namespace QuareTix
 
         public static IAbTestService Ab { get; set; }
 
-        public static GameUI UI { get; set; } = new GameUI();
+        public static GameUI UI { get; } = new GameUI();
 
         private void Start()
         {

@@ -10,11 +10,7 @@ namespace UnityEngine.UI
         public virtual Color color { get => m_Color; set => m_Color = value; }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic, IPlayerControl
+    public class Text : Graphic, IPlayerControl
     {
         [SerializeField] private string m_Text = string.Empty;
 
@@ -25,7 +21,7 @@ namespace UnityEngine.UI
         public void Set(string value) => text = value;
     }
 
-    public class Image : MaskableGraphic, IPlayerControl
+    public class Image : Graphic, IPlayerControl
     {
         [SerializeField] private Sprite m_Sprite;
 
@@ -36,7 +32,7 @@ namespace UnityEngine.UI
         public void Set(string value) { }
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
     }
 

@@ -69,7 +69,7 @@ namespace Modules.AbTest
 		{
 			this.eventLogger = container.Resolve<IAnalyticsManager>();
 			this.abTest = container.Resolve<IAbTestService>();
-			this.dataStorage = container.Resolve<IDataStateService>() ?? GeneralData.RemoteConfigsLocalData;
+			this.dataStorage = GeneralData.RemoteConfigsLocalData;
 
 			if (this.abTest == null || !this.abTest.IsReady)
 			{

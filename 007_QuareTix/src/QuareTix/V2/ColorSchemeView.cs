@@ -9,8 +9,8 @@ namespace QuareTix.V2
 
     /// <summary>
     /// Editor for the colour-scheme hierarchy: scheme, then preset, then target, then property,
-    /// then the colour of that property. Each level's dropdown is rebuilt from the manager's
-    /// current selection at the level above.
+    /// then the colour of that property. Each level's dropdown is rebuilt from the current
+    /// selection at the level above.
     /// </summary>
     public class ColorSchemeView : WidgetView
     {
@@ -57,7 +57,7 @@ namespace QuareTix.V2
             this.schemesModel = new DropdownModel(Labels.ColorScheme, new string[0], this.OnColorSchemeChanged);
             this.revertButton.onClick.AddListener(this.RevertSelectedScheme);
 
-            // Order matters: each Enumerate call reads the manager's selection that the previous
+            // Order matters: each Enumerate call reads the selection that the previous
             // level depends on, and ActualizeColor needs a selected property.
             this.CloneColorSchemes();
             this.EnumerateSchemesData();

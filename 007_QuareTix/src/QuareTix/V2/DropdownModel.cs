@@ -24,7 +24,7 @@ namespace QuareTix.V2
         private int value;
 
         /// <summary>
-        /// Radio buttons are a dropdown shown as a list of choices.
+        /// V1Bridge marks its radio buttons with it; the view shows every type as a dropdown.
         /// </summary>
         [JsonIgnore]
         public WidgetType Type { get; set; }

@@ -20,8 +20,6 @@ namespace QuareTix.V2
         /// </summary>
         public Vector2 DefaultValue { get; set; }
 
-        public Vector2 GetPreferredInitialValue() => Value;
-
         public void SetValue(Vector2 newValue)
         {
             value = newValue;

@@ -28,9 +28,8 @@ namespace QuareTix.V2
             {
                 widget = vector2Model;
                 label.text = vector2Model.Label;
-                // The fields start from the model's preferred initial value, which may differ from
-                // the current Value.
-                SetFieldsValues(vector2Model.GetPreferredInitialValue());
+                // The fields start from the model's Value, which is DefaultValue until one is set.
+                SetFieldsValues(vector2Model.Value);
 
                 // Both fields are parsed together when either one finishes editing.
                 xInputField.onEndEdit.AddListener(val => OnFieldsValuesChanged());

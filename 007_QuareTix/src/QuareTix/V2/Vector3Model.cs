@@ -20,8 +20,6 @@ namespace QuareTix.V2
         /// </summary>
         public Vector3 DefaultValue { get; set; }
 
-        public Vector3 GetPreferredInitialValue() => Value;
-
         public void SetValue(Vector3 newValue)
         {
             value = newValue;

@@ -31,9 +31,8 @@ namespace QuareTix.V2
             {
                 widget = vector3Model;
                 label.text = vector3Model.Label;
-                // The fields start from the model's preferred initial value, which may differ from
-                // the current Value.
-                SetFieldsValues(vector3Model.GetPreferredInitialValue());
+                // The fields start from the model's Value, which is DefaultValue until one is set.
+                SetFieldsValues(vector3Model.Value);
 
                 // All three fields are parsed together when any one finishes editing.
                 xInputField.onEndEdit.AddListener(val => OnFieldsValuesChanged());

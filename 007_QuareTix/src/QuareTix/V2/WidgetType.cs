@@ -1,7 +1,7 @@
 namespace QuareTix.V2
 {
     /// <summary>
-    /// How a DropdownModel's choices are shown.
+    /// The kind of choice widget a DropdownModel stands for.
     /// </summary>
     public enum WidgetType
     {

@@ -1,7 +1,3 @@
-using System;
-using System.Collections.Generic;
-using Newtonsoft.Json.Linq;
-
 namespace Modules.General.Abstraction
 {
     /// <summary>The A/B test service: the chosen group of the test and the test data filled from it.</summary>
@@ -13,15 +9,7 @@ namespace Modules.General.Abstraction
 
         bool ShouldUseTestUrl { get; set; }
 
-        IAbTestManifestModel RemoteManifestModel { get; }
-
-        IDictionary<Type, IAbTestData> TestsData { get; }
-
         T GetTestData<T>() where T : IAbTestData;
-
-        string GetDefaultGroupName();
-
-        void SetManifest(IAbTestManifestModel model, string groupName, JObject groupData, string eTag);
 
         void ResetAbTestData();
 

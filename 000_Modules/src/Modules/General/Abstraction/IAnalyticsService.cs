@@ -4,8 +4,6 @@ namespace Modules.General.Abstraction
 {
     public interface IAnalyticsService : IInitializable, IAnalyticsManager
     {
-        bool IsAsyncWorkAvailable { get; }
-
         void SetUserProperty(string propertyName, string propertyValue);
 
         void SetDeviceId(string userId);

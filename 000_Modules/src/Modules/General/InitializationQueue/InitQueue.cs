@@ -14,7 +14,7 @@ namespace Modules.General.InitializationQueue
     {
         private readonly List<IInitializableService> services = new List<IInitializableService>();
 
-        /// <summary>Creates each type ([InitQueueService] classes by their parameterless constructor, components on a new GameObject).</summary>
+        /// <summary>Creates each type: a class by its parameterless constructor, a component on a new GameObject.</summary>
         public InitQueue(params Type[] serviceTypes)
         {
             foreach (Type serviceType in serviceTypes)
@@ -27,7 +27,7 @@ namespace Modules.General.InitializationQueue
 
         public IServiceContainer Container { get; } = new ServiceContainer();
 
-        public InitQueue Add(IInitializableService service)
+        private void Add(IInitializableService service)
         {
             services.Add(service);
             Container.Register(service.GetType(), service);
@@ -35,8 +35,6 @@ namespace Modules.General.InitializationQueue
             {
                 Container.Register(contract, service);
             }
-
-            return this;
         }
 
         public void Run(Action onComplete, Action<IInitializableService, InitializationStatus> onError)

@@ -7,8 +7,6 @@ namespace Modules.General.ServicesInitialization
     {
         event Action<IInitializable, InitializationStatus> OnServiceInitialized;
 
-        bool IsAsyncInitializationEnabled { get; }
-
         void PreInitialize();
 
         void SetUserConsent(bool isConsentAvailable);

@@ -7,8 +7,6 @@ namespace Modules.Hive.Ioc
     {
         void Register(Type serviceType, object service);
 
-        object Resolve(Type serviceType);
-
         T Resolve<T>() where T : class;
     }
 }

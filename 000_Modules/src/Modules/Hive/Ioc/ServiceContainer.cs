@@ -13,14 +13,9 @@ namespace Modules.Hive.Ioc
             services[serviceType] = service;
         }
 
-        public object Resolve(Type serviceType)
-        {
-            return services.TryGetValue(serviceType, out object service) ? service : null;
-        }
-
         public T Resolve<T>() where T : class
         {
-            return Resolve(typeof(T)) as T;
+            return services.TryGetValue(typeof(T), out object service) ? service as T : null;
         }
     }
 }
