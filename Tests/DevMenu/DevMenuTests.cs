@@ -120,15 +120,17 @@ namespace Tests.DevMenu
             Pointer.Click(Find("applyPresetButton"));
             Assert.Equal(new Vector3(15f, 2f, 0f), camera.transform.position);
             Assert.Equal(40f, camera.fieldOfView);
-            Get<Dropdown>("presetsDropdown").value = 0;
+            Pointer.Click(Find("enumerateCamerasButton"));
             Pointer.Click(Find("applyPresetButton"));
+            Assert.Equal(0, Get<Dropdown>("presetsDropdown").value);
             Assert.True(camera.orthographic);
             Assert.Equal("Size: 16", Get<Text>("cameraSizeLabel").text);
 
             Get<Slider>("cameraSizeSlider").value = 12f;
             Get<Slider>("cameraDistanceSlider").value = 5f;
             Assert.Equal(6f, camera.orthographicSize);
-            Assert.Equal(new Vector3(0f, 20f, -5f), camera.transform.position);
+            Vector3 position = camera.transform.position;
+            Assert.Equal((0f, 25f, 0f), (position.x, position.y, System.MathF.Round(position.z, 4)));
         }
 
         [Theory]
@@ -168,6 +170,15 @@ namespace Tests.DevMenu
             Assert.Equal("Scheme 0 " + Color.red, content.Log.Last());
             Pointer.Click(Find("revertButton"));
             Assert.Equal(Color.white, target.GetComponent<Image>().color);
+
+            var line = new GameObject("Line").AddComponent<ColorSchemeTargetMarker>();
+            line.Target = line.gameObject.AddComponent<LineRenderer>();
+            line.Id = 2;
+            Get<Dropdown>("schemesList").value = 1;
+            Get<Dropdown>("colorSchemesWidgetPrefab(Clone)/presetsList").value = 1;
+            Get<Dropdown>("propertiesList").value = 1;
+            Get<ColorPicker>("colorWidget/colorPicker").Set("#FF00FF");
+            Assert.Equal((Color.green, new Color(1f, 0f, 1f, 1f)), (line.GetComponent<LineRenderer>().startColor, line.GetComponent<LineRenderer>().endColor));
         }
 
         [Fact]

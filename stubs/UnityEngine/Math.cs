@@ -83,7 +83,7 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
-        // Euler angles are kept as they were given (the stand-in does no rotation maths beyond them).
+        // Euler angles are kept as they were given; only a vector is rotated by them.
         public Vector3 eulerAngles
         {
             get => new Vector3(x, y, z);
@@ -92,7 +92,16 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) => new Quaternion(euler.x, euler.y, euler.z, 1f);
         public static Quaternion Euler(float x, float y, float z) => new Quaternion(x, y, z, 1f);
-        public static Vector3 operator *(Quaternion rotation, Vector3 point) => point;
+
+        // Rotates by the kept Euler angles in Unity's order: z, then x, then y.
+        public static Vector3 operator *(Quaternion rotation, Vector3 point)
+        {
+            double rx = rotation.x * Math.PI / 180, ry = rotation.y * Math.PI / 180, rz = rotation.z * Math.PI / 180;
+            double x1 = point.x * Math.Cos(rz) - point.y * Math.Sin(rz), y1 = point.x * Math.Sin(rz) + point.y * Math.Cos(rz);
+            double y2 = y1 * Math.Cos(rx) - point.z * Math.Sin(rx), z2 = y1 * Math.Sin(rx) + point.z * Math.Cos(rx);
+            return new Vector3((float)(x1 * Math.Cos(ry) + z2 * Math.Sin(ry)), (float)y2, (float)(z2 * Math.Cos(ry) - x1 * Math.Sin(ry)));
+        }
+
         public static bool operator ==(Quaternion a, Quaternion b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
         public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
         public override bool Equals(object other) => other is Quaternion q && q == this;

@@ -88,13 +88,15 @@ namespace DevMenu {
         }
 
         /// <summary>
-        /// Lists the camera names and the saved preset aliases.
+        /// Lists the camera names and the saved preset aliases; both lists start again at their first entry.
         /// </summary>
         private void EnumerateCameraPresets() {
             cameraDropdown.ClearOptions();
             cameraDropdown.AddOptions(cameras.Select(cam => cam.name).ToList());
             presetsDropdown.ClearOptions();
             presetsDropdown.AddOptions(StaticCameraPresetsStorage.Instance.CameraPresets.Select(preset => preset.alias).ToList());
+            selectedPreset = 0;
+            UpdateCameraControls(0);
         }
 
         private void UpdateCameraControls(int index) {

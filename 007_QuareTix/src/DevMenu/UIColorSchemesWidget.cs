@@ -129,6 +129,9 @@ namespace DevMenu {
             colorWidget.CurrentColor = TextHelper.GetSafeValueByIndex(currentPreset.Colors, index);
         }
         private void OnColorChanged(Color color) {
+            if (currentAdapterProperty >= currentPreset.Colors.Length) {
+                currentPreset.Colors = Enumerable.Range(0, currentAdapterProperty + 1).Select(i => TextHelper.GetSafeValueByIndex(currentPreset.Colors, i)).ToArray();
+            }
             currentPreset.Colors[currentAdapterProperty] = color;
             currentScheme.Apply(currentPreset);
             onColorChangedCallback?.Invoke(color, currentAdapterProperty);
