@@ -46,19 +46,22 @@ namespace Tests.DevMenuV2Schemes
 
         [Theory]
         [InlineData(false, "group 2")]
-        [InlineData(true, "group 2,group 1")]
-        [InlineData(null, "group 2,group 1")]
+        [InlineData(true, "group 2,group 0")]
+        [InlineData(null, "group 2,group 0")]
         public void ChosenGroupIsAppliedAfterTheNotice(bool? dontShowAgain, string applied)
         {
             var service = new GroupsService();
             var view = OpenPanel(service);
             var groups = view.transform.Find("groupsDropdown/dropdown").GetComponent<Dropdown>();
             Assert.Equal("Group A (0)|Group B (1)|Group C (2)", string.Join("|", groups.options.ConvertAll(o => o.text)));
+            Assert.Equal(1, groups.value);
 
             groups.value = 2;
             if (dontShowAgain == true) Click(content.popup, "dontShowTumbler/button");
             Click(content.popup, dontShowAgain == null ? "secondButton" : "firstButton");
-            groups.value = 1;
+            Engine.Frame();
+            Assert.Equal(2, groups.value);
+            groups.value = 0;
             Assert.Equal(applied, string.Join(",", service.Applied));
         }
 
@@ -66,7 +69,7 @@ namespace Tests.DevMenuV2Schemes
         {
             public readonly List<string> Applied = new List<string>();
             public bool IsReady => true;
-            public string CurrentGroupName => null;
+            public string CurrentGroupName => "B";
             public bool ShouldUseTestUrl { get; set; }
             public T GetTestData<T>() where T : IAbTestData => default;
             public void ResetAbTestData() { }

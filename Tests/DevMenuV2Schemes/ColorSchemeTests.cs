@@ -49,6 +49,9 @@ namespace Tests.DevMenuV2Schemes
             Pick(view, "colorWidget/colorPicker", "#00FF00");
             Assert.Contains("_ColorInner=RGBA(0.000, 1.000, 0.000, 1.000)", tiles.Describe());
             Assert.Contains("sprite=RGBA(1.000, 1.000, 1.000, 1.000) _Color=RGBA(0.000, 0.000, 1.000, 1.000)", tiles.Describe());
+            Pick(view, "targetsList/dropdown", "0");
+            Pick(view, "colorWidget/colorPicker", "#0000FF");
+            Assert.Equal(Color.blue, background.color);
 
             view.transform.Find("revertButton").GetComponent<Button>().onClick.Invoke();
             Assert.Equal(Color.white, background.color);

@@ -121,6 +121,7 @@ namespace QuareTix.V2
                 }
 
                 groupsModel.Options = options.ToArray();
+                groupsModel.Value = testGroups.Find(group => group.alias == Game.Ab.CurrentGroupName)?.tg ?? 0;
                 groupsModel.Update();
                 groupsInitialized = true;
             }

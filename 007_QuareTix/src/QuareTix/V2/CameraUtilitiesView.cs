@@ -58,6 +58,9 @@ namespace QuareTix.V2
                 return;
             }
 
+            cameraSizeSlider.maxValue = 100f;
+            cameraDistanceSlider.minValue = -100f;
+            cameraDistanceSlider.maxValue = 100f;
             // Enumerate camera names for dropdown
             EnumerateCameraPresets();
 
@@ -158,7 +161,10 @@ namespace QuareTix.V2
             cam.transform.localPosition = preset.position;
             cam.transform.localEulerAngles = preset.rotation;
             cam.orthographic = preset.isOrthographic;
-            cam.orthographicSize = preset.cameraSize;
+            if (preset.isOrthographic)
+                cam.orthographicSize = preset.cameraSize;
+            else
+                cam.fieldOfView = preset.cameraSize;
             UpdateCameraControls(selectedCamera);
         }
 
@@ -174,7 +180,9 @@ namespace QuareTix.V2
 
         private void OnEnumerateCamerasClick()
         {
+            cameras = FindObjectsOfType<Camera>();
             EnumerateCameraPresets();
+            UpdateCameraControls(0);
         }
 
         private void OnPresetSaved()

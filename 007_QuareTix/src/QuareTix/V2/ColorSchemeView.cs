@@ -118,6 +118,7 @@ namespace QuareTix.V2
             this.targetsList.Init(this.targetsModel);
             this.targetsList.SetOptions(targets);
             this.targetsList.dropdown.value = selectedIndex;
+            this.targetIndex = this.targetsList.dropdown.value;
         }
 
         private void EnumerateTargetProperties(int selectedIndex = 0)
@@ -127,6 +128,7 @@ namespace QuareTix.V2
             this.propertiesList.Init(this.propertiesModel);
             this.propertiesList.SetOptions(properties);
             this.propertiesList.dropdown.value = selectedIndex;
+            this.currentParameterIndex = this.propertiesList.dropdown.value;
         }
 
         /// <summary>

@@ -68,11 +68,12 @@ namespace QuareTix.V2
         }
 
         /// <summary>
-        /// Shows the current options in the view.
+        /// Shows the current options and the selected index in the view.
         /// </summary>
         public void Update()
         {
             (this.widgetInstance as DropdownView)?.SetOptions(this.options);
+            (this.widgetInstance as DropdownView)?.dropdown.SetValueWithoutNotify(this.value);
         }
 
     }
