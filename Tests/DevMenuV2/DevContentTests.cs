@@ -102,14 +102,18 @@ namespace Tests.DevMenuV2
             var tumbler = content.AddWidget(new TumblerModel("T", false, null));
             var target = new GameObject("target").transform;
             var transform = content.AddWidget(new TransformModel { Transform = target });
+            var colors = new List<Color>();
+            var color = content.AddWidget(new ColorModel("C", Color.red, colors.Add));
             View<DropdownView>(dropdown).dropdown.value = 2;
             tumbler.Value = true;
             transform.LocalPosition = new Vector3(1f, 2f, 3f);
+            View<ColorView>(color).colorPicker.Set("#00FF80");
             content.SaveData();
 
             View<DropdownView>(dropdown).dropdown.value = 0;
             tumbler.Value = false;
             transform.LocalPosition = Vector3.zero;
+            View<ColorView>(color).colorPicker.Set("#0000FF");
             content.LoadData();
 
             Assert.Equal(2, View<DropdownView>(dropdown).dropdown.value);
@@ -117,6 +121,9 @@ namespace Tests.DevMenuV2
             Assert.True(tumbler.Value);
             Assert.Equal(new Vector3(1f, 2f, 3f), target.localPosition);
             Assert.Equal("2", View<TransformView>(transform).positionView.yInputField.text);
+            var green = new Color(0f, 1f, 128 / 255f, 1f);
+            Assert.Equal(green, View<ColorView>(color).colorPicker.SpriteColorImage.color);
+            Assert.Equal(new[] { green, Color.blue, green }, colors);
 
             Engine.Reset();
             var again = Open().AddWidget(new DropdownModel("D", new[] { "a", "b", "c" }, null));

@@ -29,6 +29,12 @@ namespace QuareTix.V2
             this.label.text = colorModel.Label;
             this.colorPicker.DischargeValues(colorModel.Value);
             this.alphaSlider.value = colorModel.Value.a;
+            colorModel.onWidgetValueChanged += () =>
+            {
+                this.colorPicker.DischargeValues(colorModel.Value);
+                this.alphaSlider.SetValueWithoutNotify(colorModel.Value.a);
+                colorModel.OnValueChanged(colorModel.Value);
+            };
 
             // A new picker colour forces full opacity, which discards any transparency set earlier
             // with the slider.

@@ -30,6 +30,11 @@ namespace QuareTix.V2
                 label.text = vector2Model.Label;
                 // The fields start from the model's Value, which is DefaultValue until one is set.
                 SetFieldsValues(vector2Model.Value);
+                vector2Model.onWidgetValueChanged += () =>
+                {
+                    SetFieldsValues(vector2Model.Value);
+                    vector2Model.SetValue(vector2Model.Value);
+                };
 
                 // Both fields are parsed together when either one finishes editing.
                 xInputField.onEndEdit.AddListener(val => OnFieldsValuesChanged());

@@ -33,6 +33,11 @@ namespace QuareTix.V2
                 label.text = vector3Model.Label;
                 // The fields start from the model's Value, which is DefaultValue until one is set.
                 SetFieldsValues(vector3Model.Value);
+                vector3Model.onWidgetValueChanged += () =>
+                {
+                    SetFieldsValues(vector3Model.Value);
+                    vector3Model.SetValue(vector3Model.Value);
+                };
 
                 // All three fields are parsed together when any one finishes editing.
                 xInputField.onEndEdit.AddListener(val => OnFieldsValuesChanged());
