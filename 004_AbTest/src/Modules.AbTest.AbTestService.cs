@@ -101,7 +101,7 @@ namespace AbTest
 
 		/// <summary>
 		/// Requests the manifest (waiting at most the settings' timeout), falls back to the default
-		/// manifest, fills the tests data from it and becomes Ready.
+		/// manifest, fills the tests data and ABTestSettings from it and becomes Ready.
 		/// </summary>
 		public async Task InitializeAsync(IAbTestServiceSettings settings)
 		{

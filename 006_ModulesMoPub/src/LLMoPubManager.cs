@@ -184,6 +184,11 @@ namespace Modules.MoPub
             adaptersToInitialize.Clear();
             adaptersToInitialize.UnionWith(settings.Adapters.Select(adapter => adapter.AdapterType));
 
+            if (adaptersToInitialize.Count == 0)
+            {
+                OnAllAdaptersInitialized?.Invoke();
+            }
+
             foreach (var adapter in settings.Adapters)
             {
                 MoPubMediatorInitializer.ForAdapter(adapter.AdapterType)

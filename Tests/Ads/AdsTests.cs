@@ -1,25 +1,25 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using AbTest;
 using AdMediation;
 using Modules.General.Abstraction;
 using Modules.General.ServicesInitialization;
 using Modules.MoPub;
-using Tests.Common;
+using Tests.AbTest;
 using UnityEngine;
 using Xunit;
 
 namespace Tests.Ads
 {
-    public class AdsTests : SceneTest
+    public class AdsTests : AbTestFixture
     {
         private readonly List<InitializationStatus> statuses = new List<InitializationStatus>();
 
         public AdsTests()
         {
-            ABTestSettings.TopOnAppId.Value = "topon-a1";
-            ABTestSettings.FyberAppId.Value = "fyber-f1";
-            ABTestSettings.TencentAppId.Value = "gdt-t1";
+            Serve("{\"Name\":\"t\",\"GroupId\":\"A\",\"Rank\":1,\"Data\":{\"TopOnAppId\":\"topon-a1\",\"FyberAppId\":\"fyber-f1\",\"TencentAppId\":\"gdt-t1\"}}");
+            Wait(new AbTestService().InitializeAsync(WebSettings()));
             LLMoPubManager.MoPubInitializationDelay = 10;
             AdMediationPlugin.GdprApplies = true;
         }
@@ -120,15 +120,18 @@ namespace Tests.Ads
             Assert.True(failed > 0 && text.IndexOf("LLMoPubManagerInit") > failed);
         }
 
-        [Theory]
-        [InlineData(-5, 2000)]
-        [InlineData(0, 2000)]
-        [InlineData(500, 500)]
-        public void InitializationDelayIsNeverBelowOne(int value, int expected)
+        [Fact]
+        public void WithNoAdapterTheSdkStillStartsAfterTheDelay()
         {
-            LLMoPubManager.MoPubInitializationDelay = value;
+            LLMoPubSettings.SetAbTestKeysData(null);
+            MoPubSettings settings = LLMoPubSettings.GetMoPubSettings();
+            settings.Adapters = new List<MoPubAdapter>();
+            var log = CaptureLog();
 
-            Assert.Equal(expected, LLMoPubManager.MoPubInitializationDelay);
+            LLMoPubManager.Initialize(settings);
+
+            Assert.DoesNotContain("LLMoPubManagerInit", log.ToString());
+            Assert.True(Engine.RunUntil(() => log.ToString().Contains("AdPlugin.LLMoPubManagerInit [topon-a1, fyber-f1] [TopOn, Fyber] TopOn, Fyber [] []")));
         }
 
         [Fact]

@@ -96,6 +96,10 @@ namespace AbTest.ApiClient.V2
           serializer.Populate(reader, testData);
         }
       }
+
+      ABTestSettings.TopOnAppId.Value = (string) this.Data[nameof(ABTestSettings.TopOnAppId)] ?? ABTestSettings.TopOnAppId.Value;
+      ABTestSettings.TencentAppId.Value = (string) this.Data[nameof(ABTestSettings.TencentAppId)] ?? ABTestSettings.TencentAppId.Value;
+      ABTestSettings.FyberAppId.Value = (string) this.Data[nameof(ABTestSettings.FyberAppId)] ?? ABTestSettings.FyberAppId.Value;
     }
   }
 }
