@@ -108,6 +108,33 @@ namespace Tests.DevMenuV2
         }
 
         [Fact]
+        public void DraggingAVectorFieldMovesItByEachDeltaAndShowsTheValue()
+        {
+            PointerEventData Drag(float x) => new PointerEventData(EventSystem.current) { delta = new Vector2(x, 0f) };
+            var flat = content.AddWidget(new Vector2Model());
+            var flatView = (Vector2View)flat.widgetInstance;
+            flatView.dragStep = 0.5f;
+            flatView.dragMultiplier = 2f;
+            var deep = content.AddWidget(new Vector3Model());
+            var deepView = (Vector3View)deep.widgetInstance;
+            deepView.dragStep = 1f;
+            deepView.dragMultiplier = 1f;
+
+            flatView.OnXDrag(Drag(3f));
+            flatView.OnXDrag(Drag(3f));
+            flatView.OnYDrag(Drag(-2f));
+            deepView.OnZDrag(Drag(4f));
+            deepView.OnZDrag(Drag(4f));
+            Assert.Equal(new Vector2(6f, -2f), flat.Value);
+            Assert.Equal(new Vector3(0f, 0f, 8f), deep.Value);
+            Assert.Equal("8", deepView.zInputField.text);
+
+            flatView.yInputField.text = "1";
+            flatView.yInputField.onEndEdit.Invoke("1");
+            Assert.Equal(new Vector2(6f, 1f), flat.Value);
+        }
+
+        [Fact]
         public void RepeatButtonTicksOncePerFrameWhileHeld()
         {
             int ticks = 0;

@@ -57,7 +57,8 @@ namespace QuareTix.V2
 
             // Repeat buttons switch to InvokeRepeating on press and back to Repeat on release,
             // select or deselect; any other mode is forced to Invoke on press. This needs an
-            // EventTrigger on the same object.
+            // EventTrigger on the same object, whose entries from an earlier Init are dropped first.
+            transform.GetComponent<EventTrigger>().triggers.Clear();
             if (buttonModel.ClickMode != ClickMode.Repeat)
             {
                 EventTrigger.Entry entry = new EventTrigger.Entry();

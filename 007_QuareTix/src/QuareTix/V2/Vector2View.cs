@@ -18,10 +18,6 @@ namespace QuareTix.V2
 
         private Vector2Model widget;
 
-
-        private float currentDragX;
-        private float currentDragY;
-
         public override void Init(WidgetModel model)
         {
             if (model is Vector2Model vector2Model)
@@ -78,26 +74,24 @@ namespace QuareTix.V2
         }
 
         /// <summary>
-        /// The change is the difference between this event's pointer delta and the previous one,
-        /// scaled by dragStep and dragMultiplier. For example, with step 0.1, multiplier 2 and
-        /// deltas 3 then 5, x grows by 0.6 and then by 0.4.
+        /// The change is this event's pointer delta, scaled by dragStep and dragMultiplier, and the
+        /// fields then show the new value. For example, with step 0.1, multiplier 2 and deltas 3
+        /// then 5, x grows by 0.6 and then by 1.
         /// </summary>
         public void OnXDrag(BaseEventData eventData)
         {
             var currentVector = widget.Value;
-            currentVector.x += dragStep *
-                               (((PointerEventData) eventData).delta.x - currentDragX) * dragMultiplier;
+            currentVector.x += dragStep * ((PointerEventData) eventData).delta.x * dragMultiplier;
             widget.SetValue(currentVector);
-            currentDragX = ((PointerEventData) eventData).delta.x;
+            SetFieldsValues(currentVector);
         }
 
         public void OnYDrag(BaseEventData eventData)
         {
             var currentVector = widget.Value;
-            currentVector.y += dragStep *
-                               (((PointerEventData) eventData).delta.x - currentDragY) * dragMultiplier;
+            currentVector.y += dragStep * ((PointerEventData) eventData).delta.x * dragMultiplier;
             widget.SetValue(currentVector);
-            currentDragY = ((PointerEventData) eventData).delta.x;
+            SetFieldsValues(currentVector);
         }
     }
 }

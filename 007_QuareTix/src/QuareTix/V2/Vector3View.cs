@@ -20,11 +20,6 @@ namespace QuareTix.V2
 
         private Vector3Model widget;
 
-
-        private float currentDragX;
-        private float currentDragY;
-        private float currentDragZ;
-
         public override void Init(WidgetModel model)
         {
             if (model is Vector3Model vector3Model)
@@ -85,38 +80,35 @@ namespace QuareTix.V2
         }
 
         /// <summary>
-        /// The change is the difference between this event's pointer delta and the last one, scaled
-        /// by dragStep and dragMultiplier. For example, with step 1, multiplier 0.5 and deltas 4
-        /// then 4, x rises by 2 and then by 0.
+        /// The change is this event's pointer delta, scaled by dragStep and dragMultiplier, and the
+        /// fields then show the new value. For example, with step 1, multiplier 0.5 and deltas 4
+        /// then 4, x rises by 2 and then by 2 again.
         /// </summary>
         public void OnXDrag(BaseEventData eventData)
         {
             var currentVector = widget.Value;
-            currentVector.x += dragStep *
-                               (((PointerEventData) eventData).delta.x - currentDragX) * dragMultiplier;
+            currentVector.x += dragStep * ((PointerEventData) eventData).delta.x * dragMultiplier;
             widget.SetValue(currentVector);
-            currentDragX = ((PointerEventData) eventData).delta.x;
+            SetFieldsValues(currentVector);
         }
 
         public void OnYDrag(BaseEventData eventData)
         {
             var currentVector = widget.Value;
-            currentVector.y += dragStep *
-                               (((PointerEventData) eventData).delta.x - currentDragY) * dragMultiplier;
+            currentVector.y += dragStep * ((PointerEventData) eventData).delta.x * dragMultiplier;
             widget.SetValue(currentVector);
-            currentDragY = ((PointerEventData) eventData).delta.x;
+            SetFieldsValues(currentVector);
         }
 
         /// <summary>
-        /// Each axis keeps its own last delta, so dragging one axis does not affect the others.
+        /// Every axis follows the pointer's horizontal delta.
         /// </summary>
         public void OnZDrag(BaseEventData eventData)
         {
             var currentVector = widget.Value;
-            currentVector.z += dragStep *
-                               (((PointerEventData) eventData).delta.x - currentDragZ) * dragMultiplier;
+            currentVector.z += dragStep * ((PointerEventData) eventData).delta.x * dragMultiplier;
             widget.SetValue(currentVector);
-            currentDragZ = ((PointerEventData) eventData).delta.x;
+            SetFieldsValues(currentVector);
         }
     }
 }
