@@ -24,7 +24,6 @@ namespace ColorSchemeEditor
             Component component = target as Component;
             component.GetComponent<LineRenderer>().startColor =colors[0];
             var endColor = colors[0];
-            var startColor = colors[0];
             if (colors.Length > 1)
             {
                 endColor = colors[1];
@@ -32,18 +31,17 @@ namespace ColorSchemeEditor
             component.GetComponent<LineRenderer>().endColor = endColor;
             // startColor is written twice with the same value, so dropping this line leaves the
             // result unchanged.
-            component.GetComponent<LineRenderer>().startColor = startColor;
+            component.GetComponent<LineRenderer>().startColor = colors[0];
 
         }
 
         public Color[] GetColor(Object target)
         {
-            Component val = target as Component;
-            LineRenderer component = val.GetComponent<LineRenderer>();
+            LineRenderer lineRenderer = (target as Component).GetComponent<LineRenderer>();
             return new Color[2]
             {
-                component.startColor,
-                component.endColor
+                lineRenderer.startColor,
+                lineRenderer.endColor
             };
         }
 

@@ -32,34 +32,32 @@ namespace ColorSchemeEditor
 
         public override void SetColor(Object target, Color[] colors)
         {
-            Component val = target as Component;
-            Renderer component = val.GetComponent<Renderer>();
+            Renderer renderer = (target as Component).GetComponent<Renderer>();
             MaterialPropertyBlock materialPropertyBlock = new MaterialPropertyBlock();
             // Reads the existing block first so properties set elsewhere survive the write.
-            component.GetPropertyBlock(materialPropertyBlock);
+            renderer.GetPropertyBlock(materialPropertyBlock);
             // Extra colors or extra property names are ignored; e.g. 3 colors with 2 properties
             // set only 2.
             for (int j = 0; j < Mathf.Min(colors.Length, shaderProperties.Length); j++)
             {
                 materialPropertyBlock.SetColor(shaderProperties[j], colors[j]);
             }
-            component.SetPropertyBlock(materialPropertyBlock);
+            renderer.SetPropertyBlock(materialPropertyBlock);
         }
 
         public override Color[] GetColor(Object target)
         {
-            Component val = target as Component;
-            Renderer component = val.GetComponent<Renderer>();
+            Renderer renderer = (target as Component).GetComponent<Renderer>();
             MaterialPropertyBlock materialPropertyBlock = new MaterialPropertyBlock();
-            component.GetPropertyBlock(materialPropertyBlock);
-            Color[] array = new Color[shaderProperties.Length];
+            renderer.GetPropertyBlock(materialPropertyBlock);
+            Color[] colors = new Color[shaderProperties.Length];
             for (int i = 0; i < shaderProperties.Length; i++)
             {
                 // A property absent from the block reads back as the block default, not the
                 // material value.
-                array[i] = materialPropertyBlock.GetColor(shaderProperties[i]);
+                colors[i] = materialPropertyBlock.GetColor(shaderProperties[i]);
             }
-            return array;
+            return colors;
         }
 
         public override string GetColorFieldNameByIndex(int index)

@@ -20,20 +20,17 @@ namespace ColorSchemeEditor
 
         public void SetColor(Object target, Color[] colors)
         {
-            Component val = target as Component;
-            TextMesh obj = val.GetComponent<TextMesh>();
+            TextMesh textMesh = (target as Component).GetComponent<TextMesh>();
             // An empty colors array falls back to black instead of throwing.
-            Color value = (colors.Length == 0) ? Color.black : colors[0];
-            obj.color = value;
+            textMesh.color = (colors.Length == 0) ? Color.black : colors[0];
         }
 
         public Color[] GetColor(Object target)
         {
-            Component val = target as Component;
-            TextMesh component = val.GetComponent<TextMesh>();
+            TextMesh textMesh = (target as Component).GetComponent<TextMesh>();
             return new Color[1]
             {
-                component.color
+                textMesh.color
             };
         }
 

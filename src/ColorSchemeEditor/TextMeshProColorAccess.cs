@@ -21,17 +21,15 @@ namespace ColorSchemeEditor
 
         public void SetColor(Object target, Color[] colors)
         {
-            Component val = target as Component;
-            TextMeshPro obj = val.GetComponent<TextMeshPro>();
+            TextMeshPro textMeshPro = (target as Component).GetComponent<TextMeshPro>();
             // TextHelper supplies the values for indices beyond the array, so short arrays still
             // yield four corners.
-            Color color = TextHelper.GetSafeValueByIndex(colors, 0);
-            Color color2 = TextHelper.GetSafeValueByIndex(colors, 1);
-            Color color3 = TextHelper.GetSafeValueByIndex(colors, 2);
-            Color color4 = TextHelper.GetSafeValueByIndex(colors, 3);
-            VertexGradient colorGradient = new VertexGradient(color, color2, color3, color4);
-            obj.color = color;
-            obj.colorGradient = colorGradient;
+            Color topLeft = TextHelper.GetSafeValueByIndex(colors, 0);
+            Color topRight = TextHelper.GetSafeValueByIndex(colors, 1);
+            Color bottomLeft = TextHelper.GetSafeValueByIndex(colors, 2);
+            Color bottomRight = TextHelper.GetSafeValueByIndex(colors, 3);
+            textMeshPro.color = topLeft;
+            textMeshPro.colorGradient = new VertexGradient(topLeft, topRight, bottomLeft, bottomRight);
         }
 
         /// <summary>
@@ -40,11 +38,10 @@ namespace ColorSchemeEditor
         /// </summary>
         public Color[] GetColor(Object target)
         {
-            Component val = target as Component;
-            TextMeshPro component = val.GetComponent<TextMeshPro>();
+            TextMeshPro textMeshPro = (target as Component).GetComponent<TextMeshPro>();
             return new Color[1]
             {
-                component.color
+                textMeshPro.color
             };
         }
 

@@ -47,16 +47,15 @@ namespace DevMenu
         {
             // Names are not required to be unique; when several match, only the first in list
             // order is used.
-            Widget[] array = Widgets.Where(x => x.InstanceName == widgetInstanceName).ToArray();
-            if (array.Length == 0)
+            Widget[] matches = Widgets.Where(x => x.InstanceName == widgetInstanceName).ToArray();
+            if (matches.Length == 0)
             {
                 // An unknown name throws instead of returning null.
                 throw new NotFoundException(widgetInstanceName, "widgets");
             }
-            Widget val = array[0];
             // Unity's GetComponent yields null when the object has no T, so a name match alone
             // does not guarantee a result.
-            return val.InstantiatedWidget.GetComponent<T>();
+            return matches[0].InstantiatedWidget.GetComponent<T>();
         }
 
         /// <summary>
@@ -85,21 +84,21 @@ namespace DevMenu
         protected BaseDevContent AddInputWidget(string label, UnityAction<string> setValue)
             => AddInputWidget(label, string.Empty, setValue);
 
-        protected BaseDevContent AddInputWidget(string label, string defaulValue,
+        protected BaseDevContent AddInputWidget(string label, string defaultValue,
             UnityAction<string> setValue) =>
-            AddWidget(new InputWidget { Label = label, defaultValue = defaulValue, SetValue = setValue });
+            AddWidget(new InputWidget { Label = label, defaultValue = defaultValue, SetValue = setValue });
 
         protected BaseDevContent AddInputIntWidget(string label, UnityAction<int> setValue)
             => AddInputIntWidget(label, 0, setValue);
 
-        protected BaseDevContent AddInputIntWidget(string label, int defaulValue,
-            UnityAction<int> setValue) => AddWidget(new InputIntWidget(label, defaulValue, setValue));
+        protected BaseDevContent AddInputIntWidget(string label, int defaultValue,
+            UnityAction<int> setValue) => AddWidget(new InputIntWidget(label, defaultValue, setValue));
 
         protected BaseDevContent AddInputFloatWidget(string label, UnityAction<float> setValue)
             => AddInputFloatWidget(label, 0f, setValue);
 
-        protected BaseDevContent AddInputFloatWidget(string label, float defaulValue,
-            UnityAction<float> setValue) => AddWidget(new InputFloatWidget(label, defaulValue, setValue));
+        protected BaseDevContent AddInputFloatWidget(string label, float defaultValue,
+            UnityAction<float> setValue) => AddWidget(new InputFloatWidget(label, defaultValue, setValue));
 
         /// <summary>
         /// The switch row calls all three callbacks, so the two not given are no-ops.

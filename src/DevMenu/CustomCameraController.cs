@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace DevMenu {
     /// <summary>
-    /// Moves the camera it sits on; the presets read the resulting transform.
+    /// The camera controller the presets sit beside; the presets read the camera's transform.
     /// </summary>
     public class CustomCameraController : MonoBehaviour {
     }

@@ -1,4 +1,4 @@
-// Stand-in for the colour picker component: its channel enum (moved here from 007, where the picker shipped).
+// Stand-in for the colour picker component: its channel enum (it shipped with the dev menu sources, beside the picker).
 /// <summary>
 /// Channel selectors: three RGB plus alpha, then three HSV components.
 /// </summary>

@@ -1,6 +1,6 @@
 namespace Modules.Advertising
 {
-    /// <summary>An ad mediation service: shows and hides ads, and lists its ad modules.</summary>
+    /// <summary>An ad mediation service.</summary>
     public interface IAdvertisingService
     {
     }

@@ -1,6 +1,6 @@
 namespace Modules.Advertising
 {
-    /// <summary>An ad module that reports its ads' events: requested, respond, show, hide, click, expire, impression.</summary>
+    /// <summary>An ad module that reports its ads' events.</summary>
     public interface IEventAds
     {
     }

@@ -55,7 +55,7 @@ namespace Modules.AmplitudeAnalytics
         }
 
         /// <summary>
-        /// Values are boxed to object only to match the manager's signature; a null dictionary
+        /// Values are cast to object only to match the manager's signature; a null dictionary
         /// stays null rather than becoming empty.
         /// </summary>
         public void SendEvent(string eventName, Dictionary<string, string> parameters = null)

@@ -47,8 +47,8 @@ namespace Modules.AmplitudeAnalytics
                 var modules = AmplitudeModules.Values.ToList();
                 // Ascending priority. Both modules report 0, and List.Sort is not stable, so their
                 // relative order is not fixed.
-                modules.Sort((module, amplitudeModule) =>
-                    module.InitializationPriority.CompareTo(amplitudeModule.InitializationPriority));
+                modules.Sort((left, right) =>
+                    left.InitializationPriority.CompareTo(right.InitializationPriority));
                 foreach (var module in modules)
                 {
                     module.Initialize(settings);
@@ -102,8 +102,7 @@ namespace Modules.AmplitudeAnalytics
         private static T GetModule<T>()
             where T : class, IAmplitudeModule
         {
-            var allModules = AmplitudeModules.Values;
-            foreach (var module in allModules)
+            foreach (var module in AmplitudeModules.Values)
             {
                 if (module is T expectedModule)
                 {

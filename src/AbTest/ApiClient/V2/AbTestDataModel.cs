@@ -44,8 +44,7 @@ namespace AbTest.ApiClient.V2
             var testGroups = this.Data.Properties()
                 .Where(property => property.Name != TestGroupPercentPropertyName)
                 .ToArray();
-            var random = new Random();
-            var percent = random.Next(0, 100);
+            var percent = new Random().Next(0, 100);
             var upperGroupPercent = 0;
 
             for (var i = 0; i < testGroups.Length; i++)

@@ -33,7 +33,8 @@ namespace AbTest.ApiClient.V2
     public const string DefaultGroupName = "hardcoded";
 
     /// <summary>
-    /// Order = 0 writes ETag as the first property of the serialized manifest.
+    /// Order = 0 puts ETag after the properties with no order: it is the last property of the
+    /// serialized manifest.
     /// </summary>
     [JsonProperty(Order = 0)] public string ETag { get; set; }
 

@@ -42,9 +42,7 @@ namespace AbTest.ApiClient.V2
         {
             get
             {
-                var localManifest = this.RemoteManifestModel?.ToManifest();
-
-                return localManifest?.GroupId ?? "";
+                return this.RemoteManifestModel?.ToManifest()?.GroupId ?? "";
             }
         }
         public IEventLogger EventLogger { get; }
@@ -122,7 +120,7 @@ namespace AbTest.ApiClient.V2
             return this.RemoteManifestModel.ToManifest();
         }
 
-        private protected abstract Task<(int httpResponseCode, AbTestManifest newJson, string eTag)> 
+        private protected abstract Task<(int httpResponseCode, AbTestManifest manifest, string eTag)> 
             DownloadManifestAsync(string eTag, CancellationToken cancellationToken);
 
         private void LoadRemoteManifest()
@@ -283,16 +281,14 @@ namespace AbTest.ApiClient.V2
 
         private void SendTestJoinedEvent(AbTestManifest manifest, AbTestManifestErrorStatus status)
         {
-            var remoteManifestModel = this.remoteManifestModel;
             var eventData = new AbTestEventData
             {
                 AbTestName          = manifest?.Name,
                 AbTestGroupName     = manifest?.GroupId,
-                RemoteManifestModel = remoteManifestModel,
+                RemoteManifestModel = this.remoteManifestModel,
                 ParseStatus         = status,
             };
-            var remoteEventAttribute = RemoteEventAttribute.Attribute<AbTestEventJoinedTestGroup>();
-            var eventName            = remoteEventAttribute.EventName;
+            var eventName = RemoteEventAttribute.Attribute<AbTestEventJoinedTestGroup>().EventName;
 
             this.EventLogger.Event(eventName, eventData);
         }
@@ -304,8 +300,7 @@ namespace AbTest.ApiClient.V2
                 AbTestName               = manifest.Name,
                 AbTestGroupName          = manifest.GroupId,
             };
-            var remoteEventAttribute = RemoteEventAttribute.Attribute<AbTestConfigChangedEvent>();
-            var eventName            = remoteEventAttribute.EventName;
+            var eventName = RemoteEventAttribute.Attribute<AbTestConfigChangedEvent>().EventName;
 
             this.EventLogger.Event(eventName, eventData);
         }

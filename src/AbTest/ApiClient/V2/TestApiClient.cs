@@ -18,7 +18,7 @@ namespace AbTest.ApiClient.V2
             this.assetPath = assetPath;
         }
         
-        private protected override async Task<(int httpResponseCode, AbTestManifest newJson, string eTag)> 
+        private protected override async Task<(int httpResponseCode, AbTestManifest manifest, string eTag)> 
             DownloadManifestAsync(string eTag, CancellationToken cancellationToken)
         {
             // Reads the bundled manifest synchronously; the await only fits the async signature.

@@ -27,7 +27,7 @@ namespace AbTest.ApiClient.V2
         /// <summary>
         /// The HTTP client is created lazily and reused across requests.
         /// </summary>
-        private protected override async Task<(int httpResponseCode, AbTestManifest newJson, string eTag)> 
+        private protected override async Task<(int httpResponseCode, AbTestManifest manifest, string eTag)> 
             DownloadManifestAsync(string eTag, CancellationToken cancellationToken)
         {
             if (this.httpClient == null)
@@ -48,13 +48,13 @@ namespace AbTest.ApiClient.V2
             var response = await this.httpClient.SendAsync(httpRequest, cancellationToken);
             
             var abTestResponseText = response.Text;
-            var generalDataRemoteConfigModel = ManifestConverter.Deserialize(abTestResponseText, this.LocalManifestGroup);
+            var convertedManifest = ManifestConverter.Deserialize(abTestResponseText, this.LocalManifestGroup);
 
             // The converter's result is used when it succeeds; otherwise the body is parsed as raw
             // JSON.
-            if (generalDataRemoteConfigModel != null)
+            if (convertedManifest != null)
             {
-                return ((int) response.HttpResponseMessage.StatusCode, generalDataRemoteConfigModel, response.ETag);
+                return ((int) response.HttpResponseMessage.StatusCode, convertedManifest, response.ETag);
             }
             
             // A 304, a failed or a cancelled request has no body to parse.
@@ -64,11 +64,9 @@ namespace AbTest.ApiClient.V2
             }
 
             var remoteJToken = JToken.Parse(abTestResponseText);
-            JToken errorToken = null;
-            
             if (remoteJToken is JObject remoteConfigResponse)
             {
-                errorToken = remoteConfigResponse["error"];
+                var errorToken = remoteConfigResponse["error"];
 
                 // A body carrying an "error" field is nulled, so the parse step logs it and
                 // returns no manifest.

@@ -3,8 +3,8 @@ using UnityEngine;
 namespace Modules.General.HelperClasses
 {
     /// <summary>
-    /// A settings asset with one instance: Instance loads the asset named after T through Resources,
-    /// once; it is null when no such asset exists.
+    /// A settings asset with one instance: Instance loads the asset named after T through Resources
+    /// and keeps it; it is null, and is looked up again, while no such asset exists.
     /// </summary>
     public abstract class ScriptableSingleton<T> : ScriptableObject where T : ScriptableSingleton<T>
     {
