@@ -55,7 +55,7 @@ namespace Modules.MoPub
         }
 
         /// <summary>
-        /// AdColony asks for the longest delay here, 15 against Tencent's 3.
+        /// AdColony asks for the joint longest delay here, 15 against Tencent's 3.
         /// </summary>
         public override int RequiredMoPubInitializationDelay => 15;
     }

@@ -47,7 +47,7 @@ namespace Modules.MoPub
         }
 
         /// <summary>
-        /// Start-up waits 15 for this adapter, the joint longest wait among these adapters.
+        /// This network asks for 15 before start-up, the joint longest among these adapters.
         /// </summary>
         public override int RequiredMoPubInitializationDelay => 15;
     }

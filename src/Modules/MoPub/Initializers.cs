@@ -29,9 +29,9 @@ namespace Modules.MoPub
         public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
             // Select is lazy, so these projections are never enumerated and format no strings.
-            var dictionary = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"'{value.Key}','{value.Value}'"));
+            var quotedPairs = adapterInfoDictionary.Select(pair => $"'{pair.Key}','{pair.Value}'");
             // The same pairs written JSON-style, e.g. key appId and value 42 give "appId":"42".
-            var dictionary_2 = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+            var jsonPairs = adapterInfoDictionary.Select(pair => $"\"{pair.Key}\":\"{pair.Value}\"");
             InitializeNetwork(MoPubAdapterType.Chartboost, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
@@ -42,8 +42,8 @@ namespace Modules.MoPub
         {
             // Value is turned into text by interpolation, so a null value gives an empty string
             // between the quotes and an array gives its type name.
-            var dictionary = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
-            var dictionary_2 = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+            var jsonPairs = adapterInfoDictionary.Select(pair => $"\"{pair.Key}\":\"{pair.Value}\"");
+            var jsonPairsCopy = adapterInfoDictionary.Select(pair => $"\"{pair.Key}\":\"{pair.Value}\"");
             InitializeNetwork(MoPubAdapterType.Facebook, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }
@@ -112,7 +112,7 @@ namespace Modules.MoPub
     
     public class MoPubIronSourceInitializer : MoPubMediatorInitializer
     {
-        private const string AppKey = "applicationKey";
+        private const string ApplicationKey = "applicationKey";
 
         public override void Initialize(Dictionary<string, object> adapterInfoDictionary, [Optional] Action<int> completeCallback, [Optional] Action<int> errorCallback)
         {
@@ -164,8 +164,8 @@ namespace Modules.MoPub
         {
             // Lazy projection like the Chartboost and Facebook ones, with no effect unless
             // enumerated.
-            var dictionary = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
-            var dictionary_2 = adapterInfoDictionary.Select(new Func<KeyValuePair<string, object>, string>(value => $"\"{value.Key}\":\"{value.Value}\""));
+            var jsonPairs = adapterInfoDictionary.Select(pair => $"\"{pair.Key}\":\"{pair.Value}\"");
+            var jsonPairsCopy = adapterInfoDictionary.Select(pair => $"\"{pair.Key}\":\"{pair.Value}\"");
             InitializeNetwork(MoPubAdapterType.Vungle, adapterInfoDictionary, completeCallback, errorCallback);
         }
     }

@@ -69,8 +69,7 @@ namespace Modules.MoPub
         private static bool isConsentSpecified = false;
         
         /// <summary>
-        /// Milliseconds by default. The MoPubInitializationDelay setter keeps this value above
-        /// zero.
+        /// In milliseconds. The MoPubInitializationDelay setter keeps this value above zero.
         /// </summary>
         private static int moPubInitializationDelay = 2000;
 
@@ -87,9 +86,7 @@ namespace Modules.MoPub
         {
             get
             {
-                var isAvailable = AdMediationPlugin.Call<bool>(METHOD_IS_VIDEO_AVAILABLE);
-
-                return isAvailable;
+                return AdMediationPlugin.Call<bool>(METHOD_IS_VIDEO_AVAILABLE);
             }
         }
 
@@ -97,9 +94,7 @@ namespace Modules.MoPub
         {
             get
             {
-                var isAvailable = AdMediationPlugin.Call<bool>(METHOD_IS_INTERSTITIAL_AVAILABLE);
-
-                return isAvailable;
+                return AdMediationPlugin.Call<bool>(METHOD_IS_INTERSTITIAL_AVAILABLE);
             }
         }
 
@@ -107,9 +102,7 @@ namespace Modules.MoPub
         {
             get
             {
-                var isAvailable = AdMediationPlugin.Call<bool>(METHOD_IS_BANNER_AVAILABLE);
-
-                return isAvailable;
+                return AdMediationPlugin.Call<bool>(METHOD_IS_BANNER_AVAILABLE);
             }
         }
 
@@ -117,9 +110,7 @@ namespace Modules.MoPub
         {
             get
             {
-                var version = AdMediationPlugin.Call<string>(METHOD_GET_VERSION);
-
-                return version;
+                return AdMediationPlugin.Call<string>(METHOD_GET_VERSION);
             }
         }
 
@@ -129,9 +120,7 @@ namespace Modules.MoPub
         {
             get
             {
-                var delay = moPubInitializationDelay;
-
-                return delay;
+                return moPubInitializationDelay;
             } 
             set
             {
@@ -286,10 +275,10 @@ namespace Modules.MoPub
                 
                 var adModuleName = adModule.ToString();
                 
-                var revenue = JsonXPath.SelectValue(impressionJsonData, RevenueJsonParameterName);
-                var impressionAmount = revenue != null ? float.Parse(revenue, CultureInfo.InvariantCulture) : -1f;
+                var revenueText = JsonXPath.SelectValue(impressionJsonData, RevenueJsonParameterName);
+                var revenue = revenueText != null ? float.Parse(revenueText, CultureInfo.InvariantCulture) : -1f;
 
-                OnImpressionDataReceive?.Invoke(adModule, adModuleName, adIdentifier, impressionAmount);
+                OnImpressionDataReceive?.Invoke(adModule, adModuleName, adIdentifier, revenue);
 
             });
         }

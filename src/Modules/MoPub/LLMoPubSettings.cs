@@ -137,8 +137,7 @@ namespace Modules.MoPub
 
                         if (adapter == null || pair.Value == null) return false;
 
-                        var adapterType = adapter.GetType();
-                        return adapterType == pair.Value.GetType();
+                        return adapter.GetType() == pair.Value.GetType();
                     });
                     
                     // With no matching field, the snapshot key is kept and the value becomes null,
@@ -181,8 +180,7 @@ namespace Modules.MoPub
 
                         if (adapter == null || pair.Value == null) return false;
 
-                        var adapterType = adapter.GetType();
-                        return adapterType == pair.Value.GetType();
+                        return adapter.GetType() == pair.Value.GetType();
                     });
 
                     if (fieldInfo == null) continue;
@@ -285,23 +283,19 @@ namespace Modules.MoPub
             var selectedAdapters = new Dictionary<string, MoPubAdapter>(SelectedAdapters);
             var selectedCustomAdapters = new Dictionary<string, MoPubAdapter>(SelectedCustomAdapters);
             // Custom adapters are merged after the standard ones. A custom key equal to a standard
-            // key follows whatever AddRange does with duplicates.
+            // key replaces the standard adapter, as AddRange overwrites.
             selectedAdapters.AddRange(selectedCustomAdapters);
 
             // Only the values are passed on, so the order of the list follows the dictionary's
             // enumeration order.
-            var adapters = selectedAdapters.Select(entry => entry.Value).ToList();
-
-            var settings = new MoPubSettings
+            return new MoPubSettings
             {
                 ModuleInfos = ModuleInfos,
                 BannerSettings = BannerSettings,
                 IsTestModeActive = IsTestModeActive,
-                Adapters = adapters,
+                Adapters = selectedAdapters.Select(entry => entry.Value).ToList(),
                 IsNeedShowUserConsentDialog = IsNeedShowUserConsentDialog
             };
-
-            return settings;
         }
         #endregion
     }

@@ -111,7 +111,7 @@ namespace Modules.MoPub
         /// The SDK reports the consent status once it has started, so the service counts as
         /// initialized when the report succeeds.
         /// </summary>
-        private void LLMoPubManager_OnUserConsentStatusChange(bool isConsentAvailable, AdActionResultType responseResultType, string errorDescription)
+        private void LLMoPubManager_OnUserConsentStatusChange(bool isConsentConfirmed, AdActionResultType responseResultType, string errorDescription)
         {
             OnServiceInitialized?.Invoke(this, responseResultType == AdActionResultType.Success ? InitializationStatus.Success : InitializationStatus.Failed);
         }

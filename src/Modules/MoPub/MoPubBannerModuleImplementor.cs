@@ -82,14 +82,14 @@ namespace Modules.MoPub
         }
 
         /// <summary>
-        /// revenue is a float passed alongside the raw impression JSON; neither is stored, both are
+        /// revenue is a float passed alongside the ad module's name; neither is stored, both are
         /// passed on.
         /// </summary>
-        private void LLMoPubManager_OnImpressionDataReceive(AdModule adModule, string impressionJsonData, string adIdentifier, float revenue)
+        private void LLMoPubManager_OnImpressionDataReceive(AdModule adModule, string adModuleName, string adIdentifier, float revenue)
         {
             if (adModule != AdModule.Banner) return;
 
-            OnImpressionDataReceive?.Invoke(adModule, impressionJsonData, adIdentifier, revenue);
+            OnImpressionDataReceive?.Invoke(adModule, adModuleName, adIdentifier, revenue);
         }
 
         private void LLMoPubManager_OnMoPubAdShow(AdModule adModule, AdActionResultType responseResultType, int delay, string errorDescription, string adIdentifier)

@@ -76,11 +76,11 @@ namespace Modules.MoPub
             OnAdRespond?.Invoke(adModule, delay, responseResultType, errorDescription, adIdentifier);
         }
 
-        private void LLMoPubManager_OnImpressionDataReceive(AdModule adModule, string impressionJsonData, string adIdentifier, float revenue)
+        private void LLMoPubManager_OnImpressionDataReceive(AdModule adModule, string adModuleName, string adIdentifier, float revenue)
         {
             if (adModule != AdModule.Interstitial) return;
 
-            OnImpressionDataReceive?.Invoke(adModule, impressionJsonData, adIdentifier, revenue);
+            OnImpressionDataReceive?.Invoke(adModule, adModuleName, adIdentifier, revenue);
         }
 
         private void LLMoPubManager_OnMoPubAdShow(AdModule adModule, AdActionResultType responseResultType, int delay, string errorDescription, string adIdentifier)

@@ -72,13 +72,13 @@ namespace Modules.MoPub
         }
 
         /// <summary>
-        /// Impression JSON and revenue are received and passed on, but neither is stored.
+        /// The ad module's name and revenue are received and passed on, but neither is stored.
         /// </summary>
-        private void LLMoPubManager_OnImpressionDataReceive(AdModule adModule, string impressionJsonData, string adIdentifier, float revenue)
+        private void LLMoPubManager_OnImpressionDataReceive(AdModule adModule, string adModuleName, string adIdentifier, float revenue)
         {
             if (adModule != AdModule.RewardedVideo) return;
 
-            OnImpressionDataReceive?.Invoke(adModule, impressionJsonData, adIdentifier, revenue);
+            OnImpressionDataReceive?.Invoke(adModule, adModuleName, adIdentifier, revenue);
         }
 
         private void LLMoPubManager_OnMoPubAdShow(AdModule adModule, AdActionResultType responseResultType, int delay, string errorDescription, string adIdentifier)

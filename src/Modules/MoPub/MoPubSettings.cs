@@ -32,21 +32,17 @@ namespace Modules.MoPub
 
         public AdModule GetAllSelectedModules()
         {
-            var selectedModules = ModuleInfos
+            return ModuleInfos
                 .Select(info => info.module)
                 .Aggregate(AdModule.None, (current, module) => current | module);
-
-            return selectedModules;
         }
 
         public string[] GetModuleIds()
         {
             // One id per entry, in the same order as GetModules, so index i matches module i.
-            var ids = ModuleInfos
+            return ModuleInfos
                 .Select(info => info.moduleId)
                 .ToArray();
-
-            return ids;
         }
 
         /// <summary>

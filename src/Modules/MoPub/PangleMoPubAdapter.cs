@@ -51,7 +51,7 @@ namespace Modules.MoPub
             }
         }
         /// <summary>
-        /// Start-up waits 5 for this adapter.
+        /// This network asks for 5 before start-up.
         /// </summary>
         public override int RequiredMoPubInitializationDelay => 5;
     }

@@ -41,7 +41,7 @@ namespace Modules.MoPub
         }
 
         /// <summary>
-        /// Start-up waits 15 for this adapter, matching Chartboost as the longest wait here.
+        /// This network asks for 15 before start-up, matching Chartboost as the longest here.
         /// </summary>
         public override int RequiredMoPubInitializationDelay => 15;
     }
