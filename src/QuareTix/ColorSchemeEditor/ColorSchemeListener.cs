@@ -21,9 +21,9 @@ public class ColorSchemeListener : MonoBehaviour
         ColorSchemeManager.OnPresetChanged -= ColorSchemeManager_OnPresetChanged;
     }
 
-    private void ColorSchemeManager_OnColorChanged(ColorScheme scheme, string targetId)
+    private void ColorSchemeManager_OnColorChanged(ColorScheme scheme, string colorId)
     {
-        if (scheme.id == colorSchemeId && Target.ColorIdToTargetId(targetId) == schemeTargetId) ApplyColorScheme(scheme);
+        if (scheme.id == colorSchemeId && Target.ColorIdToTargetId(colorId) == schemeTargetId) ApplyColorScheme(scheme);
     }
 
     private void ColorSchemeManager_OnPresetChanged(ColorScheme scheme)

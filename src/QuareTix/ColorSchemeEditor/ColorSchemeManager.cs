@@ -33,10 +33,10 @@ public class ColorSchemeManager : ScriptableObject
         OnPresetChanged?.Invoke(colorScheme);
     }
 
-    public static void ColorChanged(ColorScheme colorScheme, string targetId)
+    public static void ColorChanged(ColorScheme colorScheme, string colorId)
     {
-        ApplyColorToMaterials(colorScheme, Target.ColorIdToTargetId(targetId));
-        OnColorChanged?.Invoke(colorScheme, targetId);
+        ApplyColorToMaterials(colorScheme, Target.ColorIdToTargetId(colorId));
+        OnColorChanged?.Invoke(colorScheme, colorId);
     }
 
     /// <summary>

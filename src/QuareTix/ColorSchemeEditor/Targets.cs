@@ -12,7 +12,7 @@ public class Target
     /// <summary>
     /// Separator between target id and parameter name in colour ids, as in "targetId._Color".
     /// </summary>
-    private const char IdClue = '.';
+    private const char IdSeparator = '.';
 
     private static readonly List<string> TrailParams = new()
     {
@@ -48,12 +48,12 @@ public class Target
     
     public string GetColorId(string paramName)
     {
-        return id + IdClue + paramName;
+        return id + IdSeparator + paramName;
     }
     
     public static string ColorIdToTargetId(string colorId)
     {
-        return colorId.Split(IdClue)[0];
+        return colorId.Split(IdSeparator)[0];
     }
 }
 

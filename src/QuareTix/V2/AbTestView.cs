@@ -55,7 +55,7 @@ namespace QuareTix.V2
                 // every tg value must be a valid index into options.
                 foreach (var group in Game.Ab.GetContext().testGroups)
                 {
-                    groupsModel.Options[(int)group.tg] = $"Group {group.alias} ({group.tg})";
+                    groupsModel.Options[group.tg] = $"Group {group.alias} ({group.tg})";
                 }
 
                 groupsModel.Update();

@@ -29,15 +29,15 @@ namespace QuareTix.V2
             // on OK.
             if (buttonModel.ConfirmationCondition)
             {
-                Button.ButtonClickedEvent delegat = new Button.ButtonClickedEvent();
-                delegat.AddListener(() =>
+                Button.ButtonClickedEvent confirmClick = new Button.ButtonClickedEvent();
+                confirmClick.AddListener(() =>
                 {
                     UACommonModalManager.ShowCenterModal(buttonModel.Label,
                         "Are you sure? This action might be unreversable, so be extremely careful.",
                         "Cancel", () => {}, "OK", () => buttonModel.onClick());
                 });
 
-                button.onClick = delegat;
+                button.onClick = confirmClick;
             }
             else
             {

@@ -62,15 +62,15 @@ namespace QuareTix.V2
             cameraDistanceSlider.minValue = -100f;
             cameraDistanceSlider.maxValue = 100f;
             // Enumerate camera names for dropdown
-            EnumerateCameraPresets();
+            EnumerateCameras();
 
             // Add presets to dropdown
-            var presets = cameraUtilitiesModel.GetPresets(cameras[0].name);
-            if (presets != null)
+            var presetsStorage = cameraUtilitiesModel.GetPresets(cameras[0].name);
+            if (presetsStorage != null)
             {
-                this.presets = presets.CameraPresets;
+                this.presets = presetsStorage.CameraPresets;
                 presetsDropdown.ClearOptions();
-                presetsDropdown.AddOptions(presets.CameraPresets.Select(preset => preset.alias).ToList());
+                presetsDropdown.AddOptions(presetsStorage.CameraPresets.Select(preset => preset.alias).ToList());
             }
 
             staticCameraPresets = FindObjectOfType<StaticCameraPresets>();
@@ -104,7 +104,7 @@ namespace QuareTix.V2
             cameraDistanceLabel.gameObject.SetActive(isVisible);
         }
 
-        private void EnumerateCameraPresets()
+        private void EnumerateCameras()
         {
             cameraDropdown.ClearOptions();
 
@@ -181,7 +181,7 @@ namespace QuareTix.V2
         private void OnEnumerateCamerasClick()
         {
             cameras = FindObjectsOfType<Camera>();
-            EnumerateCameraPresets();
+            EnumerateCameras();
             UpdateCameraControls(0);
         }
 

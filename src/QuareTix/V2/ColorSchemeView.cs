@@ -46,7 +46,7 @@ namespace QuareTix.V2
         private DropdownModel targetsModel;
         private DropdownModel propertiesModel;
         private ColorSchemeModel colorSchemeModel;
-        internal List<ColorScheme> colorSchemes;
+        internal List<ColorScheme> originalSchemes;
 
         public override void Init(WidgetModel model)
         {
@@ -73,8 +73,8 @@ namespace QuareTix.V2
         /// </summary>
         private void CloneColorSchemes()
         {
-            this.colorSchemes = new List<ColorScheme>();
-            foreach (var colorScheme in this.Manager.colorSchemes) this.colorSchemes.Add(colorScheme.Clone());
+            this.originalSchemes = new List<ColorScheme>();
+            foreach (var colorScheme in this.Manager.colorSchemes) this.originalSchemes.Add(colorScheme.Clone());
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace QuareTix.V2
         /// </summary>
         private void RevertSelectedScheme()
         {
-            this.SelectedScheme.presets = this.colorSchemes[this.schemeIndex].Clone().presets;
+            this.SelectedScheme.presets = this.originalSchemes[this.schemeIndex].Clone().presets;
             this.SelectedScheme.SetActivePreset(this.SelectedScheme.activePreset);
             this.ActualizeColor();
         }
@@ -155,8 +155,7 @@ namespace QuareTix.V2
         private void OnColorSchemeChanged(int index)
         {
             this.schemeIndex = index;
-            var cachedIndex = this.SelectedScheme.activePreset;
-            this.EnumeratePresetData(cachedIndex);
+            this.EnumeratePresetData(this.SelectedScheme.activePreset);
             this.EnumerateTargetsData();
             this.EnumerateTargetProperties();
             this.ActualizeColor();
@@ -168,8 +167,7 @@ namespace QuareTix.V2
         private void OnPresetChanged(int index)
         {
             this.SelectedScheme.SetActivePreset(index);
-            var cachedIndex = this.targetIndex;
-            this.EnumerateTargetsData(cachedIndex);
+            this.EnumerateTargetsData(this.targetIndex);
             this.EnumerateTargetProperties();
             this.ActualizeColor();
         }

@@ -55,8 +55,8 @@ namespace QuareTix.V2
         }
 
         /// <summary>
-        /// Resets the picker to mid grey (200,200,200, fully opaque). This only changes the view
-        /// and does not notify the model.
+        /// Resets the picker to light grey (200,200,200, fully opaque) without notice to the model;
+        /// only the alpha slider's reset notifies it, when alpha was below 1.
         /// </summary>
         public void RevertColor()
         {

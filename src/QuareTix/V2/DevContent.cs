@@ -194,7 +194,7 @@ namespace QuareTix.V2
             {
                 // Ids with no matching widget are skipped; if several widgets share an id only the
                 // first is removed.
-                widgets.Find(fd => fd.id == widgetIds[i])?.Remove();
+                widgets.Find(w => w.id == widgetIds[i])?.Remove();
             }
         }
 

@@ -25,8 +25,8 @@ namespace QuareTix.V2
 
             this.SetOptions(this.radioModel.Options);
 
-            // The model calls this to clear every toggle before a new choice is made.
-            this.radioModel.OnSelect = this.OnTogglesValueChanged;
+            // The model's OnSelect clears every toggle.
+            this.radioModel.OnSelect = this.TurnTogglesOff;
 
             this.toggles[this.radioModel.Value].isOn = true;
             this.radioModel.onWidgetValueChanged += () => this.SetToggleOn(this.radioModel.Value);
@@ -62,7 +62,7 @@ namespace QuareTix.V2
             this.toggles[index].isOn = true;
         }
 
-        private void OnTogglesValueChanged()
+        private void TurnTogglesOff()
         {
             this.toggles.ForEach((toggle) => toggle.isOn = false);
         }

@@ -35,7 +35,7 @@ namespace QuareTix.V2
         internal override void OnDataPopulated() => Select(value);
 
         /// <summary>
-        /// Steps wrap around the ends of Options.
+        /// OnLeftClick and OnRightClick wrap around the ends of Options before they select.
         /// </summary>
         private void Select(int index)
         {

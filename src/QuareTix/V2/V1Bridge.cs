@@ -21,14 +21,14 @@ namespace QuareTix.V2
             // on the update loop.
             ButtonModel buttonModel = new ButtonModel(() =>
             {
-                UpdateManager.CallModel += DoEmptyOnce;
+                UpdateManager.CallModel += RunOnce;
 
-                void DoEmptyOnce(UpdateCallEntry entry)
+                void RunOnce(UpdateCallEntry entry)
                 {
                     callback();
                     // Removing the handler inside itself is what limits it to one call; without
                     // this line the callback would fire every tick.
-                    UpdateManager.CallModel -= DoEmptyOnce;
+                    UpdateManager.CallModel -= RunOnce;
                 }
             }, label, text) { TabIndex = tabIndex };
             return buttonModel.AddToContent(devContent);

@@ -33,10 +33,8 @@ namespace QuareTix.V2
         {
             // Passing true also includes inactive children, so hidden parts such as collapsed
             // editors get the new outline as well.
-            foreach (var o in gameObject.GetComponentsInChildren(typeof(Outline), true))
+            foreach (Outline outline in gameObject.GetComponentsInChildren(typeof(Outline), true))
             {
-                var outline = ((Outline) o);
-
                 outline.effectColor = color;
                 outline.effectDistance = distance;
             }

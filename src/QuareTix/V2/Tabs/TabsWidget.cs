@@ -56,9 +56,8 @@ public class TabsWidget : MonoBehaviour
     // Adding a new tab with a sprite
     public int AddTab(string spriteName)
     {
-        // A failed Resources.Load leaves tabImage null and still adds the tab.
-        Sprite tabImage = Resources.Load<Sprite>(spriteName);
-        return AddTab(tabImage);
+        // A failed Resources.Load gives a null sprite and still adds the tab.
+        return AddTab(Resources.Load<Sprite>(spriteName));
     }
 
     // Adding a new tab with an image
