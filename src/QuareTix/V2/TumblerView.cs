@@ -1,4 +1,3 @@
-using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.UI;
 
